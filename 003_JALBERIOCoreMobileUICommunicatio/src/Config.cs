@@ -1,0 +1,9 @@
+namespace JALBERIO.Core.Mobile.UI.Communication
+{
+    public static class Config
+    {
+        public static void Init()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace JALBERIO.Products.Mobile.Navigator.Core.Models
+{
+    public class Consumer:Contact
+    {
+        public string ConsumerID { get; set; }
+    }
+}

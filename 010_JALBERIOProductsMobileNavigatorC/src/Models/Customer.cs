@@ -1,0 +1,7 @@
+namespace JALBERIO.Products.Mobile.Navigator.Core.Models
+{
+    public class Customer : Contact
+    {
+        public string CustomerID { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace JALBERIO.Products.Mobile.Navigator.Core.Models
+{
+	/// <summary>
+	/// Availability state of a part.
+	/// </summary>
+	public enum PartAvailability
+	{
+		Available,
+		NotAvaiable,
+		Superseded,
+	}
+}

@@ -1,0 +1,11 @@
+namespace JALBERIO.Products.Mobile.Navigator.Data.Models
+{
+    /// <summary>
+    /// Row shape for saved forms: Id holds the serial number and Form the JSON.
+    /// </summary>
+    class StartupFormDbModel
+    {
+        public string Id { get; set; }
+        public string Form { get; set; }
+    }
+}
