@@ -6,7 +6,6 @@ namespace JALBERIO.Core.Mobile.UI.ProgressBar
     /// <summary>
     /// Style Resource Dictionary
     /// </summary>
-    [XamlFilePath("StyleResourceDictionary.xaml")]
     public partial class StyleResourceDictionary : ResourceDictionary
     {
         /// <summary>
