@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace JALBERIO.Core.Mobile.UI.Communication
 {
-    [XamlFilePath("JALBERIOEmailLinkButton.xaml")]
     public partial class JALBERIOEmailLinkButton : Button
     {
         public JALBERIOEmailLinkButton()

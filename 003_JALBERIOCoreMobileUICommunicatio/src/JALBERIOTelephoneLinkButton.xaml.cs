@@ -5,14 +5,13 @@ using Xamarin.Forms.Xaml;
 
 namespace JALBERIO.Core.Mobile.UI.Communication
 {
-    [XamlFilePath("JALBERIOTelephoneLinkButton.xaml")]
     public partial class JALBERIOTelephoneLinkButton : Button
     { 
         public JALBERIOTelephoneLinkButton()
         {
             InitializeComponent();
-            // Set here so an extension is sent after pauses unless a page chooses WAIT.
-            ExtensionAutoDialType = PauseOrWait.PAUSE;
+            // Set here so an extension is sent after pauses unless a page chooses Wait.
+            ExtensionAutoDialType = PauseOrWait.Pause;
         }
 
         public static BindableProperty TelephoneNumberProperty = BindableProperty.Create(
@@ -101,15 +100,15 @@ namespace JALBERIO.Core.Mobile.UI.Communication
 
         void Handle_Clicked(object sender, System.EventArgs e)
         {
-            // Each comma is a dialer pause, so PAUSE builds "tel:5551234,,,12". WAIT builds
+            // Each comma is a dialer pause, so Pause builds "tel:5551234,,,12". Wait builds
             // "tel:5551234;12", where the dialer holds until the user confirms sending the digits.
             // With no extension the link is just "tel:5551234".
-            _ = Launcher.OpenAsync(new Uri($"tel:{TelephoneNumber}{(!string.IsNullOrEmpty(TelephoneExtension) ? (ExtensionAutoDialType == PauseOrWait.PAUSE ? $",,,{TelephoneExtension}": $";{TelephoneExtension}") : "")}"));
+            _ = Launcher.OpenAsync(new Uri($"tel:{TelephoneNumber}{(!string.IsNullOrEmpty(TelephoneExtension) ? (ExtensionAutoDialType == PauseOrWait.Pause ? $",,,{TelephoneExtension}": $";{TelephoneExtension}") : "")}"));
         }
     }
 
     /// <summary>
-    /// PAUSE maps to three commas and WAIT to a semicolon when the dial string is built.
+    /// Pause maps to three commas and Wait to a semicolon when the dial string is built.
     /// </summary>
-    public enum PauseOrWait { PAUSE, WAIT }
+    public enum PauseOrWait { Pause, Wait }
 }

@@ -66,7 +66,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Data
 
         public async Task<int> Delete<T> (object primaryKey)
         {
-            return await ConnectionInstance.DeleteAsync (primaryKey);
+            return await ConnectionInstance.DeleteAsync<T> (primaryKey);
         }
 
         public async Task<T> Find<T> (Expression<Func<T, bool>> predicate) where T : class, new()

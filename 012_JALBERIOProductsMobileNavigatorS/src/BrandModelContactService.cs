@@ -1,7 +1,10 @@
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using JALBERIO.Products.Mobile.Navigator.Storage;
+using Newtonsoft.Json;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace JALBERIO.Products.Mobile.Navigator.Storage 
 {
@@ -228,6 +231,32 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage
             // filled if GetItems reads it. A slow GetItems delays whichever caller first touches
             // the service.
             items = GetItems();
+        }
+
+        /// <summary>
+        /// Builds one contact per phone entry of each model in the embedded Data/ModelContacts.json,
+        /// whose Brand holds only a key of _brandDictionary.
+        /// </summary>
+        private static List<BrandModelContact> GetItems()
+        {
+            var lst = new List<BrandModelContact>();
+            var assembly = typeof(BrandModelContactService).Assembly;
+            using (var reader = new StreamReader(assembly.GetManifestResourceStream("JALBERIO.Products.Mobile.Navigator.Storage.Data.ModelContacts.json")))
+            {
+                foreach (var model in JsonConvert.DeserializeObject<List<ModelContact>>(reader.ReadToEnd()))
+                {
+                    var brandModel = new BrandModel
+                    {
+                        Brand = _brandDictionary[model.Brand.BrandCode],
+                        ModelNumber = model.ModelNumber,
+                        Product = model.Product,
+                        IsJalberioEmployeeOnly = model.IsJalberioEmployeeOnly
+                    };
+                    brandModel.init();
+                    lst.AddRange(model.PhoneList.Select(x => new BrandModelContact { BrandModel = brandModel, PhoneExtension = x }));
+                }
+            }
+            return lst;
         }
     }
 }

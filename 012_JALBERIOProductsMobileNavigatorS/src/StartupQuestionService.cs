@@ -63,7 +63,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage
             var data = await Get<List<StartupQuestionTemplate>>(cy.AzureFxURL, url);
             // Only charted questions have their chart links turned into full URLs under the charts
             // base URL.
-            foreach (var item in data.Where(x => x.Chart != ChartType.None))
+            foreach (var item in data.Where(x => x.Chart != ChartTypes.None))
             {
                 if (item.ChartLink != null)
                     item.ChartLink = Path.Combine(cy.ChartsURL, item.ChartLink);

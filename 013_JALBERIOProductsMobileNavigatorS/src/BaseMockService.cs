@@ -26,7 +26,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Mocks
             _currentSession = session;
         }
 
-        protected async Task<R> Get<R>(string url, string api)
+        protected async Task<R> Get<R>(string url, string api = null)
         {
             try
             {

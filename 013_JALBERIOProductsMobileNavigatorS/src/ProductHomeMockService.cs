@@ -1,6 +1,7 @@
 using JALBERIO.Products.Mobile.Navigator;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using System;
 
@@ -22,6 +23,16 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Mocks
         public async Task<bool> DeleteItemAsync(string id)
         {
             return await Task.FromResult(true);
+        }
+
+        public async Task<Product> GetItemAsync(string id)
+        {
+            return await GetItemsForSerialNumberAsync(id);
+        }
+
+        public async Task<IEnumerable<Product>> GetItemsAsync(bool forceRefresh = false)
+        {
+            return await Task.FromResult(new List<Product>());
         }
 
         public async Task<Product> GetItemsForSerialNumberAsync(string serialNumber)

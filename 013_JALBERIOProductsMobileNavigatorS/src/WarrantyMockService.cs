@@ -1,6 +1,7 @@
 using JALBERIO.Products.Mobile.Navigator;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using System;
 
@@ -21,6 +22,16 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Mocks
         public async Task<bool> DeleteItemAsync(string id)
         {
             return await Task.FromResult(true);
+        }
+
+        public async Task<Warranty> GetItemAsync(string id)
+        {
+            return await GetWarrantyForSerialNumberAsync(id, null);
+        }
+
+        public async Task<IEnumerable<Warranty>> GetItemsAsync(bool forceRefresh = false)
+        {
+            return await Task.FromResult(new List<Warranty>());
         }
 
         public async Task<Warranty> GetWarrantyForSerialNumberAsync(string serialNumber, string customerNumber)

@@ -35,6 +35,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI
     using Business.ViewModels;
     using Enum;
     using Converters;
+    using IConfiguration = JALBERIO.Products.Mobile.Navigator.Core.Contracts.IConfiguration;
 
     public partial class App : JALBERIOApplication, ISingletonRegistration, IApplication
     {

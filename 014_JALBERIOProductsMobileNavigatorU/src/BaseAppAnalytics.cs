@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using JALBERIO.Core.Mobile.Framework.Contracts;
 using JALBERIO.SoftwareSolutions.MobileCoe.AppAnalytics;
+using IAppAnalytics = JALBERIO.Core.Mobile.Framework.Contracts.IAppAnalytics;
 
 namespace JALBERIO.Products.Mobile.Navigator.UI
 {

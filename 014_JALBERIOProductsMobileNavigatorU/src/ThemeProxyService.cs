@@ -11,7 +11,13 @@ namespace JALBERIO.Products.Mobile.Navigator.UI
         /// </summary>
         public IEnumerable<IThemeDefinition> Themes => null;
 
-        public IThemeDefinition CurrentTheme => null;
+        /// <summary>
+        /// The theme in force: dark when the app's theme, or the system theme it follows, is dark.
+        /// </summary>
+        public IThemeDefinition CurrentTheme =>
+            App.AppTheme == Enum.Theme.DarkTheme || (App.AppTheme == Enum.Theme.Default && Services.ThemeService.GetCurrentTheme() == Xamarin.Forms.OSAppTheme.Dark)
+                ? (IThemeDefinition)new Themes.DarkTheme()
+                : new Themes.LightBlueTheme();
 
         public int GetFontOffset()
         {

@@ -30,5 +30,6 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.Enums
         PerformanceReport,
         Catalog,
         IOM,
+        UnitInformation,
     }
 }

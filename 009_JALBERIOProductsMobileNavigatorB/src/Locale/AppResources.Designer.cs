@@ -214,6 +214,12 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.Locale {
             }
         }
         
+        public static string CompanyShort_TempMaster {
+            get {
+                return ResourceManager.GetString("CompanyShort_TempMaster", resourceCulture);
+            }
+        }
+        
         public static string CompanyShort_York {
             get {
                 return ResourceManager.GetString("CompanyShort_York", resourceCulture);
@@ -373,6 +379,12 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.Locale {
         public static string DocumentCategory_WeightsRigging {
             get {
                 return ResourceManager.GetString("DocumentCategory_WeightsRigging", resourceCulture);
+            }
+        }
+        
+        public static string DocumentList_Unattach {
+            get {
+                return ResourceManager.GetString("DocumentList_Unattach", resourceCulture);
             }
         }
         
@@ -2200,6 +2212,18 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.Locale {
             }
         }
         
+        public static string Unknown {
+            get {
+                return ResourceManager.GetString("Unknown", resourceCulture);
+            }
+        }
+        
+        public static string UnsupportedExtentions {
+            get {
+                return ResourceManager.GetString("UnsupportedExtentions", resourceCulture);
+            }
+        }
+        
         public static string Update {
             get {
                 return ResourceManager.GetString("Update", resourceCulture);
@@ -2233,6 +2257,12 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.Locale {
         public static string UserNotEnrolled {
             get {
                 return ResourceManager.GetString("UserNotEnrolled", resourceCulture);
+            }
+        }
+        
+        public static string ViewFileExtensionErrMessage {
+            get {
+                return ResourceManager.GetString("ViewFileExtensionErrMessage", resourceCulture);
             }
         }
         

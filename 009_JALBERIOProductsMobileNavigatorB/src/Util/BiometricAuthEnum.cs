@@ -1,8 +1,6 @@
 namespace JALBERIO.Products.Mobile.Navigator.Business.Util
 {
-    using JALBERIO.Diagnostics.MobileCoe.Bin;
     using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
-    using JALBERIO.Products.Mobile.Navigator.Core.Enums;
     using JALBERIO.Products.Mobile.Navigator.Core.Models;
     using Xamarin.Essentials;
     using Xamarin.Forms;

@@ -1,7 +1,6 @@
 using JALBERIO.Products.Mobile.Navigator.Business.Core;
 using JALBERIO.Products.Mobile.Navigator.Core.Messages;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
-using JALBERIO.Products.Mobile.Navigator.Core.Models.NomenclatureData;
 using JALBERIO.Products.Mobile.Navigator.Business.Services;
 using System;
 using System.Net.Http;

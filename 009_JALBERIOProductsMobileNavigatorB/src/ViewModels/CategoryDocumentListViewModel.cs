@@ -13,6 +13,7 @@ using JALBERIO.Products.Mobile.Navigator.Business.Locale;
 using JALBERIO.Products.Mobile.Navigator.Business.Util;
 using JALBERIO.Products.Mobile.Navigator.Core;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
+using IConfiguration = JALBERIO.Products.Mobile.Navigator.Core.Contracts.IConfiguration;
 using JALBERIO.Products.Mobile.Navigator.Core.Messages;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.ControlDocuments;

@@ -12,9 +12,6 @@ using Xamarin.Essentials;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using JALBERIO.Core.Mobile.Framework.Contracts;
-using JALBERIO.Products.Mobile.Navigator.Business.Extensions;
-using JALBERIO.SoftwareSolutions.MobileCoE.Diagnostics.Extensions;
-using JALBERIO.Framework.Core.Contracts.Exceptions;
 using JALBERIO.Products.Mobile.Navigator.Business.Locale;
 
 namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels

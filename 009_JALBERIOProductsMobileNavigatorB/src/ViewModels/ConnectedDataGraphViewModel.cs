@@ -8,7 +8,6 @@ using JALBERIO.Products.Mobile.Navigator.Business.Core;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Core.Extensions;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
-using JALBERIO.SoftwareSolutions.MobileCoE.Diagnostics.Extensions;
 using Xamarin.Forms;
 
 namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels

@@ -3,7 +3,6 @@ using JALBERIO.Products.Mobile.Navigator.Business.Core;
 using JALBERIO.Products.Mobile.Navigator.Business.Locale;
 using JALBERIO.Products.Mobile.Navigator.Business.Util;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
-using JALBERIO.Products.Mobile.Navigator.Core.FireBaseConstant;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.FAQModel;
 using Plugin.Fingerprint;

@@ -126,7 +126,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 							await SecureStorage.SetAsync(GlobalConstants.PreferenceKey.Token, Currentsession.Token);
 						}
 
-						var bioAuth = await BioAuthUtils.BioAuthPreference(showResponse: true, checkAuth: true);
+						var bioAuth = await BioAuthUtils.BioAuthPreference(askPref: true, savePref: true);
 						await ShowAlert(bioAuth.Item2, "Ok", "Confirm");
 						// The untrimmed user name and password are saved, unlike the trimmed
 						// values sent to the login service.

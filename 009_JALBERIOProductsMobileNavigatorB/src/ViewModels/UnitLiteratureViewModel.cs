@@ -11,7 +11,6 @@ using JALBERIO.Products.Mobile.Navigator.Business.Locale;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Base;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
-using JALBERIO.Products.Mobile.Navigator.Core.Contracts.Exceptions;
 using JALBERIO.Products.Mobile.Navigator.Core.Messages;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using PubSub;

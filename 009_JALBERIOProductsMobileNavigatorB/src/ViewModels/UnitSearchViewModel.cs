@@ -4,10 +4,8 @@ using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Business.Core;
 using JALBERIO.Products.Mobile.Navigator.Business.Locale;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
-using JALBERIO.Products.Mobile.Navigator.Core.Contracts.Exceptions;
 using Xamarin.Forms;
 using JALBERIO.Products.Mobile.Navigator.Core.Extensions;
-using JALBERIO.Products.Mobile.Navigator.Core.Configurations;
 
 namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 {

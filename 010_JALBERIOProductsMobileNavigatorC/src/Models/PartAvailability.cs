@@ -5,8 +5,8 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Models
 	/// </summary>
 	public enum PartAvailability
 	{
-		Available,
-		NotAvaiable,
+		Normal,
+		BackOrder,
 		Superseded,
 	}
 }

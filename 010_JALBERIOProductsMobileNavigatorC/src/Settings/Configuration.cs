@@ -6,8 +6,8 @@ using System.IO;
 namespace JALBERIO.Products.Mobile.Navigator.Core.Settings
 {
     /// <summary>
-    /// Settings are read once from device preferences in the constructor, so later preference
-    /// changes are not seen by an existing instance.
+    /// Preference-backed settings are read on each access, so values stored after construction
+    /// (App.LoadAppConfig on a first start) are the ones used.
     /// </summary>
     public class Configuration : IConfiguration, JALBERIO.Core.Mobile.Framework.Contracts.IConfiguration
     {
@@ -16,29 +16,20 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Settings
             LogInfo = LogDebug = LogError = true;
             LogSQLStatements = false;
             IsMockEnabled = false;
-            // Each preference lookup returns null when the key was never stored, so these
-            // properties can be null.
-            ErrorReportRecipients = GetStringValue("rtuErrorReportRecipients");
-            ErrorReportURL = GetStringValue("ErrorReportURL");
             ErrorReportZipFilePassword = "<ZIP_PASSWORD>";
-            ErrorReportAPIKey = GetStringValue("rtuErrorReportAPIKey");
-            AzureFxURL = GetStringValue("APIUrl");
-            AzureFxKey = GetStringValue("APIKey");
-            ChartsURL = GetStringValue("ChartsUrl");
-            ForgotPasswordURL = GetStringValue("ForgotPasswordURL");
             // Creates the Database folder as a side effect of constructing the configuration.
             DatabaseFilePath = GetDatabaseFilePath();
         }
 
         public bool IsMockEnabled { get; private set; }
 
-        public string AzureFxURL { get; private set; }
+        public string AzureFxURL => GetStringValue("APIUrl");
 
-        public string AzureFxKey { get; private set; }
+        public string AzureFxKey => GetStringValue("APIKey");
 
-        public string ChartsURL { get; private set; }
+        public string ChartsURL => GetStringValue("ChartsUrl");
 
-        public string ForgotPasswordURL { get; private set; }
+        public string ForgotPasswordURL => GetStringValue("ForgotPasswordURL");
         public bool LogError { get; set; }
         public bool LogInfo { get; set; }
 
@@ -46,11 +37,11 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Settings
 
         public bool LogSQLStatements { get; set; }
 
-        public string ErrorReportRecipients { get; private set; }
+        public string ErrorReportRecipients => GetStringValue("rtuErrorReportRecipients");
 
-        public string ErrorReportURL { get; private set; }
+        public string ErrorReportURL => GetStringValue("ErrorReportURL");
 
-        public string ErrorReportAPIKey { get; private set; }
+        public string ErrorReportAPIKey => GetStringValue("rtuErrorReportAPIKey");
 
         public string ErrorReportZipFilePassword { get; private set; }
 

@@ -5,6 +5,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Data.Models
     /// </summary>
     class StartupFormDbModel
     {
+        [SQLite.PrimaryKey]
         public string Id { get; set; }
         public string Form { get; set; }
     }

@@ -5,6 +5,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Data.Models
     /// </summary>
     class StartupTemplateDbModel
     {
+        [SQLite.PrimaryKey]
         public string Id { get; set; }
         public string Questions { get; set; }
     }

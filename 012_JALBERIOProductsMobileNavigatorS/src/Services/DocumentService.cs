@@ -35,7 +35,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Services
                 // platform's separator. A null segment throws inside the try, so the call is
                 // logged and returns null.
                 string route = Path.Combine("/api/documents/v2/", Uri.EscapeDataString(serial), Uri.EscapeDataString(brand), Uri.EscapeDataString(model), Uri.EscapeDataString(brandName), Uri.EscapeDataString(internalRefId), Uri.EscapeDataString(fullModelNumber));
-                return await Get<List<DocumentDetail>>(AppSettings.AzureFxURL, route);
+                return await Get<List<DocumentDetail>>(cy.AzureFxURL, route);
             }
             catch (Exception ex)
             {

@@ -27,8 +27,8 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Services
             {
                 // The function key is sent as the "code" query value, which is how the backend
                 // authorizes this call.
-                var route = "/api/initializer?code=" + AppSettings.AzureFxKey;
-                await Get<string>(AppSettings.AzureFxURL, route);
+                var route = "/api/initializer?code=" + cy.AzureFxKey;
+                await Get<string>(cy.AzureFxURL, route);
             }
             catch (Exception ex)
             {

@@ -5,7 +5,6 @@ using JALBERIO.Products.Mobile.Navigator.Business.Core;
 using JALBERIO.Products.Mobile.Navigator.Business.Locale;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
-using JALBERIO.Products.Mobile.Navigator.Core.Utilities;
 namespace JALBERIO.Products.Mobile.Navigator.Storage.Services {
     /// <summary>
     /// Links service.
@@ -36,7 +35,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Services {
                     // its name alone.
                     Category = AppResources.CompanyShort_DranotraControls,
                     Name = AppResources.CompanyTitle_JALBERIO,
-                    Icon = SVGResources.DranotraControlsLogoIcon,
+                    Icon = SVGResources.JalrarelLogoIcon,
                     AddressLinks = new List<LinksModel>() {
                         new LinksModel() { Name=AppResources.LinksPage_HvacEquipment, Address="http://www.vendor-buildings.example/buildings/hvac-equipment" },
                         new LinksModel() { Name=AppResources.LinksPage_Rooftop, Address="https://www.vendor-buildings.example/hvac-equipment/rooftop-units" },
@@ -49,7 +48,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Services {
                 new LinksModel(){
                     Category = AppResources.CompanyShort_TempMaster,
                     Name = AppResources.CompanyTitle_TMP,
-                    Icon = SVGResources.TempMasterLogoIcon,
+                    Icon = SVGResources.SolreTraLogoIcon,
                     AddressLinks = new List<LinksModel>() {
                         new LinksModel() { Name=AppResources.LinksPage_PackagedCooling, Address="http://second-brand.example/equipment/packaged-cooling-and-heating" },
                         new LinksModel() { Name=AppResources.LinksPage_Controls, Address="http://second-brand.example/equipment/controls" },
@@ -60,7 +59,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Services {
                 new LinksModel(){
                     Category = AppResources.CompanyShort_York,
                     Name = AppResources.CompanyTitle_YOR,
-                    Icon = SVGResources.YorkLogoIcon,
+                    Icon = SVGResources.IxviLixLogoIcon,
                     AddressLinks = new List<LinksModel>() {
                         new LinksModel() { Name=AppResources.LinksPage_CommercialEquipment, Address="http://www.third-brand.example/for-your-workplace/packaged-and-split-dx-systems" },
                         new LinksModel() { Name=AppResources.LinksPage_PackagedRooftopUnits, Address="http://www.third-brand.example/for-your-workplace/packaged-and-split-dx-systems/packaged-rooftop-units" },

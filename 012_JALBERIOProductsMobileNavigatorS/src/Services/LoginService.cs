@@ -32,7 +32,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Services
                 string path = "/api/login/sfdc/";
                 // The password is sent only in encrypted form, with the username passed as the
                 // second argument to Encrypt. The username itself is posted as given.
-                var resp = await PostAsJson<string>(Constants.AzureFxURL, path, new Dictionary<string, string>()
+                var resp = await PostAsJson<string>(cy.AzureFxURL, path, new Dictionary<string, string>()
                 {
                     { "username", username },
                     { "password", _encryption.Encrypt(password, username) }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 
-using JALBERIO.Products.Mobile.Navigator.Business.Managers;
 using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using JALBERIO.Products.Mobile.Navigator.Business.Services;
@@ -51,7 +50,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Services
                 // makes Path.Combine drop everything before it. A null segment throws
                 // ArgumentNullException, which ends in the catch below.
                 string path = Path.Combine("/api/product/details/", brandcode, modelNumber, fullModelNumber);
-                var resp = await Get<ProductDetailData>(Constants.AzureFxURL, path);
+                var resp = await Get<ProductDetailData>(cy.AzureFxURL, path);
                 return resp;
             }
             catch (Exception e)

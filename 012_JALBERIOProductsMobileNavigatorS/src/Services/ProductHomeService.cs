@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 
-using JALBERIO.Products.Mobile.Navigator.Business.Managers;
 using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using JALBERIO.Products.Mobile.Navigator.Business.Services;
@@ -49,7 +48,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Services
                 // contains '/' adds path segments. A null serial throws inside Path.Combine and
                 // comes back as a logged null.
                 string path = Path.Combine("/api/product/", serialNumber);
-                var resp = await Get<Product>(Constants.AzureFxURL, path);
+                var resp = await Get<Product>(cy.AzureFxURL, path);
                 return resp;
             }
             catch (Exception e)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 
-using JALBERIO.Products.Mobile.Navigator.Business.Managers;
 using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using JALBERIO.Products.Mobile.Navigator.Business.Services;
@@ -50,7 +49,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Services
                 // gives "/api/warranty/S1/C9". A null serial still throws and ends as a logged
                 // null.
                 string path = Path.Combine("/api/warranty/", serialNumber, customerNumber ?? "");
-                var resp = await Get<Warranty>(Constants.AzureFxURL, path);
+                var resp = await Get<Warranty>(cy.AzureFxURL, path);
                 return resp;
             } 
             catch (Exception e)

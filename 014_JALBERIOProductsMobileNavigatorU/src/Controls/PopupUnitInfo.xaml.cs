@@ -1,4 +1,3 @@
-using JALBERIO.Products.Mobile.Navigator.Core.Messaging;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -1,6 +1,5 @@
 using JALBERIO.Products.Mobile.Navigator.Business.Core;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.Home;
-using JALBERIO.Products.Mobile.Navigator.UI.Views.Training;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -3,7 +3,6 @@ using System.Linq;
 using JALBERIO.Framework.Core.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Business.Core;
 using JALBERIO.Products.Mobile.Navigator.Business.Services;
-using JALBERIO.Products.Mobile.Navigator.Core.Helper;
 using Xamarin.Forms;
 using Constants = JALBERIO.Products.Mobile.Navigator.UI.Constants;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
-using JALBERIO.Products.Mobile.Navigator.Core.Helper;
 using Plugin.Toast;
 using Plugin.Toast.Abstractions;
 using Xamarin.Forms;

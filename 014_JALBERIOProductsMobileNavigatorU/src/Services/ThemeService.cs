@@ -8,6 +8,19 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Services
 {
     public static class ThemeService
     {
+        private static ResourceDictionary appResources;
+
+        /// <summary>
+        /// Puts the theme in force while keeping the resources App.xaml declares (the shared
+        /// converters), which would otherwise be lost with the replaced dictionary.
+        /// </summary>
+        private static void Apply(ResourceDictionary theme)
+        {
+            appResources = appResources ?? Application.Current.Resources;
+            theme.MergedDictionaries.Add(appResources);
+            Application.Current.Resources = theme;
+        }
+
         public static OSAppTheme GetCurrentTheme()
         {
             return Application.Current.RequestedTheme;
@@ -25,20 +38,20 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Services
                 var theme = GetCurrentTheme();
                 if (theme.Equals(OSAppTheme.Dark))
                 {
-                    Application.Current.Resources = new DarkModeTheme();
+                    Apply(new DarkModeTheme());
                 }
                 else if (theme.Equals(OSAppTheme.Light)||theme.Equals(OSAppTheme.Unspecified))
                 {
-                    Application.Current.Resources = new LightModeTheme();
+                    Apply(new LightModeTheme());
                 }
             }
             else if (mode.Equals(JALBERIO.Products.Mobile.Navigator.UI.Enum.Theme.LightTheme))
             {
-                Application.Current.Resources = new LightModeTheme();
+                Apply(new LightModeTheme());
             }
             else
             {
-                Application.Current.Resources = new DarkModeTheme();
+                Apply(new DarkModeTheme());
             }
 
             // The choice is stored only on physical devices, so a virtual device keeps no saved
@@ -63,30 +76,30 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Services
             // Any value other than Dark, Unspecified included, switches to dark.
             if (!(Application.Current.UserAppTheme.Equals(OSAppTheme.Dark)))
             {
-                Application.Current.Resources = new DarkModeTheme();
+                Apply(new DarkModeTheme());
                 Application.Current.UserAppTheme = OSAppTheme.Dark;
             }
             else
             {
-                Application.Current.Resources = new LightModeTheme();
+                Apply(new LightModeTheme());
                 Application.Current.UserAppTheme = OSAppTheme.Light;
             }
             // Assumes MainPage is a MasterDetailPage whose Detail is a NavigationPage; any other
             // layout throws.
             if (Application.Current.Resources.TryGetValue("Primary", out var primaryColor))
             {
-                ((((App.Instance as App).MainPage as MasterDetailPage)
+                (((App.Instance as App).MainPage as MasterDetailPage)
                     .Detail as NavigationPage)
-                    .BarBackgroundColor = (Color)primaryColor);
+                    .BarBackgroundColor = (Color)primaryColor;
                 // The status bar gets Theme.Default here, whichever theme was just chosen.
                 DependencyService.Get<IStatusBarColorService>()?.SetStatusBarColor((Color)primaryColor, JALBERIO.Products.Mobile.Navigator.UI.Enum.Theme.Default);
             }
 
             if (Application.Current.Resources.TryGetValue("PrimaryTextColor", out var primaryTextColor))
             {
-                ((((App.Instance as App).MainPage as MasterDetailPage)
+                (((App.Instance as App).MainPage as MasterDetailPage)
                     .Detail as NavigationPage)
-                    .BarTextColor = (Color)primaryTextColor);
+                    .BarTextColor = (Color)primaryTextColor;
             }
         }
 

@@ -1,4 +1,3 @@
-using JALBERIO.Core.Mobile.UI.ViewModels;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using Xamarin.Forms;
 

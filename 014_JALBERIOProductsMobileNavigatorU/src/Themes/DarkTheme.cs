@@ -6,7 +6,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Themes
 	/// Overrides only button and selected-tab colours; every other colour comes from the shared
 	/// base dark theme.
 	/// </summary>
-	public class DarkTheme : Core.Mobile.UI.Themes.Models.DarkTheme
+	public class DarkTheme : global::JALBERIO.Core.Mobile.UI.Themes.Models.DarkTheme
 	{
 		#region Fields
         private static Color DarkBlue = Color.FromRgb(0, 64, 126);

@@ -62,7 +62,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views
         private void UpdateViewAction()
         {
             // A null view model passes null, which leaves the layout with no items.
-            this.stkMainLayout.SetItemsSource(this.vm?.FAQList);
+            BindableLayout.SetItemsSource(this.stkMainLayout, this.vm?.FAQList);
         }
 
         /// <summary>

@@ -18,7 +18,6 @@ using Xamarin.Forms.Xaml;
 namespace JALBERIO.Products.Mobile.Navigator.UI.Views
 {
     [ViewFor(typeof(HomeViewModel))]
-    [XamlFilePath(@"Views\HomePage.xaml")]
     public partial class HomePage : NavMasterContentPage, ISelfRegistration
     {
         private HomeViewModel viewModel;
@@ -66,7 +65,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views
                 },
                 new GenericListItem()
                 {
-                     MenuItemEnum  = MenuListItemEnum.Links,
+                     MenuItemEnum  = MenuListItemEnum.CompanyLinks,
                      DisplayText = AppResources.HomePage_CompanyLinks,
                      Icon=SVGResources.Links,
                     Description = AppResources.CompanyLinksDescription
@@ -114,7 +113,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views
                     case MenuListItemEnum.Contacts:
                         await homeViewModel.HomeMenuNavigationAsync<ContactNumberSearchViewModel>();
                         break;
-                    case MenuListItemEnum.Links:
+                    case MenuListItemEnum.CompanyLinks:
                         await homeViewModel.HomeMenuNavigationAsync<LinksViewModel>();
                         break;
                     case MenuListItemEnum.FAQ:

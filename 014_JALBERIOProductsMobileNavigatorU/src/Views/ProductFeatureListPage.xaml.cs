@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using JALBERIO.Core.Mobile.Framework.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
 using JALBERIO.Core.Mobile.UI.Application;
-using JALBERIO.Products.Mobile.Navigator.Business.Models;
 using JALBERIO.Framework.Core.Contracts.Meta;
 
 namespace JALBERIO.Products.Mobile.Navigator.UI.Views

@@ -1,19 +1,11 @@
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using JALBERIO.Framework.Core.Contracts.Model;
 using JALBERIO.Products.Mobile.Navigator.Business.Core;
-using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Chart;
-using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.ChillerParameters;
-using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.ChillerSpecifications;
-using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.FrequentlyAskedQuestion;
-using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.LocationMap;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
-using JALBERIO.Products.Mobile.Navigator.Core.Models.Chart;
 using Xamarin.Essentials;
 using JALBERIO.Framework.Core.Contracts.Meta;
-using JALBERIO.Framework.Core.Contracts.Services;
 
 namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.AppUpdate
 {

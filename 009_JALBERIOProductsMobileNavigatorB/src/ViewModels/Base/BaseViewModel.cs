@@ -25,6 +25,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Base
         protected IAppAnalytics Analytics;
         private static BaseViewModel _currentViewModel;
         protected Session bfa;
+        protected Session Session => bfa;
 
         public Action OnPopupClose { get; set; }
 

@@ -9,6 +9,7 @@ using JALBERIO.Core.Mobile.Framework.Contracts.Models;
 using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Business.Locale;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
+using IConfiguration = JALBERIO.Products.Mobile.Navigator.Core.Contracts.IConfiguration;
 using JALBERIO.Products.Mobile.Navigator.Core.Extensions;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup;

@@ -147,7 +147,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
                       // document viewer never triggers the required-question alerts.
                       isNavigateToDocs = true;
 
-                      if(n.Chart == ChartTypes.VIDEO)
+                      if(n.Chart == ChartTypes.Video)
                       {
                             //Open Stream Video
                             await ShowPopup<VideoPageViewModel>(n.ChartLink);
@@ -332,8 +332,8 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
             }
 
             RaiseAllPropertiesChanged();            
-            // A step counts as valid once its status is anything other than Awaiting.
-            StepValidAction?.Invoke(CurrentStep, SelectedItem.Status != StartupCategoryStatus.Awaiting);
+            // A step counts as valid once its status is anything other than NotReady.
+            StepValidAction?.Invoke(CurrentStep, SelectedItem.Status != StartupCategoryStatus.NotReady);
             IsNextEnabled = IsNextReady();
 
         }
@@ -384,7 +384,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
 
             StartupCategory nextCategory = InputData.StartupInstance.Categories.ElementAtOrDefault(CurrentStep + 1);
 
-            if (nextCategory != null && nextCategory.Status != StartupCategoryStatus.Locked)
+            if (nextCategory != null && nextCategory.Status != StartupCategoryStatus.NotReady)
             {
                 return true;
             }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using JALBERIO.Core.Mobile.Framework.Contracts;
-using JALBERIO.Core.Mobile.Framework.Contracts.Meta;
 using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
@@ -12,7 +11,6 @@ using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models;
 using Xamarin.Forms;
 using System.Collections.ObjectModel;
-using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Validations;
 using JALBERIO.Core.Mobile.Framework.Contracts.Models;
 using JALBERIO.Products.Mobile.Navigator.Business.Locale;
 using PubSub;
@@ -50,7 +48,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
             set
             {
                 this._selectedItem = value;
-                if (value == null || _selectedItem.AnswerType != Core.Models.Startup.Templates.AnswerType.File)
+                if (value == null || _selectedItem.AnswerType != Navigator.Core.Models.Startup.Templates.AnswerType.File)
                     this.RaiseAndSetIfChanged(ref this._selectedItem, null);
             }
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using JALBERIO.Core.Mobile.Framework.Contracts.Meta;
 using JALBERIO.Core.Mobile.Framework.Contracts.Models;
 using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;

@@ -1,4 +1,5 @@
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
+using IConfiguration = JALBERIO.Products.Mobile.Navigator.Core.Contracts.IConfiguration;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +10,6 @@ using JALBERIO.Core.Mobile.Framework.Contracts;
 using JALBERIO.Core.Mobile.Framework.Contracts.Models;
 using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Business.Locale;
-using JALBERIO.Products.Mobile.Navigator.Core.Contracts.Models;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.Controls;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup;

@@ -1,35 +1,24 @@
 using JALBERIO.Core.Mobile.UI.Application;
-using System.Diagnostics.CodeAnalysis;
 using JALBERIO.Framework.Core.Contracts.Meta;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using System;
-using JALBERIO.Core.Mobile.UI.Business.Control;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
 using JALBERIO.Products.Mobile.Navigator.Core;
-using JALBERIO.Products.Mobile.Navigator.Business.Core.Entities;
 using System.Linq;
 using JALBERIO.Products.Mobile.Navigator.Business.Core;
 using JALBERIO.Core.Mobile.UI.Communication;
-using JALBERIO.Core.Mobile.UI.Application.Navigation;
-using JALBERIO.Products.Mobile.Navigator.UI.Views.DocumentViewer;
 using JALBERIO.Framework.Core.Contracts;
 using Plugin.Toast;
 using Xamarin.Essentials;
-using JALBERIO.Core.Mobile.Framework.Contracts.Services;
-using JALBERIO.Products.Mobile.Navigator.Core.Communications;
 using JALBERIO.Products.Mobile.Navigator.Business.Locale;
-using JALBERIO.Products.Mobile.Navigator.UI.Views.DocumentDetails;
-using JALBERIO.Core.Mobile.Framework.Contracts.Validation;
 using JALBERIO.Products.Mobile.Navigator.UI.Controls;
 using JALBERIO.Products.Mobile.Navigator.UI.Converters;
 using JALBERIO.Products.Mobile.Navigator.UI.TemplateSelector;
 
 namespace JALBERIO.Products.Mobile.Navigator.UI.Views.CategoryDocumentList
 {
-    [ViewFor(typeof(CategoryDocumentListViewModel))]
-    [XamlFilePath("Views\\CategoryDocumentList\\CategoryDocumentListPage.xaml")]
     public partial class CategoryDocumentListPage : NavMasterContentPage, ISelfRegistration
     {
         /// <summary>
@@ -163,111 +152,6 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.CategoryDocumentList
             var rootLayout = new AbsoluteLayout();
             rootLayout.Children.Add(grid);
             MainContent = rootLayout;
-        }
-
-        [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Reviewed.")]
-        void ListView_ItemTapped(object sender, ItemTappedEventArgs e)
-        {
-            // Taps on an empty item are ignored.
-            if (e.Item == null)
-                return;
-
-            // Tapping picks files only after a selection has been started; with an empty list the
-            // tap opens the document.
-            if (AttachmentPublisher.Instance.ListOfSelectedUploadFiles.Count > 0)
-            {
-                // Files of unknown type are never added to the selection; the user gets a toast
-                // instead.
-                if ((((ItemTappedEventArgs)e).Item as Document).DocumentExtension != DocumentExtension.Unknown)
-                {
-                    // A file is added at most once, matched by DocumentId, so tapping it again
-                    // leaves the list and the count unchanged.
-                    if (!AttachmentPublisher.Instance.ListOfSelectedUploadFiles.Any(doc => 
-                    doc.DocumentId == (((ItemTappedEventArgs)e).Item as Document).DocumentId)) {
-                        AttachmentPublisher.Instance.ListOfSelectedUploadFiles.Add(((ItemTappedEventArgs)e).Item as Document);
-                        (((ItemTappedEventArgs)e).Item as Document).IsAttached = true;
-                        (((ItemTappedEventArgs)e).Item as Document).AttachedTxt = AppResources.DocumentList_Unattach;
-                        // The chat screen uses a server-configured limit, so it returns to the
-                        // chat before the local limit check below runs.
-                        if (AttachmentPublisher.Instance.PreviousScreen == NavigationKeys.DocumentChatScreen)
-                        {
-                            // In chat mode the tapped file is already in the list, but the media
-                            // check reads SelectedDocument, which was set on an earlier tap, not
-                            // on this one.
-                            if (AttachmentPublisher.Instance.ListOfSelectedUploadFiles.Count >= 
-                            Convert.ToInt32(ConfigurationManager.GetConfigurationValueFromServer(MaxNumberOfAttachedFilesKey)) || ((SelectedDocument.Document.DocumentExtension == DocumentExtension.Video 
-                            || SelectedDocument.Document.DocumentExtension == DocumentExtension.Audio) && SelectedDocument.Document.FileStatus != FileStatus.Complete))
-                            {
-                                // The chat screen reads the count and the enabled flag from the
-                                // publisher, so set them before navigating.
-                                ConversationPublisher.Instance.AttachedFilesCount = AttachmentPublisher.Instance.ListOfSelectedUploadFiles.Count;
-                                ConversationPublisher.Instance.IsEnabled = true;
-                                IMessenger messageBus = DependencyService.Get<IMessenger>();
-                                messageBus.Publish(new MenuClickedMessage(NavigationKeys.DocumentChatScreen));
-                                return;
-                            }
-                        }
-                        // The limit is checked after the add, so the tap that reaches it returns
-                        // to the previous screen with the full count.
-                        if(AttachmentPublisher.Instance.ListOfSelectedUploadFiles.Count >= ConfigurationManager.MaxNumberOfAttachedFiles)
-                        {
-                            AttachmentPublisher.Instance.IsExceedAttachedFiles = true;
-                            AttachmentPublisher.Instance.IsEnabled = true;
-                            AttachmentPublisher.Instance.AttachedFilesCount = AttachmentPublisher.Instance.ListOfSelectedUploadFiles.Count;
-                            IMessenger messageBus = DependencyService.Get<IMessenger>();
-                            messageBus.Publish(new MenuClickedMessage(AttachmentPublisher.Instance.PreviousScreen));
-                        }
-                    }
-                }
-                else
-                {
-                    ToastParameters toastParameters = new ToastParameters();
-                    toastParameters.Show(AppResources.UnsupportedExtentions, NotificationType.Alert);
-                    return;
-                }
-            }
-            else
-            {
-                SelectedDocument.Document = (((ItemTappedEventArgs)e).Item as Document);
-                if (SelectedDocument.Document.DocumentExtension == DocumentExtension.Unknown)
-                {
-                    UserDialog.Alert(AppResources.ViewFileExtensionErrMessage);
-                }
-                else if ((SelectedDocument.Document.DocumentExtension == DocumentExtension.GoogleFile
-                    || SelectedDocument.Document.DocumentExtension == DocumentExtension.GoogleSlide
-                    || SelectedDocument.Document.DocumentExtension == DocumentExtension.GoogleSheet)
-                    && !string.IsNullOrEmpty(SelectedDocument.Document.WebURL))
-                {
-                    // Cloud documents with a web address open in the browser and never reach the
-                    // viewer or details page.
-                    AppUtilities.Launcher().OpenAsync(SelectedDocument.Document.WebURL);
-                }
-                else
-                {
-                    // Unknown creation date only warns; the document still opens.
-                    if (SelectedDocument.Document.CreationDateStr == AppResources.Unknown)
-                    {
-                        UserDialog.Alert("Error reading file properties " + Environment.NewLine +
-                            "displayed info might be not accurate.");
-                    }
-                    if (SelectedDocument.Document.DocumentExtension == DocumentExtension.Image)
-                    {
-                        // Images load from LocalPath before navigating, so the viewer gets a ready
-                        // ImageSource.
-                        ImageSource imgSource = ImageSource.FromFile(SelectedDocument.Document.LocalPath);
-                        SelectedDocument.Document.ImageSource = imgSource;
-                    }
-                    // Files with status Complete open in the viewer; any other status opens the
-                    // details page.
-                    if (SelectedDocument.Document.FileStatus == FileStatus.Complete)
-                        new NavigationRedirector().ShowSinglePage<DocViewerPage, DocViewerViewModel>(App.MasterPage, FormSheetDisplayStyles.Fullscreen);
-                    else
-                        new NavigationRedirector().ShowSinglePage<DocumentDetailsPage, DocumentDetailsViewModel>(App.MasterPage, FormSheetDisplayStyles.Fullscreen);
-                    // Published after navigating so the list can reset its selected cell.
-                    IMessenger messageBus = DependencyService.Get<IMessenger>();
-                    messageBus.Publish(new CellReSelectionMessage());
-                }
-            }
         }
     }
 }

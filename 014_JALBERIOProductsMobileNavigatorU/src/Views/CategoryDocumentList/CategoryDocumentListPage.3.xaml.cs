@@ -1,43 +1,13 @@
 using JALBERIO.Core.Mobile.UI.Application;
 using JALBERIO.Framework.Core.Contracts.Meta;
-using JALBERIO.Framework.Core.Contracts.UI;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace JALBERIO.Products.Mobile.Navigator.UI.Views.CategoryDocumentList
 {
-    [ViewFor(typeof(CategoryDocumentListViewModel))]
     public partial class CategoryDocumentListPage : NavMasterContentPage, ISelfRegistration
     {
-        public CategoryDocumentListPage()
-        {
-            InitializeComponent();
-            // Subscribes only if a view model is already set when the page is constructed.
-            if (this.ViewModel != null)
-                this.ViewModel.OnSpeechToTextReceived += ViewModel_OnSpeechToTextReceived;
-
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            // A non-null child list, even an empty one, loads tabs. Only null falls back to the
-            // latest documents.
-            if (ViewModel.ChildCategoryList != null)
-                ViewModel.LoadCategoryTabsAndDocuments();
-            else
-                ViewModel.GetLatestDocuments();
-        }
-
-        protected override void OnDisappearing()
-        {
-            base.OnDisappearing();
-            // Clears the previous view model reference when this page leaves the screen.
-            if (MotherMasterPageViewModel != null)
-                MotherMasterPageViewModel.SetPreviousViewModel(null);
-        }
-
         private DataTemplate LoadDataTemplate()
         {
             // The factory runs once for each row created, so every row gets its own grid and

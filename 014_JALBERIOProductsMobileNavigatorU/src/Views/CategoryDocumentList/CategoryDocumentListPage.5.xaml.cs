@@ -1,7 +1,6 @@
 using JALBERIO.Core.Mobile.UI.Application;
 using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Business.Core;
-using JALBERIO.Products.Mobile.Navigator.Business.Pages;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
 using Xamarin.Forms;
 

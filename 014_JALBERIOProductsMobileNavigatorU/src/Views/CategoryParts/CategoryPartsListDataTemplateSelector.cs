@@ -3,12 +3,9 @@ using JALBERIO.Core.Mobile.Framework.Contracts;
 using JALBERIO.Core.Mobile.UI.Application;
 using JALBERIO.Core.Mobile.UI.SearchBar;
 using JALBERIO.Framework.Core.Contracts.Meta;
-using JALBERIO.Framework.Core.Contracts.Meta.Attributes;
 using JALBERIO.Products.Mobile.Navigator.Business.Locale;
-using JALBERIO.Products.Mobile.Navigator.Business.Models.Navigator;
 using JALBERIO.Products.Mobile.Navigator.Business.Services;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
-using JALBERIO.Products.Mobile.Navigator.UI.Theme;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

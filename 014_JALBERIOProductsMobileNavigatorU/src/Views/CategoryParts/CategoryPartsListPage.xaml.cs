@@ -2,7 +2,6 @@ using JALBERIO.Core.Mobile.Framework.Contracts;
 using JALBERIO.Core.Mobile.UI.Application;
 using JALBERIO.Core.Mobile.UI.Communication;
 using JALBERIO.Framework.Core.Contracts.Meta;
-using JALBERIO.Framework.Core.Contracts.Meta.Attributes;
 using JALBERIO.Products.Mobile.Navigator.Business.Locale;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
 using Xamarin.Forms;

@@ -6,7 +6,6 @@ using Xamarin.Forms;
 
 namespace JALBERIO.Products.Mobile.Navigator.UI.Views.ConnectedData
 {
-    [ViewFor (typeof (ConnectedDataGraphViewModel))]
     public partial class ConnectDataGraphPage : NavMasterContentPage, ISelfRegistration
     {
         /// <summary>

@@ -6,14 +6,11 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using JALBERIO.Core.Mobile.UI.Application;
-using JALBERIO.Core.Mobile.UI.Behaviors;
-using JALBERIO.Core.Mobile.UI.Controls;
 
 using JALBERIO.Framework.Core.Contracts.Meta;
 
 using JALBERIO.Core.Mobile.Framework.Contracts;
 
-using JALBERIO.Products.Mobile.Navigator.Core.Contracts.Validation.Attributes;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
 
 
@@ -22,7 +19,6 @@ using JALBERIO.SoftwareSolutions.MobileCoe.Diagnostics;
 
 namespace JALBERIO.Products.Mobile.Navigator.UI.Views.ConnectedData
 {
-    [ViewFor(typeof(ConnectedDataGraphViewModel))]
     public partial class ConnectDataGraphPage : NavMasterContentPage, ISelfRegistration
     {
         bool _isScrollable;

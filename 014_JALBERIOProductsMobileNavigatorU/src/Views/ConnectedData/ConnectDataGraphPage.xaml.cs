@@ -38,28 +38,13 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.ConnectedData
             var graphResources = new ResourceDictionary();
             mainLayout.Resources = graphResources;
 
-            var toolTipTemplate1 = new DataTemplate();
-            ((Xamarin.Forms.Internals.IDataTemplate)toolTipTemplate1).LoadTemplate = new bk
-            {
-                parentValues = new object[] { toolTipTemplate1, graphResources, mainLayout, this },
-                root = this
-            }.LoadDataTemplate;
+            var toolTipTemplate1 = LoadDataTemplate();
             graphResources.Add("toolTipTemplate1", toolTipTemplate1);
 
-            var toolTipTemplate2 = new DataTemplate();
-            ((Xamarin.Forms.Internals.IDataTemplate)toolTipTemplate2).LoadTemplate = new bl
-            {
-                parentValues = new object[] { toolTipTemplate2, graphResources, mainLayout, this },
-                root = this
-            }.LoadDataTemplate;
+            var toolTipTemplate2 = LoadDataTemplate();
             graphResources.Add("toolTipTemplate2", toolTipTemplate2);
 
-            var trackBallTemplate = new DataTemplate();
-            ((Xamarin.Forms.Internals.IDataTemplate)trackBallTemplate).LoadTemplate = new bm
-            {
-                parentValues = new object[] { trackBallTemplate, graphResources, mainLayout, this },
-                root = this
-            }.LoadDataTemplate;
+            var trackBallTemplate = LoadDataTemplate();
             graphResources.Add("trackBallTemplate", trackBallTemplate);
 
             // Settings panel
@@ -164,7 +149,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.ConnectedData
             ItemsListView.SetBinding(ListView.ItemsSourceProperty, "Attributes");
             settingsContent.Children.Add(ItemsListView);
 
-            settingsLayout.Children.Add(settingsContent);
+            settingsLayout.Children.Add(settingsContent, Constraint.Constant(0));
             mainLayout.Children.Add(settingsLayout);
 
             // Settings button

@@ -8,8 +8,6 @@ using JALBERIO.Products.Mobile.Navigator.Business.Enums;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.MasterDetails;
 using JALBERIO.Products.Mobile.Navigator.UI.Converters;
-using JALBERIO.Products.Mobile.Navigator.UI.DataTemplates;
-using JALBERIO.Products.Mobile.Navigator.UI.Factories.BarButtonFactory;
 using JALBERIO.Products.Mobile.Navigator.UI.Models;
 using JALBERIO.Products.Mobile.Navigator.UI.Utils;
 using System;
@@ -90,28 +88,28 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.MasterDetails
 				switch (menuItem.MenuItem)
 				{
 
-					case MenuListItemEnum.HOME:
+					case MenuListItemEnum.Home:
 						page = ResolverUtility.GetPageWithViewModel<HomePage, HomeViewModel>();
 						break;
 
-					case MenuListItemEnum.UNIT_SEARCH:
+					case MenuListItemEnum.UnitInformation:
 						await NavigateToPage<UnitSearchViewModel>();
 						break;
 
-					case MenuListItemEnum.CONTACT_NUMBER_SEARCH:
+					case MenuListItemEnum.Contact:
 						await NavigateToPage<ContactNumberSearchViewModel>();
 						break;
 
-					case MenuListItemEnum.LINKS:
+					case MenuListItemEnum.CompanyLinks:
 						await NavigateToPage<LinksViewModel>();
 						break;
 					case MenuListItemEnum.FAQ:
 						await NavigateToPage<FAQViewModel>();
 						break;
-					case MenuListItemEnum.ABOUT:
+					case MenuListItemEnum.About:
 						await NavigateToPage<AboutViewModel>();
 						break;
-					case MenuListItemEnum.SETTINGS:
+					case MenuListItemEnum.Settings:
 						await NavigateToPage<SettingsPageViewModel>();
 						break;
 

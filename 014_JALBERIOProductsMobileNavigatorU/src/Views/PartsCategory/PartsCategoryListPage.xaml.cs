@@ -12,7 +12,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.PartsCategory
         /// The page is matched to PartsCategoryListViewModel through the ViewFor attribute and gets
         /// its host arguments from the base class.
         /// </summary>
-        public PartsCategoryListPage(Core.Mobile.Framework.Contracts.IMasterContentPageArgs args)
+        public PartsCategoryListPage(global::JALBERIO.Core.Mobile.Framework.Contracts.IMasterContentPageArgs args)
             : base(args)
         {
             InitializeComponent();

@@ -1,7 +1,5 @@
 using JALBERIO.Core.Mobile.Framework.Contracts;
-using JALBERIO.Core.Mobile.Framework.Contracts.Application.Control;
 using JALBERIO.Core.Mobile.UI.Application;
-using JALBERIO.Framework.Core.Contracts.Application;
 using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Business.Locale;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;

@@ -1,6 +1,5 @@
 using JALBERIO.Core.Mobile.UI.Application;
 using JALBERIO.Core.Mobile.UI.Communication;
-using JALBERIO.Framework.Core.Contracts.Core;
 using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Business.Core;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
@@ -11,7 +10,6 @@ using Xamarin.Forms;
 
 namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitContacts
 {
-    [ViewFor(typeof(UnitContactsViewModel))]
     public partial class UnitContactsPage : NavMasterContentPage, ISelfRegistration
     {
         private sealed partial class ContactTemplateLoader

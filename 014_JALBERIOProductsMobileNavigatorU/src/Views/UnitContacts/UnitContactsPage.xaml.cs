@@ -14,6 +14,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitContacts
             : base(args)
         {
             InitializeComponent();
+            BindableLayout.SetItemTemplate(PhoneListLayout, new DataTemplate(new ContactTemplateLoader().LoadDataTemplate));
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using JALBERIO.Core.Mobile.Framework.Contracts;
 using JALBERIO.Core.Mobile.UI.Application;
 using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
-using JALBERIO.Products.Mobile.Navigator.UI.Views.SearchProductCategoryListView;
 using JALBERIO.SoftwareSolutions.MobileCoe.Diagnostics;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;

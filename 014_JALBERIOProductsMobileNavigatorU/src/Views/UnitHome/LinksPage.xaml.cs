@@ -2,8 +2,6 @@ using JALBERIO.Core.Mobile.Framework.Contracts;
 using JALBERIO.Core.Mobile.UI.Application;
 using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
-using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Tiles;
-using JALBERIO.Products.Mobile.Navigator.UI.Util;
 using Newtonsoft.Json;
 using System;
 using Xamarin.Essentials;

@@ -3,7 +3,6 @@ using JALBERIO.Core.Mobile.UI.Application;
 using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Business.Core;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
-using JALBERIO.Products.Mobile.Navigator.Common.Constants;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;

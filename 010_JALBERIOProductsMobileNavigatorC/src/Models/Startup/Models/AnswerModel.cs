@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using PubSub;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Templates;
 using JALBERIO.Products.Mobile.Navigator.Core.Messages;
-using JALBERIO.Products.Mobile.Navigator.Services;
 
 namespace JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models
 {

@@ -30,7 +30,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models
                 switch (AnswerType)
                 {
                     case AnswerType.Integer:
-                    case AnswerType.Float:
+                    case AnswerType.RealNumber:
                         return Keyboard.Numeric;
 
                     default:
@@ -105,8 +105,8 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models
         public ChartTypes Chart { get; set; }
         public string ChartLink { get; set; }
         public string ChartGuide { get; set; }
-        public bool IsChartAvailable => Chart != ChartTypes.NONE && !string.IsNullOrEmpty(ChartLink);
-        public bool IsChartGuideAvailable => Chart != ChartTypes.NONE && !string.IsNullOrEmpty(ChartGuide);
+        public bool IsChartAvailable => Chart != ChartTypes.None && !string.IsNullOrEmpty(ChartLink);
+        public bool IsChartGuideAvailable => Chart != ChartTypes.None && !string.IsNullOrEmpty(ChartGuide);
         public bool IsHardStop { get; set; }
         public double? AnswerMinValue { get; set; }
         public double? AnswerMaxValue { get; set; }

@@ -5,8 +5,8 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models
 	/// </summary>
 	public enum AttachmentTypes
 	{
-		BACKUP,
-		OTHER
+		Backup,
+		Supporting
 	}
 	/// <summary>
 	/// Status of a startup category. HardStop and NotReady are separate states.

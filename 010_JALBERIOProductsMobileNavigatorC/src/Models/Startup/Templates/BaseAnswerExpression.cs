@@ -2,7 +2,6 @@ using System;
 using Newtonsoft.Json;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models;
-using JALBERIO.Products.Mobile.Navigator.Core.Helpers;
 using Xamarin.Forms;
 
 namespace JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Templates

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models;
-using JALBERIO.Products.Mobile.Navigator.Core.Helpers;
 using Xamarin.Forms;
 namespace JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Templates
 {
@@ -22,7 +21,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Templates
             bool result = FirstExpression.Evaluate(data);
 
             // With no first operator the second and third expressions are ignored entirely.
-            if (FirstLogicalOperator == ExpressionLogicalOperator.Undefined)
+            if (FirstLogicalOperator == ExpressionLogicalOperator.None)
                 return result;
 
             // A missing second or third expression counts as true, so an And with it has no
@@ -36,7 +35,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Templates
             if (FirstLogicalOperator == ExpressionLogicalOperator.Or)
                 result |= secondResult;
 
-            if (SecondLogicalOperator == ExpressionLogicalOperator.Undefined)
+            if (SecondLogicalOperator == ExpressionLogicalOperator.None)
                 return result;
 
             if (SecondLogicalOperator == ExpressionLogicalOperator.And)

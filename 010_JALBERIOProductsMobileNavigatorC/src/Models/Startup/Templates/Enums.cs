@@ -74,7 +74,8 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Templates
         /// <summary>
         /// answer for field technician notes
         /// </summary>
-        Notes
+        Notes,
+        File
 	}
 
 	/// <summary>

@@ -3,7 +3,6 @@ using System.Linq;
 using Newtonsoft.Json;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models;
-using JALBERIO.Products.Mobile.Navigator.Core.Helpers;
 using Xamarin.Forms;
 using System.Text.RegularExpressions;
 namespace JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Templates

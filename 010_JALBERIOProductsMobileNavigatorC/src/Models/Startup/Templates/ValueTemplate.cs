@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models;
-using JALBERIO.Products.Mobile.Navigator.Core.Helpers;
 using Xamarin.Forms;
 namespace JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Templates
 {

@@ -5,14 +5,12 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Attachments
     using JALBERIO.Products.Mobile.Navigator.Business.Locale;
     using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup;
     using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models;
-    using JALBERIO.Products.Mobile.Navigator.UI.CommonSKControls.Controls;
     using JALBERIO.Products.Mobile.Navigator.UI.Controls;
     using JALBERIO.Products.Mobile.Navigator.UI.Converters;
     using JALBERIO.Products.Mobile.Navigator.UI.Effects;
     using Sharpnado.MaterialFrame;
     using Xamarin.Forms;
 
-    [ViewFor(typeof(StartupAttachmentListViewModel))]
 	public partial class AttachmentListPage : NavMasterContentPage, ISelfRegistration
 	{
         #region Local Variables
@@ -51,7 +49,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Attachments
             var resources = new ResourceDictionary();
 
             var commonFrameStyle = new Style(typeof(MaterialFrame));
-            commonFrameStyle.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(19, 13, 19, 13) });
+            commonFrameStyle.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(19, 13, 19, 13) });
             commonFrameStyle.Setters.Add(new Setter { Property = VisualElement.BackgroundColorProperty, Value = new Xamarin.Forms.Internals.DynamicResource("PrimaryVariant") });
             commonFrameStyle.Setters.Add(new Setter { Property = Frame.BorderColorProperty, Value = new Xamarin.Forms.Internals.DynamicResource("SecondaryVariant") });
             commonFrameStyle.Setters.Add(new Setter { Property = Frame.CornerRadiusProperty, Value = 4f });
@@ -59,7 +57,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Attachments
             resources.Add("AttachmentCommonFrameStyle", commonFrameStyle);
 
             var shadowFrameStyle = new Style(typeof(MaterialFrame));
-            shadowFrameStyle.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(19, 13, 19, 13) });
+            shadowFrameStyle.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(19, 13, 19, 13) });
             shadowFrameStyle.Setters.Add(new Setter { Property = MaterialFrame.LightThemeBackgroundColorProperty, Value = new Xamarin.Forms.Internals.DynamicResource("PrimaryVariant") });
             shadowFrameStyle.Setters.Add(new Setter { Property = Frame.CornerRadiusProperty, Value = 4f });
             shadowFrameStyle.Setters.Add(new Setter { Property = MaterialFrame.MaterialThemeProperty, Value = MaterialFrame.Theme.Light });
@@ -256,7 +254,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Attachments
             var uploadButton = new Button();
             Grid.SetColumn(uploadButton, 1);
             uploadButton.SetBinding(Button.CommandProperty, "AttachCommand");
-            uploadButton.CommandParameter = AttachmentTypes.Additional;
+            uploadButton.CommandParameter = AttachmentTypes.Supporting;
             uploadButton.SetBinding(VisualElement.IsVisibleProperty, new Binding("HasAttachment", converter: (IValueConverter)Xamarin.Forms.Application.Current.Resources["reverseBoolConverter"]));
             uploadButton.SetDynamicResource(VisualElement.StyleProperty, "UploadButtonStyle");
             uploadGrid.Children.Add(uploadButton);

@@ -2,8 +2,6 @@ using JALBERIO.Core.Mobile.Framework.Contracts;
 using JALBERIO.Core.Mobile.UI.Application;
 using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup;
-using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Visit;
-using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitVisits.Visit;
 using Xamarin.Forms;
 
 namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Attachments

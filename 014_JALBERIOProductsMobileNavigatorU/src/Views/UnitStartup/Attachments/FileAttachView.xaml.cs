@@ -1,4 +1,3 @@
-using JALBERIO.Core.Mobile.UI.Application.Themes.Services;
 using JALBERIO.Framework.Core.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models;
 using JALBERIO.Products.Mobile.Navigator.UI.Converters;

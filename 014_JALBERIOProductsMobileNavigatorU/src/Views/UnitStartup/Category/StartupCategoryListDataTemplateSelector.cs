@@ -28,16 +28,16 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Category
             // Every item must be a StartupCategory; any other item, or null, throws here.
             StartupCategoryStatus status = (item as StartupCategory).Status;
 
-            // Not started, in progress and completed share one cell; in-future categories get
-            // their own.
+            // Started, hard-stopped and completed categories share one cell; not-ready (future)
+            // ones get their own.
             switch (status)
             {
-                case StartupCategoryStatus.NotStarted:
-                case StartupCategoryStatus.InProgress:
+                case StartupCategoryStatus.Started:
+                case StartupCategoryStatus.HardStop:
                 case StartupCategoryStatus.Completed:
                     selectedtemplate = _statusedTemplate;
                     break;
-                case StartupCategoryStatus.InFuture:
+                case StartupCategoryStatus.NotReady:
                     selectedtemplate = _futureTemplate;
                     break;
             }

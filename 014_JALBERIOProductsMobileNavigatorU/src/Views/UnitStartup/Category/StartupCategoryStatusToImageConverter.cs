@@ -17,16 +17,16 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Category
             var response = string.Empty;
             switch (status)
             {
-                case StartupCategoryStatus.PAR:
-                // PAR and InProgress share one icon, so ConvertBack of "statusPAR" always yields
-                // PAR, never InProgress.
-                case StartupCategoryStatus.InProgress:
+                case StartupCategoryStatus.HardStop:
+                // HardStop and Started share one icon, so ConvertBack of "statusPAR" always yields
+                // HardStop, never Started.
+                case StartupCategoryStatus.Started:
                     response = "statusPAR";
                     break;
-                case StartupCategoryStatus.Passed:
+                case StartupCategoryStatus.Completed:
                     response = "statusPass";
                     break;
-                case StartupCategoryStatus.NotStarted:
+                case StartupCategoryStatus.NotReady:
                     response = "statusNotStarted";
                     break;
             }
@@ -41,14 +41,14 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Category
             switch (imgSource)
             {
                 case "statusPAR":
-                    return StartupCategoryStatus.PAR;
+                    return StartupCategoryStatus.HardStop;
                 case "statusPass":
-                    return StartupCategoryStatus.Passed;
+                    return StartupCategoryStatus.Completed;
                 case "statusNotStarted":
-                    return StartupCategoryStatus.NotStarted;
+                    return StartupCategoryStatus.NotReady;
                 // Any unknown file name falls back to NotStarted.
                 default:
-                    return StartupCategoryStatus.NotStarted;
+                    return StartupCategoryStatus.NotReady;
             }
         }
     }

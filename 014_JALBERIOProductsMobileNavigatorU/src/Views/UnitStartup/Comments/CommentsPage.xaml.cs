@@ -9,7 +9,6 @@ using Xamarin.Forms;
 namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Comments
 {
     [ViewFor(typeof(StartupCommentsViewModel))]
-    [Xamarin.Forms.Xaml.XamlFilePath("Views\\UnitStartup\\Comments\\CommentsPage.xaml")]
     public partial class CommentsPage : NavMasterContentPage, ISelfRegistration
     {
         /// <summary>

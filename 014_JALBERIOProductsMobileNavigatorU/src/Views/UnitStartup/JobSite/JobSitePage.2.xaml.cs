@@ -8,7 +8,6 @@ using Xamarin.Forms;
 
 namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.JobSite
 {
-    [ViewFor(typeof(JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup.StartupJobSiteViewModel))]
     public partial class JobSitePage : NavMasterContentPage, ISelfRegistration
     {
         /// <summary>

@@ -28,6 +28,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.JobSite
 
         private async void ExclamationIconClicked(object sender, EventArgs e)
         {
+            OnInfoButtonClicked(sender, e);
         }
     }
 }

@@ -29,20 +29,20 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.QuestionTempla
             switch (contact.AnswerType)
             {
 
-                case AnswerType.Boolean:
+                case AnswerType.YesNo:
                     return YesNoTemplate;
-                case AnswerType.Note:
+                case AnswerType.Notes:
                     return EditorNoteTemplate;
-                case AnswerType.Picker:
+                case AnswerType.PickList:
                     return PickerTemplate;
                 case AnswerType.Formula:
                     return FormulaTemplate;
                 // Currency, decimal and number answers share one numeric entry layout.
-                case AnswerType.Currency:
-                case AnswerType.Decimal:
-                case AnswerType.Number:
+                case AnswerType.Text:
+                case AnswerType.RealNumber:
+                case AnswerType.Integer:
                     return TextTemplate;
-                case AnswerType.Title:
+                case AnswerType.Display:
                     return DisplayTemplate;
                 case AnswerType.Confirmation:
                     return ConfirmationTemplate;

@@ -1,0 +1,9 @@
+namespace JALBERIO.Core.Mobile.UI.Business
+{
+    public static class Config
+    {
+        public static void Init()
+        {
+        }
+    }
+}

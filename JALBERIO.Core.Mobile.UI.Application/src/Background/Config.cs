@@ -1,0 +1,9 @@
+namespace JALBERIO.Core.Mobile.UI.Background.Droid
+{
+    public static class Config
+    {
+        public static void Init()
+        {
+        }
+    }
+}

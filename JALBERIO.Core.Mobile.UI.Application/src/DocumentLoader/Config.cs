@@ -1,0 +1,9 @@
+namespace JALBERIO.Core.Mobile.UI.DocumentLoader.Droid
+{
+    public static class Config
+    {
+        public static void Init()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace JALBERIO.Framework.Core.Encryption
+{
+    public static class Config
+    {
+        public static void Init()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace JALBERIO.Framework.Core.IoC
+{
+    public static class Config
+    {
+        public static void Init()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace JALBERIO.Framework.Core.Network.Http
+{
+    public static class Config
+    {
+        public static void Init()
+        {
+        }
+    }
+}
