@@ -51,6 +51,22 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage
         public StartupQuestionService(IConfiguration config, ILogger logger, QRSession session, IHttpHandler httpHandler,IAppUpdate appUpdate) : base(config, logger,session,appUpdate)
         {
             this._httpHandler = httpHandler;
+            // Templates and saved forms carry their expressions' $type (as the app posts them);
+            // only this app's model types are bound.
+            _settings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto, SerializationBinder = new ModelTypesBinder() };
+        }
+
+        private class ModelTypesBinder : Newtonsoft.Json.Serialization.DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = base.BindToType(assemblyName, typeName);
+                if (type.Assembly != typeof(StartupFormModel).Assembly)
+                {
+                    throw new JsonSerializationException("Type not allowed: " + typeName);
+                }
+                return type;
+            }
         }
 
         public async Task<List<StartupQuestionTemplate>> GetItemsAsync(string modelNumber)

@@ -31,22 +31,6 @@ namespace PubSub
             }
         }
 
-        public async Task PublishAsync<T>(T data = default(T))
-        {
-            foreach (var handler in GetAliveHandlers<T>())
-            {
-                switch (handler.Action)
-                {
-                    case Action<T> action:
-                        action(data);
-                        break;
-                    case Func<T, Task> func:
-                        await func(data);
-                        break;
-                }
-            }
-        }
-
         public void Subscribe<T>(Action<T> handler)
         {
             Subscribe(this, handler);
@@ -54,30 +38,12 @@ namespace PubSub
 
         public void Subscribe<T>(Func<T, Task> handler)
         {
-            Subscribe(this, handler);
+            Add(this, handler, typeof(T));
         }
 
         public void Subscribe<T>(object subscriber, Action<T> handler)
         {
             Add(subscriber, handler, typeof(T));
-        }
-
-        public void Subscribe<T>(object subscriber, Func<T, Task> handler)
-        {
-            Add(subscriber, handler, typeof(T));
-        }
-
-        public bool Exists<T>()
-        {
-            return Exists<T>(this);
-        }
-
-        public bool Exists<T>(object subscriber)
-        {
-            lock (handlers)
-            {
-                return handlers.Any(h => Equals(h.Sender.Target, subscriber) && h.Type == typeof(T));
-            }
         }
 
         /// <summary>Removes every subscription made by the subscriber.</summary>
@@ -89,23 +55,13 @@ namespace PubSub
         /// <summary>Removes the hub's own subscriptions (those made without a subscriber) to messages of type T.</summary>
         public void Unsubscribe<T>()
         {
-            Unsubscribe<T>(this);
-        }
-
-        public void Unsubscribe<T>(object subscriber)
-        {
-            Remove(h => !h.Sender.IsAlive || (Equals(h.Sender.Target, subscriber) && h.Type == typeof(T)));
+            Remove(h => !h.Sender.IsAlive || (Equals(h.Sender.Target, this) && h.Type == typeof(T)));
         }
 
         /// <summary>Removes the hub's own subscription with this very handler; a new lambda matches nothing.</summary>
         public void Unsubscribe<T>(Action<T> handler)
         {
-            Unsubscribe(this, handler);
-        }
-
-        public void Unsubscribe<T>(object subscriber, Action<T> handler)
-        {
-            Remove(h => !h.Sender.IsAlive || (Equals(h.Sender.Target, subscriber) && h.Type == typeof(T) && Equals(h.Action, handler)));
+            Remove(h => !h.Sender.IsAlive || (Equals(h.Sender.Target, this) && h.Type == typeof(T) && Equals(h.Action, handler)));
         }
 
         private void Add(object subscriber, Delegate action, Type type)

@@ -13,11 +13,7 @@ namespace Rg.Plugins.Popup.Animations
 
         public uint DurationIn { get; set; } = 200;
 
-        public uint DurationOut { get; set; } = 200;
-
         public Easing EasingIn { get; set; } = Easing.Linear;
-
-        public Easing EasingOut { get; set; } = Easing.Linear;
 
         public MoveAnimationOptions PositionIn { get; set; } = MoveAnimationOptions.Center;
 

@@ -31,18 +31,7 @@ namespace Rg.Plugins.Popup.Services
 {
     public static class PopupNavigation
     {
-        private static IPopupNavigation instance;
-
-        public static IPopupNavigation Instance
-        {
-            get { return instance ?? (instance = new PopupNavigationImpl()); }
-        }
-
-        /// <summary>Replaces the stack (for tests).</summary>
-        public static void SetInstance(IPopupNavigation value)
-        {
-            instance = value;
-        }
+        public static IPopupNavigation Instance { get; } = new PopupNavigationImpl();
     }
 
     /// <summary>
@@ -189,11 +178,6 @@ namespace Rg.Plugins.Popup.Extensions
         public static Task PopPopupAsync(this INavigation sender, bool animate = true)
         {
             return Services.PopupNavigation.Instance.PopAsync(animate);
-        }
-
-        public static Task PopAllPopupAsync(this INavigation sender, bool animate = true)
-        {
-            return Services.PopupNavigation.Instance.PopAllAsync(animate);
         }
     }
 }

@@ -1,13 +1,11 @@
 // Stands in for Rg.Plugins.Popup: the popup page type (no native overlay; PopupNavigation keeps the open pages).
-using System.Linq;
 using Rg.Plugins.Popup.Contracts;
-using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 
 namespace Rg.Plugins.Popup.Pages
 {
     /// <summary>
-    /// A page shown above the current page by <see cref="PopupNavigation"/>.
+    /// A page shown above the current page by Services.PopupNavigation.
     /// </summary>
     public class PopupPage : ContentPage
     {
@@ -16,9 +14,6 @@ namespace Rg.Plugins.Popup.Pages
 
         public static readonly BindableProperty AnimationProperty =
             BindableProperty.Create(nameof(Animation), typeof(IPopupAnimation), typeof(PopupPage));
-
-        public static readonly BindableProperty IsAnimationEnabledProperty =
-            BindableProperty.Create(nameof(IsAnimationEnabled), typeof(bool), typeof(PopupPage), true);
 
         public bool CloseWhenBackgroundIsClicked
         {
@@ -30,23 +25,6 @@ namespace Rg.Plugins.Popup.Pages
         {
             get { return (IPopupAnimation)GetValue(AnimationProperty); }
             set { SetValue(AnimationProperty, value); }
-        }
-
-        public bool IsAnimationEnabled
-        {
-            get { return (bool)GetValue(IsAnimationEnabledProperty); }
-            set { SetValue(IsAnimationEnabledProperty, value); }
-        }
-
-        /// <summary>
-        /// What the platform calls on a tap outside the content: closes the page when <see cref="CloseWhenBackgroundIsClicked"/> is set.
-        /// </summary>
-        public async void SendBackgroundClick()
-        {
-            if (CloseWhenBackgroundIsClicked && PopupNavigation.Instance.PopupStack.Contains(this))
-            {
-                await PopupNavigation.Instance.RemovePageAsync(this);
-            }
         }
     }
 }

@@ -6,8 +6,6 @@ namespace SkiaSharp.Views.Forms
 {
     public class SKCanvasView : View
     {
-        public event EventHandler<SKPaintSurfaceEventArgs> PaintSurface;
-
         /// <summary>
         /// A device would repaint the view; this host has no screen (and loads no native Skia), so nothing is painted.
         /// </summary>
@@ -17,7 +15,6 @@ namespace SkiaSharp.Views.Forms
 
         protected virtual void OnPaintSurface(SKPaintSurfaceEventArgs e)
         {
-            PaintSurface?.Invoke(this, e);
         }
     }
 

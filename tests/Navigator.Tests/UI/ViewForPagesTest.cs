@@ -57,7 +57,7 @@ namespace Navigator.Tests.UI
                     }
                     return failed;
                 });
-                Assert.Empty(failures);
+                Assert.True(failures.Count == 0, string.Join(Environment.NewLine, failures));
             }
             finally
             {

@@ -53,7 +53,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
         /// Recomputed on every read, excluding items flagged as deleted; callers must raise
         /// Attachments after changes.
         /// </summary>
-        public List<StartupAttachment> Attachments => InputData.StartupInstance.Attachments.Where(x => !x.Deleted).ToList();
+        public List<StartupAttachment> Attachments => InputData?.StartupInstance?.Attachments?.Where(x => !x.Deleted).ToList();
 
         public ICommand AttachCommand => _attachCommand ?? (_attachCommand = new Xamarin.Forms.Command<AttachmentTypes>(async (t) => await attachDocument(t)));
         

@@ -1,0 +1,352 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using JALBERIO.Products.Mobile.Navigator.Business.Enums;
+using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
+using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.AppUpdate;
+using JALBERIO.Products.Mobile.Navigator.Core.Models;
+using JALBERIO.Products.Mobile.Navigator.Core.Models.FAQModel;
+using JALBERIO.Products.Mobile.Navigator.UI;
+using JALBERIO.Products.Mobile.Navigator.UI.Controls;
+using JALBERIO.Products.Mobile.Navigator.UI.Models;
+using JALBERIO.Products.Mobile.Navigator.UI.Themes;
+using JALBERIO.Products.Mobile.Navigator.UI.Views;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.ContactNumberSearch;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.MasterDetails;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitHome;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitSearch;
+using Microsoft.AspNetCore.Builder;
+using Navigator.Backend;
+using Navigator.Launcher;
+using Plugin.Toast;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+
+namespace Navigator.Tests.Jobs
+{
+    /// <summary>
+    /// Issue 15: the drawer and the Home tiles (contacts, links, FAQ, about, settings) and the
+    /// forced app update, from the launcher, against the backend stand-in.
+    /// </summary>
+    [Collection("App")]
+    public class DrawerAndSettingsTest
+    {
+        static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
+
+        sealed class Run
+        {
+            public NavigatorHost Host;
+            public WebApplication Backend;
+            public string Store;
+
+            public Task<bool> WaitFor(Func<bool> condition) => Host.WaitForAsync(condition, Wait);
+
+            public Task<T> Main<T>(Func<T> func) => Host.RunOnMainAsync(func);
+
+            public Task Main(Action action) => Host.RunOnMainAsync(action);
+
+            public T Vm<T>() => (T)Host.CurrentPage.BindingContext;
+
+            public async Task StartAppAsync()
+            {
+                Host = await NavigatorHost.StartAsync();
+                Assert.True(await WaitFor(() => Host.CurrentPage is HomePage));
+            }
+
+            /// <summary>Taps a Home tile.</summary>
+            public async Task TileAsync(MenuListItemEnum tile)
+            {
+                await Main(() =>
+                {
+                    var home = (HomePage)Host.CurrentPage;
+                    var tiles = ((TilesControl)home.FindByName("TileControl")).TilesItemsSource.Cast<GenericListItem>();
+                    home.NavigationCommand.Execute(tiles.First(t => t.MenuItemEnum == tile));
+                });
+            }
+
+            public async Task Stop()
+            {
+                Host?.Stop();
+                await Backend.StopAsync();
+                await Backend.DisposeAsync();
+            }
+        }
+
+        static async Task<Run> StartAsync(bool app = true)
+        {
+            var run = new Run { Store = Path.Combine(Path.GetTempPath(), "navigator-j15-" + Guid.NewGuid().ToString("N")) };
+            Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(run.Store, "app"));
+            Environment.SetEnvironmentVariable("BACKEND_DATA_DIR", Path.Combine(run.Store, "backend"));
+            run.Backend = BackendServer.Create(new[] { "--urls", BackendServer.DefaultUrl });
+            await run.Backend.StartAsync();
+            DeviceHandoff.Clear();
+            if (app)
+            {
+                await run.StartAppAsync();
+            }
+            return run;
+        }
+
+        static IEnumerable<T> Descendants<T>(Element root)
+        {
+            foreach (var child in ((IElementController)root).LogicalChildren)
+            {
+                if (child is T found)
+                    yield return found;
+                foreach (var deeper in Descendants<T>(child))
+                    yield return deeper;
+            }
+        }
+
+        static void Type(Element page, string text) => ((Entry)((CustomSearchBarControl)page.FindByName("SearchField")).FindByName("SearchEntry")).Text = text;
+
+        [Fact]
+        public async Task DrawerItemsOpenTheirScreensFromAnyPage()
+        {
+            var run = await StartAsync();
+            try
+            {
+                var list = await run.Main(() => Descendants<ListView>(Master.Instance.Master).Single());
+                var expected = new Dictionary<MenuListItemEnum, Type>
+                {
+                    [MenuListItemEnum.UnitInformation] = typeof(UnitSearchPage),
+                    [MenuListItemEnum.Contact] = typeof(ContactNumberSearchPage),
+                    [MenuListItemEnum.CompanyLinks] = typeof(LinksPage),
+                    [MenuListItemEnum.FAQ] = typeof(FAQPage),
+                    [MenuListItemEnum.About] = typeof(AboutPage),
+                    [MenuListItemEnum.Settings] = typeof(SettingsPage),
+                    [MenuListItemEnum.Home] = typeof(HomePage)
+                };
+                var items = await run.Main(() => ((IEnumerable<PageModel>)list.ItemsSource).ToList());
+                Assert.Equal(8, items.Count);
+                foreach (var item in items.Where(i => i.Id >= 0).Concat(items.Where(i => i.MenuItem == MenuListItemEnum.FAQ)))
+                {
+                    await run.Main(() =>
+                    {
+                        Master.Instance.IsPresented = true;
+                        list.NotifyRowTapped(items.IndexOf(item), null);
+                    });
+                    Assert.True(await run.WaitFor(() => expected[item.MenuItem].IsInstanceOfType(run.Host.CurrentPage) && !Master.Instance.IsPresented), item.MenuItem.ToString());
+                }
+                // The separator does nothing.
+                await run.Main(() => list.NotifyRowTapped(items.FindIndex(i => i.Id < 0), null));
+                await Task.Delay(300);
+                Assert.IsType<FAQPage>(run.Host.CurrentPage);
+                // The data's newest version is this one: no update popup.
+                Assert.Empty(PopupNavigation.Instance.PopupStack);
+                Assert.Empty(run.Host.Errors);
+            }
+            finally
+            {
+                await run.Stop();
+            }
+        }
+
+        [Fact]
+        public async Task ContactsAreGroupedFilteredAndDialled()
+        {
+            var run = await StartAsync();
+            try
+            {
+                await run.TileAsync(MenuListItemEnum.Contacts);
+                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is ContactNumberSearchPage && run.Vm<ContactNumberSearchViewModel>().ContactItems?.Count > 0));
+                var page = run.Host.CurrentPage;
+                var vm = run.Vm<ContactNumberSearchViewModel>();
+                var all = vm.ContactItems.Count;
+                var gv = vm.ContactItems.First(g => g.Brand.ModelNumber == "GV");
+                Assert.Equal(new[] { "Technical Support", "Warranty" }, gv.ContactList.Select(c => c.Description));
+
+                await run.Main(() => Type(page, "C"));
+                await Task.Delay(1500);
+                Assert.Equal(all, vm.ContactItems.Count);
+                await run.Main(() => Type(page, "Chiller"));
+                Assert.True(await run.WaitFor(() => vm.ContactItems.Count > 0 && vm.ContactItems.Count < all));
+                Assert.All(vm.ContactItems, g => Assert.Contains("chiller", g.Brand.SearchString, StringComparison.OrdinalIgnoreCase));
+
+                await run.Main(() => vm.PhoneCommand.Execute(vm.ContactItems[0].ContactList[0]));
+                Assert.Contains("PhoneDialer: 1-800-555-0101;1", DeviceHandoff.Requests);
+                await run.Main(() => vm.PhoneCommand.Execute(new PhoneExtension { Phone = " " }));
+                Assert.True(await run.WaitFor(() => run.Host.Dialogs.Any(d => d.Contains("[alert]") && d.Contains("number"))));
+                Assert.Empty(run.Host.Errors);
+            }
+            finally
+            {
+                await run.Stop();
+            }
+        }
+
+        [Fact]
+        public async Task LinkGroupsShowTheirLinksAndOpenOne()
+        {
+            var run = await StartAsync();
+            try
+            {
+                await run.TileAsync(MenuListItemEnum.CompanyLinks);
+                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is LinksPage && run.Vm<LinksViewModel>().Items?.Count > 0));
+                var group = await run.Main(() =>
+                {
+                    var tiles = (TilesControl)run.Host.CurrentPage.FindByName("TileControl");
+                    Assert.Same(run.Vm<LinksViewModel>().Items, tiles.TilesItemsSource);
+                    var first = run.Vm<LinksViewModel>().Items[0];
+                    ((CollectionView)tiles.FindByName("TileList")).SelectedItem = first;
+                    return first;
+                });
+                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is LinksDetailPage));
+                var detail = (LinksDetailPage)run.Host.CurrentPage;
+                Assert.Same(group, run.Vm<LinksDetailViewModel>().Items);
+                var labels = await run.Main(() => Descendants<Label>(detail).Select(l => l.Text).ToList());
+                Assert.All(group.AddressLinks, link => Assert.Contains(link.Name, labels));
+
+                await run.Main(() => run.Vm<LinksDetailViewModel>().OpenLinkCommand.Execute(group.AddressLinks[1]));
+                Assert.True(await run.WaitFor(() => DeviceHandoff.Requests.Contains("Launcher: " + group.AddressLinks[1].Address)));
+                Assert.Empty(run.Host.Errors);
+            }
+            finally
+            {
+                await run.Stop();
+            }
+        }
+
+        [Fact]
+        public async Task FaqShowsExpandsAndFilters()
+        {
+            var run = await StartAsync();
+            try
+            {
+                await run.TileAsync(MenuListItemEnum.FAQ);
+                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is FAQPage));
+                var page = run.Host.CurrentPage;
+                var vm = run.Vm<FAQViewModel>();
+                var topics = await run.Main(() => Descendants<Expander>((Element)page.FindByName("stkMainLayout")).Where(e => e.BindingContext is FAQIndexModel).ToList());
+                Assert.Equal(vm.FAQList.Count, topics.Count);
+                Assert.True(topics.Count > 5);
+
+                await run.Main(() => ((TapGestureRecognizer)topics[0].Header.GestureRecognizers.Last()).SendTapped(topics[0].Header));
+                Assert.True(topics[0].IsExpanded);
+                var questions = await run.Main(() => Descendants<Expander>(topics[0]).Count(e => e.BindingContext is FAQQuestionModel));
+                Assert.Equal(vm.FAQList[0].Questions.Count, questions);
+
+                var warranty = vm.FAQList.Single(t => t.IndexId == 7);
+                await run.Main(() => Type(page, warranty.Questions[1].Question.Substring(0, 12)));
+                Assert.True(await run.WaitFor(() => vm.FAQList.Count < topics.Count && vm.FAQList.Any(t => t.IndexId == 7)));
+                Assert.Equal(vm.FAQList.Count, await run.Main(() => Descendants<Expander>((Element)page.FindByName("stkMainLayout")).Count(e => e.BindingContext is FAQIndexModel)));
+                Assert.Empty(run.Host.Errors);
+            }
+            finally
+            {
+                await run.Stop();
+            }
+        }
+
+        [Fact]
+        public async Task AboutShowsVersionAndReachesSupport()
+        {
+            var run = await StartAsync();
+            try
+            {
+                await run.TileAsync(MenuListItemEnum.About);
+                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is AboutPage));
+                var rows = run.Vm<AboutViewModel>().AboutUsItemList.ToList();
+                Assert.Equal("1.0.0", rows[0].Value);
+                var labels = await run.Main(() => Descendants<Label>(run.Host.CurrentPage).Select(l => l.Text).ToList());
+                Assert.All(rows, r => Assert.Contains(r.Key, labels));
+
+                await run.Main(() => run.Vm<AboutViewModel>().SendEmailCommand.Execute(rows[2]));
+                await run.Main(() => run.Vm<AboutViewModel>().SendEmailCommand.Execute(rows[3]));
+                Assert.True(await run.WaitFor(() => DeviceHandoff.Requests.Any(r => r.StartsWith("Launcher: mailto:" + rows[3].Value))));
+                Assert.Contains("PhoneDialer: " + rows[2].Value, DeviceHandoff.Requests);
+                Assert.Empty(run.Host.Errors);
+            }
+            finally
+            {
+                await run.Stop();
+            }
+        }
+
+        [Fact]
+        public async Task ThemeChosenIsAppliedKeptAndBackAtTheNextStart()
+        {
+            var run = await StartAsync();
+            try
+            {
+                await run.TileAsync(MenuListItemEnum.Settings);
+                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is SettingsPage));
+                await run.Main(() => ((Button)((Grid)run.Host.CurrentPage.FindByName("ButtonGrid")).Children[1]).SendClicked());
+                Assert.True(await run.WaitFor(() => Application.Current.Resources is DarkModeTheme));
+                Assert.Equal("1", Preferences.Get("ThemeKey", null));
+                Assert.True(Application.Current.Resources.ContainsKey("Primary"));
+
+                run.Host.Stop();
+                await run.StartAppAsync();
+                Assert.True(await run.WaitFor(() => Application.Current.Resources is DarkModeTheme));
+                Assert.Empty(run.Host.Errors);
+            }
+            finally
+            {
+                await run.Stop();
+            }
+        }
+
+        [Fact]
+        public async Task DiagnosticsUploadPostsTheZippedLogsOrSaysOffline()
+        {
+            var run = await StartAsync();
+            try
+            {
+                await run.TileAsync(MenuListItemEnum.Settings);
+                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is SettingsPage));
+                await run.Main(() => run.Vm<SettingsPageViewModel>().DiagnosticCommand.Execute(null));
+                Assert.True(await run.WaitFor(() => run.Host.Dialogs.Any(d => d.Contains("LogFile_"))));
+                var stored = Directory.GetFiles(Path.Combine(run.Store, "backend", "errorreports"), "*.zip", SearchOption.AllDirectories).Single();
+                Assert.Contains(Path.GetFileName(stored), run.Host.Dialogs.Last());
+                Assert.Equal("PK", new string(File.ReadAllBytes(stored).Take(2).Select(b => (char)b).ToArray()));
+
+                Connectivity.NetworkAccess = NetworkAccess.None;
+                await run.Main(() => run.Vm<SettingsPageViewModel>().DiagnosticCommand.Execute(null));
+                Assert.True(await run.WaitFor(() => ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Any()));
+                Assert.Single(Directory.GetFiles(Path.Combine(run.Store, "backend", "errorreports"), "*", SearchOption.AllDirectories));
+                Assert.Empty(run.Host.Errors);
+            }
+            finally
+            {
+                Connectivity.NetworkAccess = NetworkAccess.Internet;
+                await run.Stop();
+            }
+        }
+
+        [Fact]
+        public async Task NewerVersionBlocksTheAppWithTheUpdatePopupUntilCurrent()
+        {
+            var versions = Path.Combine(AppContext.BaseDirectory, "Data", "appversions.json");
+            var original = File.ReadAllText(versions);
+            File.WriteAllText(versions, original.Replace("\"android\": \"1.0.0\"", "\"android\": \"2.0.0\""));
+            Run run = null;
+            try
+            {
+                run = await StartAsync();
+                Assert.True(await run.WaitFor(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is AppUpdatePopupPage));
+                Assert.Contains(run.Host.Appeared, p => p is AppUpdatePopupPage);
+
+                await run.Host.PressBackAsync();
+                await Task.Delay(300);
+                Assert.IsType<AppUpdatePopupPage>(PopupNavigation.Instance.PopupStack.Single());
+                Assert.False(run.Host.Activity.IsFinishing);
+
+                await run.Main(() => ((AppUpdatePopupViewModel)PopupNavigation.Instance.PopupStack[0].BindingContext).UpdateCommand.Execute(null));
+                Assert.True(await run.WaitFor(() => DeviceHandoff.Requests.Contains("Browser: " + Preferences.Get("AndroidAppUrl", "?"))));
+                Assert.Empty(run.Host.Errors);
+            }
+            finally
+            {
+                File.WriteAllText(versions, original);
+                if (run != null)
+                    await run.Stop();
+            }
+        }
+    }
+}

@@ -1,0 +1,252 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using JALBERIO.Products.Mobile.Navigator.Business.Core;
+using JALBERIO.Products.Mobile.Navigator.Business.Locale;
+using JALBERIO.Products.Mobile.Navigator.Business.Util;
+using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
+using JALBERIO.Products.Mobile.Navigator.UI.Controls;
+using JALBERIO.Products.Mobile.Navigator.UI.Views;
+using Microsoft.AspNetCore.Builder;
+using Navigator.Backend;
+using Navigator.Launcher;
+using Plugin.Fingerprint;
+using Plugin.Fingerprint.Abstractions;
+using Plugin.Toast;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+
+namespace Navigator.Tests.Jobs
+{
+    /// <summary>
+    /// Issue 11: sign in, sign out, biometric sign-in and forgot password, from the launcher against
+    /// the backend stand-in (in-process on a free port; the app's "APIUrl" is pointed at it).
+    /// </summary>
+    [Collection("App")]
+    public class SignInTest
+    {
+        static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
+
+        const string User = "tech@navigator.example";
+
+        [Fact]
+        public async Task SignInFromTheIconKeepsTheTokenAndReturnsHome_BlankOfflineAndRefusedDoNot()
+        {
+            await RunAsync(async host =>
+            {
+                await TapSignInIconAsync(host);
+                Assert.True(await host.WaitForAsync(() => host.CurrentPage is LoginPage, Wait));
+
+                await TapLoginAsync(host);
+                Assert.True(await host.WaitForAsync(() => Shown(host, AppResources.UserNameEmptyValidationMessage), Wait));
+                await TypeAsync(host, User, string.Empty);
+                await TapLoginAsync(host);
+                Assert.True(await host.WaitForAsync(() => Shown(host, AppResources.PasswordValidationMessage), Wait));
+                await TypeAsync(host, User, "secret");
+                var toasts = ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Count;
+                Connectivity.NetworkAccess = NetworkAccess.None;
+                await TapLoginAsync(host);
+                Connectivity.NetworkAccess = NetworkAccess.Internet;
+                Assert.Equal(AppResources.NoInternetAccess_Msg, ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Skip(toasts).Single());
+                var apiUrl = Preferences.Get("APIUrl", null);
+                Preferences.Set("APIUrl", "http://127.0.0.1:9/");
+                await TapLoginAsync(host);
+                Assert.True(await host.WaitForAsync(() => Shown(host, AppResources.LoginFailedMessage), Wait));
+                Preferences.Set("APIUrl", apiUrl);
+                Assert.True(host.CurrentPage is LoginPage);
+                Assert.Null(await SecureStorage.GetAsync(GlobalConstants.PreferenceKey.Token));
+
+                await SignInAsync(host, AppResources.NoText);
+
+                Assert.StartsWith("nav.", await SecureStorage.GetAsync(GlobalConstants.PreferenceKey.Token));
+                Assert.True(Shown(host, AppResources.DoYouWantAuth));
+                Assert.True(Shown(host, AppResources.BioAuthActivateFromSettings));
+                Assert.Equal(SVGResources.LogoutIcon, await SignInIconTextAsync(host));
+            });
+        }
+
+        [Fact]
+        public async Task SignOutAfterConfirmationClearsTheTokenButKeepsUserDetailsAndBiometricChoice()
+        {
+            await RunAsync(async host =>
+            {
+                await SignInAsync(host, AppResources.NoText);
+                HostScreen.Answer(false);
+                await TapSignInIconAsync(host);
+                Assert.True(await host.WaitForAsync(() => Shown(host, AppResources.LogoutConfirmationMessage), Wait));
+                Assert.True(await SignedInAsync(host));
+
+                HostScreen.Answer(true);
+                await TapSignInIconAsync(host);
+
+                Assert.True(await host.WaitForAsync(() => !((BaseViewModelEx)host.CurrentPage.BindingContext).Currentsession.IsLoggedIn, Wait));
+                Assert.True(await host.WaitForAsync(() => SignInIconText(host) == SVGResources.LoginIcon, Wait));
+                Assert.Null(await SecureStorage.GetAsync(GlobalConstants.PreferenceKey.Token));
+                Assert.Contains(User, await SecureStorage.GetAsync(GlobalConstants.PreferenceKey.UserPrefDetails));
+                Assert.Equal("False", await SecureStorage.GetAsync(GlobalConstants.PreferenceKey.BioMetricAuth));
+                Assert.True(host.CurrentPage is HomePage);
+            });
+        }
+
+        [Fact]
+        public async Task BiometricOnInSettingsSignsInWithTheStoredTokenAfterTheFingerprintButNotAfterARefusal()
+        {
+            var fingerprint = (StandInFingerprint)CrossFingerprint.Current;
+            fingerprint.IsAvailable = true;
+            try
+            {
+                await RunAsync(async host =>
+                {
+                    await host.RunOnMainAsync(() => ((HomeViewModel)host.CurrentPage.BindingContext).SettingsCommand.Execute(null));
+                    Assert.True(await host.WaitForAsync(() => host.CurrentPage is SettingsPage, Wait));
+                    Answer(fingerprint, FingerprintAuthenticationResultStatus.Succeeded);
+                    HostScreen.Answer(AppResources.YesText);
+                    await host.RunOnMainAsync(() => ((IButtonController)BioAuthButton(host, AppResources.YesText)).SendClicked());
+                    Assert.True(await host.WaitForAsync(() => Shown(host, AppResources.BioAuthActivationSuccess), Wait));
+                    Assert.Equal("True", await SecureStorage.GetAsync(GlobalConstants.PreferenceKey.BioMetricAuth));
+                    await host.PressBackAsync();
+                    Assert.True(await host.WaitForAsync(() => host.CurrentPage is HomePage, Wait));
+
+                    Answer(fingerprint, FingerprintAuthenticationResultStatus.Succeeded);
+                    await SignInAsync(host, AppResources.YesText);
+                    var token = await SecureStorage.GetAsync(GlobalConstants.PreferenceKey.Token);
+                    await SignOutAsync(host);
+
+                    Answer(fingerprint, FingerprintAuthenticationResultStatus.Succeeded);
+                    await TapSignInIconAsync(host);
+                    Assert.True(await host.WaitForAsync(() => host.Appeared.Last() is LoginPage, Wait));
+                    Assert.True(await host.WaitForAsync(() => host.CurrentPage is HomePage && SignedIn(host), Wait));
+                    Assert.Equal(token, await host.RunOnMainAsync(() => ((BaseViewModelEx)host.CurrentPage.BindingContext).Currentsession.Token));
+                    await SignOutAsync(host);
+
+                    Answer(fingerprint, FingerprintAuthenticationResultStatus.Failed);
+                    await TapSignInIconAsync(host);
+                    Assert.True(await host.WaitForAsync(() => host.CurrentPage is LoginPage && fingerprint.Answers.Count == 0, Wait));
+                    await Task.Delay(500);
+                    Assert.True(host.CurrentPage is LoginPage);
+                    Assert.False(await SignedInAsync(host));
+                });
+            }
+            finally
+            {
+                fingerprint.IsAvailable = false;
+                fingerprint.Answers.Clear();
+            }
+        }
+
+        [Fact]
+        public async Task ForgotPasswordOpensTheConfiguredPageInTheBrowser()
+        {
+            await RunAsync(async host =>
+            {
+                await TapSignInIconAsync(host);
+                Assert.True(await host.WaitForAsync(() => host.CurrentPage is LoginPage, Wait));
+                DeviceHandoff.Clear();
+
+                await host.RunOnMainAsync(() =>
+                {
+                    var label = All(host.CurrentPage).OfType<Label>().Single(l => l.Text == AppResources.LoginForgotPassword);
+                    ((TapGestureRecognizer)label.GestureRecognizers[0]).Command.Execute(null);
+                });
+
+                Assert.True(await host.WaitForAsync(() => DeviceHandoff.Requests.Count > 0, Wait));
+                Assert.Equal("Launcher: " + Preferences.Get("ForgotPasswordURL", null), DeviceHandoff.Requests.Single());
+            });
+        }
+
+        int _dialogs;
+
+        bool Shown(NavigatorHost host, string text) => host.Dialogs.Skip(_dialogs).Any(d => d.Contains(text));
+
+        async Task RunAsync(Func<NavigatorHost, Task> job)
+        {
+            Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(Path.GetTempPath(), "navigator-j11-" + Guid.NewGuid().ToString("N")));
+            await using var backend = BackendServer.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            await backend.StartAsync();
+            var host = await NavigatorHost.StartAsync();
+            try
+            {
+                Preferences.Set("APIUrl", backend.Urls.First() + "/");
+                Assert.True(await host.WaitForAsync(() => host.CurrentPage is HomePage, Wait));
+                _dialogs = host.Dialogs.Count;
+                await job(host);
+                Assert.Empty(host.Errors);
+            }
+            finally
+            {
+                host.Stop();
+                await backend.StopAsync();
+            }
+        }
+
+        /// <summary>
+        /// From Home: the sign-in icon, user name and password, remember me, Login; answers the
+        /// biometric offer with <paramref name="offerAnswer"/> and waits for Home signed in.
+        /// </summary>
+        static async Task SignInAsync(NavigatorHost host, string offerAnswer)
+        {
+            if (!(host.CurrentPage is LoginPage))
+            {
+                await TapSignInIconAsync(host);
+                Assert.True(await host.WaitForAsync(() => host.CurrentPage is LoginPage, Wait));
+            }
+            await TypeAsync(host, User, "secret");
+            await host.RunOnMainAsync(() => All(host.CurrentPage).OfType<CheckBox>().Single().IsChecked = true);
+            HostScreen.Answer(offerAnswer);
+            await TapLoginAsync(host);
+            Assert.True(await host.WaitForAsync(() => host.CurrentPage is HomePage && SignedIn(host), Wait));
+        }
+
+        static async Task SignOutAsync(NavigatorHost host)
+        {
+            HostScreen.Answer(true);
+            await TapSignInIconAsync(host);
+            Assert.True(await host.WaitForAsync(() => !SignedIn(host) && SignInIconText(host) == SVGResources.LoginIcon, Wait));
+        }
+
+        static void Answer(StandInFingerprint fingerprint, FingerprintAuthenticationResultStatus status)
+        {
+            lock (fingerprint.Answers)
+                fingerprint.Answers.Enqueue(new FingerprintAuthenticationResult { Status = status });
+        }
+
+        static Task TypeAsync(NavigatorHost host, string userName, string password) => host.RunOnMainAsync(() =>
+        {
+            var entries = All(host.CurrentPage).OfType<EntryControl>().Select(c => All(c).OfType<Entry>().Single()).ToList();
+            entries[0].Text = userName;
+            entries[1].Text = password;
+        });
+
+        static Task TapLoginAsync(NavigatorHost host) => host.RunOnMainAsync(() =>
+            ((IButtonController)All(host.CurrentPage).OfType<Button>().Single(b => b.Text == AppResources.Login)).SendClicked());
+
+        static Task TapSignInIconAsync(NavigatorHost host) => host.RunOnMainAsync(() =>
+            ((TapGestureRecognizer)SignInIcon(host).GestureRecognizers[0]).Command.Execute(null));
+
+        static Label SignInIcon(NavigatorHost host) =>
+            All(NavigationPage.GetTitleView(host.CurrentPage)).OfType<Label>().Single(l => l.GestureRecognizers.Count > 0);
+
+        static string SignInIconText(NavigatorHost host) => SignInIcon(host).Text;
+
+        static Task<string> SignInIconTextAsync(NavigatorHost host) => host.RunOnMainAsync(() => SignInIconText(host));
+
+        static bool SignedIn(NavigatorHost host) => ((BaseViewModelEx)host.CurrentPage.BindingContext).Currentsession.IsLoggedIn;
+
+        static Task<bool> SignedInAsync(NavigatorHost host) => host.RunOnMainAsync(() => SignedIn(host));
+
+        static Button BioAuthButton(NavigatorHost host, string text) =>
+            host.CurrentPage.FindByName<StackLayout>("stkBioAuth").Children.OfType<Button>().Single(b => b.Text == text);
+
+        static IEnumerable<Element> All(Element element)
+        {
+            yield return element;
+            foreach (var child in ((IElementController)element).LogicalChildren)
+                foreach (var descendant in All(child))
+                    yield return descendant;
+        }
+    }
+}

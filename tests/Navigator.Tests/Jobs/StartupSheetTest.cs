@@ -1,0 +1,352 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using JALBERIO.Products.Mobile.Navigator.Business.Core;
+using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
+using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup;
+using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models;
+using JALBERIO.Products.Mobile.Navigator.UI.Controls;
+using JALBERIO.Products.Mobile.Navigator.UI.Views;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitHome;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitSearch;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Attachments;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Category;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.JobSite;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.QuestionTemplates;
+using Microsoft.AspNetCore.Builder;
+using Navigator.Backend;
+using Navigator.Launcher;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+
+namespace Navigator.Tests.Jobs
+{
+    /// <summary>
+    /// Issue 14: the startup sheet of the premier unit W2K1234567, from the launcher, signed in,
+    /// against the backend stand-in (on the address of the app's AppConfig.json).
+    /// </summary>
+    [Collection("App")]
+    public class StartupSheetTest
+    {
+        const string Serial = "W2K1234567";
+
+        static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
+
+        sealed class Run
+        {
+            public NavigatorHost Host;
+            public WebApplication Backend;
+            public string Store;
+
+            public Task<bool> WaitFor(Func<bool> condition) => Host.WaitForAsync(condition, Wait);
+
+            public Task<T> Main<T>(Func<T> func) => Host.RunOnMainAsync(func);
+
+            public Task Main(Action action) => Host.RunOnMainAsync(action);
+
+            public T Vm<T>() => (T)Host.CurrentPage.BindingContext;
+
+            public async Task Stop()
+            {
+                Host?.Stop();
+                await Backend.StopAsync();
+                await Backend.DisposeAsync();
+            }
+        }
+
+        /// <summary>
+        /// Starts the backend and the app, then goes Home > Unit Information > serial > Startup
+        /// Sheets tile > sign in, to the job site.
+        /// </summary>
+        static async Task<Run> OpenJobSiteAsync()
+        {
+            var run = new Run { Store = Path.Combine(Path.GetTempPath(), "navigator-j14-" + Guid.NewGuid().ToString("N")) };
+            Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(run.Store, "app"));
+            Environment.SetEnvironmentVariable("BACKEND_DATA_DIR", Path.Combine(run.Store, "backend"));
+            run.Backend = BackendServer.Create(new[] { "--urls", BackendServer.DefaultUrl });
+            await run.Backend.StartAsync();
+            run.Host = await NavigatorHost.StartAsync();
+            Assert.True(await run.WaitFor(() => run.Host.CurrentPage is HomePage));
+            await run.Main(() =>
+            {
+                var home = (HomePage)run.Host.CurrentPage;
+                var tiles = ((TilesControl)home.FindByName("TileControl")).TilesItemsSource.Cast<GenericListItem>();
+                home.NavigationCommand.Execute(tiles.First(t => t.MenuItemEnum == JALBERIO.Products.Mobile.Navigator.Business.Enums.MenuListItemEnum.UnitInformation));
+            });
+            Assert.True(await run.WaitFor(() => run.Host.CurrentPage is UnitSearchPage));
+            await run.Main(() => run.Vm<UnitSearchViewModel>().ValidateAndNavigateHomeCommand.Execute(Serial));
+            Assert.True(await run.WaitFor(() => run.Host.CurrentPage is ProductHomePage
+                && run.Vm<ProductHomeViewModel>().MenuList.Any(t => t.Title == "Startup Sheets")));
+            await run.Main(() =>
+            {
+                var vm = run.Vm<ProductHomeViewModel>();
+                vm.SelectedItem = vm.MenuList.First(t => t.Title == "Startup Sheets");
+            });
+            Assert.True(await run.WaitFor(() => run.Host.CurrentPage is LoginPage));
+            await run.Main(() =>
+            {
+                var login = run.Vm<LoginViewModel>();
+                login.UserName = "tech@navigator.example";
+                login.Password = "secret";
+                login.OnLoginCommand.Execute(null);
+            });
+            Assert.True(await run.WaitFor(() => run.Host.CurrentPage is JobSitePage && run.Vm<StartupJobSiteViewModel>().InputData?.StartupInstance != null));
+            return run;
+        }
+
+        static async Task FillJobSiteAndSaveAsync(Run run)
+        {
+            await run.Main(() =>
+            {
+                var vm = run.Vm<StartupJobSiteViewModel>();
+                vm.SelectedProjectType = vm.ProjectTypeModelList.First(p => p.DisplayText == "Warehouse");
+                vm.SiteContactName = "Dana Site";
+                vm.TechnicianName = "Lee Tech";
+                vm.CertificateNumber = "CERT-778";
+                vm.JobName = "Harbor DC roof";
+                vm.SelectedCountry = vm.CountryModelList.First(c => c.DisplayText == "United States");
+                vm.Address = "1200 Dock Street";
+                vm.City = "Milwaukee";
+                vm.SelectedStateOrTerritory = vm.StateModelList.First(s => s.DisplayText == "Wisconsin");
+                vm.PostalCode = "53202";
+                vm.StartupCategoriesCommand.Execute(null);
+            });
+            Assert.True(await run.WaitFor(() => run.Host.CurrentPage is StartupCategoryListPage));
+        }
+
+        static string StoredForm(Run run) => Path.Combine(run.Store, "backend", "startupforms", Serial + ".json");
+
+        [Fact]
+        public async Task JobSiteLoadsTheTemplateRequiresEachFieldAndSaveStoresPostsAndMovesOn()
+        {
+            var run = await OpenJobSiteAsync();
+            try
+            {
+                var categories = await run.Main(() => run.Vm<StartupJobSiteViewModel>().InputData.StartupInstance.Categories.Select(c => c.Name).ToList());
+                Assert.Equal(new[] { "Pre-Start Checks", "Electrical", "Airflow", "Final" }, categories);
+
+                await run.Main(() => run.Vm<StartupJobSiteViewModel>().StartupCategoriesCommand.Execute(null));
+                Assert.True(await run.WaitFor(() => run.Host.Dialogs.Any(d => d.Contains("Please select a valid Project Type"))));
+                await run.Main(() =>
+                {
+                    var vm = run.Vm<StartupJobSiteViewModel>();
+                    vm.SelectedProjectType = vm.ProjectTypeModelList[0];
+                    vm.StartupCategoriesCommand.Execute(null);
+                });
+                Assert.True(await run.WaitFor(() => run.Host.Dialogs.Any(d => d.Contains("Please enter a valid Site Contact"))));
+                Assert.IsType<JobSitePage>(run.Host.CurrentPage);
+
+                await FillJobSiteAndSaveAsync(run);
+                Assert.True(File.Exists(StoredForm(run)));
+                Assert.Contains("CERT-778", File.ReadAllText(StoredForm(run)));
+
+                // Signed out, the save says so.
+                await run.Host.PressBackAsync();
+                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is JobSitePage));
+                HostScreen.Answer(true);
+                await run.Main(() => run.Vm<StartupJobSiteViewModel>().LoginCommand.Execute(null));
+                Assert.True(await run.WaitFor(() => !run.Vm<StartupJobSiteViewModel>().Currentsession.IsLoggedIn));
+                await run.Main(() => run.Vm<StartupJobSiteViewModel>().StartupCategoriesCommand.Execute(null));
+                Assert.True(await run.WaitFor(() => run.Host.Dialogs.Any(d => d.Contains("Please Login to Save Startup Form"))));
+                Assert.Empty(run.Host.Errors);
+            }
+            finally
+            {
+                await run.Stop();
+            }
+        }
+
+        [Fact]
+        public async Task QuestionsRenderTakeAnswersHardStopValidateAndOpenCharts()
+        {
+            var run = await OpenJobSiteAsync();
+            try
+            {
+                await FillJobSiteAndSaveAsync(run);
+                var page = (StartupCategoryListPage)run.Host.CurrentPage;
+                var vm = run.Vm<StartupCategoryListViewModel>();
+                Func<Type[]> rendered = () => ((StackLayout)page.FindByName("QuestionCollectionView")).Children.Select(c => c.GetType()).ToArray();
+                Func<string, StartupAnswerModel> q = text => vm.Items.First(i => i.QuestionText.StartsWith(text));
+
+                // Pre-Start: confirmation, yes/no, text, display with a chart (the hard stop is hidden).
+                Assert.True(await run.WaitFor(() => rendered().Length == 4));
+                Assert.Equal(new[] { typeof(ConfirmationQuestionDisplayTemplate), typeof(YesNoQuestionTemplate), typeof(TextQuestionTemplate), typeof(DisplayQuestionDisplayTemplate) }, await run.Main(rendered));
+
+                // Moving on unanswered: the first required question is named.
+                await run.Main(() => vm.CategoryIndexChanged(1));
+                Assert.True(await run.WaitFor(() => run.Host.Dialogs.Any(d => d.Contains("[Unit is level and the curb gasket is in place] is Required"))));
+                await run.Main(() => vm.CategoryIndexChanged(0));
+                Assert.True(await run.WaitFor(() => vm.SelectedItem.Name == "Pre-Start Checks" && rendered().Length == 4));
+
+                // A "No" shows the hard stop, which disables the questions after it; "Yes" hides it.
+                await run.Main(() =>
+                {
+                    q("Unit is level").Answer.BoolVal = true;
+                    q("Are all shipping brackets removed").Answer.BoolVal = false;
+                });
+                Assert.True(await run.WaitFor(() => rendered().Length == 5 && !q("Filter size").IsEnabled && !q("Check the installation").IsEnabled));
+                Assert.Equal(StartupCategoryStatus.HardStop, vm.SelectedItem.Status);
+                Assert.False(vm.IsNextEnabled);
+                await run.Main(() => q("Are all shipping brackets removed").Answer.BoolVal = true);
+                Assert.True(await run.WaitFor(() => rendered().Length == 4 && q("Filter size").IsEnabled && vm.IsNextEnabled));
+
+                // The chart of a display question opens through the document loader.
+                await run.Main(() => vm.ChartPreviewCommand.Execute(q("Check the installation")));
+                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is DocumentViewerPage));
+                await run.Host.PressBackAsync();
+                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is StartupCategoryListPage));
+
+                await run.Main(() => vm.CategoryIndexChanged(1));
+                Assert.True(await run.WaitFor(() => vm.SelectedItem.Name == "Electrical" && rendered().Length == 3));
+                Assert.Equal(new[] { typeof(TextQuestionTemplate), typeof(TextQuestionTemplate), typeof(PickerSelectionQuestionDisplayTemplate) }, await run.Main(rendered));
+                await run.Main(() =>
+                {
+                    q("Supply voltage").Answer.StringVal = "460";
+                    q("Compressor 1 current draw").Answer.StringVal = "12.5";
+                    vm.ShowPickListCommand.Execute(q("Phase rotation"));
+                });
+                Assert.True(await run.WaitFor(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is SinglePickListPage));
+                await run.Main(() => ((SinglePickListViewModel)PopupNavigation.Instance.PopupStack.Last().BindingContext).SelectedItem = "Reversed");
+                Assert.True(await run.WaitFor(() => PopupNavigation.Instance.PopupStack.Count == 0 && q("Phase rotation").Answer.StringVal == "Reversed"));
+
+                await run.Main(() => vm.CategoryIndexChanged(2));
+                Assert.True(await run.WaitFor(() => vm.SelectedItem.Name == "Airflow" && rendered().Length == 4));
+                Assert.Equal(new[] { typeof(DisplayQuestionDisplayTemplate), typeof(RangeConfirmationQuestionDisplayTemplate), typeof(DisplayQuestionDisplayTemplate), typeof(FormulaQuestionDisplayTemplate) }, await run.Main(rendered));
+                Assert.Equal("2.5", await run.Main(() => q("Compressor 1 current draw above").Answer.StringVal));
+                await run.Main(() => vm.ChartPreviewCommand.Execute(q("Watch the fan setup video")));
+                Assert.True(await run.WaitFor(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is VideoPage));
+                await run.Main(() => PopupNavigation.Instance.PopAsync());
+
+                await run.Main(() => vm.CategoryIndexChanged(3));
+                Assert.True(await run.WaitFor(() => vm.SelectedItem.Name == "Final" && vm.IsLastStep));
+                Assert.Equal(new[] { typeof(NoteQuestionTemplate) }, await run.Main(rendered));
+                Assert.True(await run.WaitFor(() => vm.IsNextReady()));
+                Assert.Contains("\"Reversed\"", File.ReadAllText(StoredForm(run)));
+                Assert.Empty(run.Host.Errors);
+            }
+            finally
+            {
+                await run.Stop();
+            }
+        }
+
+        [Fact]
+        public async Task AttachmentsAttachDeleteAndSubmitWithTheBackupFile()
+        {
+            var run = await OpenJobSiteAsync();
+            try
+            {
+                await FillJobSiteAndSaveAsync(run);
+                await AnswerAllAndOpenAttachmentsAsync(run);
+                var vm = run.Vm<StartupAttachmentListViewModel>();
+
+                await run.Main(() => vm.NextCommand.Execute(null));
+                Assert.True(await run.WaitFor(() => run.Host.Dialogs.Any(d => d.Contains("Backup File is required"))));
+
+                var backup = PickedFile(run, "backup.csv");
+                HostScreen.Answer("Select File");
+                await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Backup));
+                Assert.True(await run.WaitFor(() => vm.BackupAttachment?.Name == "backup.csv"));
+                PickedFile(run, "photo.png");
+                HostScreen.Answer("Select File");
+                await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Supporting));
+                Assert.True(await run.WaitFor(() => vm.Attachments.Count == 1));
+                await run.Main(() => vm.DeleteCommand.Execute(vm.Attachments[0]));
+                Assert.Empty(vm.Attachments);
+                PickedFile(run, "site.png");
+                HostScreen.Answer("Select File");
+                await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Supporting));
+                Assert.True(await run.WaitFor(() => vm.Attachments.Count == 1));
+
+                await run.Main(() => { vm.Comments = "All good"; vm.NextCommand.Execute(null); });
+                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is ProductHomePage));
+                var form = File.ReadAllText(StoredForm(run));
+                Assert.Contains("\"IsSubmitted\":true", form.Replace(" ", string.Empty));
+                var stored = Directory.GetFiles(Path.Combine(run.Store, "backend", "attachments", Serial)).Select(Path.GetFileName).ToList();
+                Assert.Contains(stored, f => f.EndsWith("_backup.csv"));
+                Assert.Contains(stored, f => f.EndsWith("_site.png"));
+                Assert.DoesNotContain(stored, f => f.EndsWith("_photo.png"));
+                Assert.Empty(run.Host.Errors);
+            }
+            finally
+            {
+                await run.Stop();
+            }
+        }
+
+        [Fact]
+        public async Task SubmittedFormDownloadOpensTheCertificatePdf()
+        {
+            var run = await OpenJobSiteAsync();
+            try
+            {
+                await FillJobSiteAndSaveAsync(run);
+                await AnswerAllAndOpenAttachmentsAsync(run);
+                var vm = run.Vm<StartupAttachmentListViewModel>();
+                PickedFile(run, "backup.csv");
+                HostScreen.Answer("Select File");
+                await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Backup));
+                Assert.True(await run.WaitFor(() => vm.BackupAttachment != null));
+                await run.Main(() => vm.NextCommand.Execute(null));
+                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is ProductHomePage));
+
+                await run.Main(() =>
+                {
+                    var home = run.Vm<ProductHomeViewModel>();
+                    home.SelectedItem = home.MenuList.First(t => t.Title == "Startup Sheets");
+                });
+                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is JobSitePage && run.Vm<StartupJobSiteViewModel>().IsSubmitted));
+                DeviceHandoff.Clear();
+                await run.Main(() => run.Vm<StartupJobSiteViewModel>().StartupPDFDownloadCommand.Execute(null));
+                Assert.True(await run.WaitFor(() => DeviceHandoff.Requests.Any(r => r.StartsWith("Launcher: ") && r.EndsWith(Serial + ".pdf"))));
+                var pdf = DeviceHandoff.Requests.First(r => r.EndsWith(Serial + ".pdf")).Substring("Launcher: ".Length);
+                Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+                Assert.Empty(run.Host.Errors);
+            }
+            finally
+            {
+                await run.Stop();
+            }
+        }
+
+        static async Task AnswerAllAndOpenAttachmentsAsync(Run run)
+        {
+            var vm = run.Vm<StartupCategoryListViewModel>();
+            await run.Main(() =>
+            {
+                foreach (var q in vm.InputData.StartupInstance.Categories.SelectMany(c => c.Questions))
+                {
+                    if (q.AnswerType == JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Templates.AnswerType.YesNo || q.AnswerType == JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Templates.AnswerType.Confirmation)
+                        q.Answer.BoolVal = true;
+                    else if (q.PickListOptions?.Count > 0)
+                        q.PicklistSelectedIndex = 0;
+                    else if (q.AnswerRequired)
+                        q.Answer.StringVal = "460";
+                }
+            });
+            for (var step = 1; step < 4; step++)
+            {
+                var i = step;
+                await run.Main(() => vm.CategoryIndexChanged(i));
+                Assert.True(await run.WaitFor(() => vm.CurrentStep == i));
+            }
+            Assert.True(await run.WaitFor(() => vm.IsNextReady()));
+            await run.Main(() => vm.NavigateToAttachment());
+            Assert.True(await run.WaitFor(() => run.Host.CurrentPage is AttachmentListPage));
+        }
+
+        static string PickedFile(Run run, string name)
+        {
+            var path = Path.Combine(run.Store, "picked", name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, "file " + name);
+            FilePicker.Pick(path);
+            return path;
+        }
+    }
+}
