@@ -46,7 +46,8 @@ namespace JALBERIO.Products.Mobile.Navigator.Data
         {
             if (dbConnection.IsValueCreated)
             {
-                if (ConnectionInstance.TableMappings.Any (x => x.MappedType == typeof (T)))
+                // sqlite-net keeps its table mappings for the whole process, so the file itself is asked.
+                if ((await ConnectionInstance.GetTableInfoAsync (typeof (T).Name)).Count > 0)
                     return true;
             }
             return false;

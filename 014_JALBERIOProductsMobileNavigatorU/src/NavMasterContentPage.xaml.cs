@@ -11,6 +11,7 @@ using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.AppUpdate;
 
 namespace JALBERIO.Products.Mobile.Navigator.UI
 {
+    [Xamarin.Forms.Xaml.XamlCompilation(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class NavMasterContentPage : MasterContentPage
     {
         /// <summary>

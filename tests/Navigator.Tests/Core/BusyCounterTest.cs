@@ -1,4 +1,6 @@
+using System.Threading.Tasks;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Base;
+using Navigator.Launcher;
 using Xunit;
 
 namespace Navigator.Tests.Core
@@ -18,7 +20,20 @@ namespace Navigator.Tests.Core
         }
 
         [Fact]
-        public void NestedBusyScopesStayBusyUntilTheOuterOneEnds()
+        public async Task NestedBusyScopesStayBusyUntilTheOuterOneEnds()
+        {
+            var host = await NavigatorHost.StartPlatformAsync();
+            try
+            {
+                await host.RunOnMainAsync(CheckNesting);
+            }
+            finally
+            {
+                host.Stop();
+            }
+        }
+
+        private static void CheckNesting()
         {
             var vm = new ViewModel();
             while (vm.IsBusy)

@@ -49,17 +49,12 @@ namespace Navigator.Tests.Framework
 
             SQLiteAsyncConnection.ResetPool();
             var db = new SQLiteConnection(config.DatabaseFilePath);
-            var tables = db.Query<SqliteMaster>("SELECT name FROM sqlite_master WHERE type = 'table'").Select(t => t.Name).ToList();
+            var formTable = db.GetTableInfo("StartupFormDbModel").Count;
+            var templateTable = db.GetTableInfo("StartupTemplateDbModel").Count;
             db.Close();
             File.Delete(config.DatabaseFilePath);
-            Assert.Contains("StartupFormDbModel", tables);
-            Assert.Contains("StartupTemplateDbModel", tables);
-        }
-
-        private class SqliteMaster
-        {
-            [Column("name")]
-            public string Name { get; set; }
+            Assert.True(formTable > 0);
+            Assert.True(templateTable > 0);
         }
     }
 }

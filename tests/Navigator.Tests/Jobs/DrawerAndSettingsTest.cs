@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using JALBERIO.Products.Mobile.Navigator.Business.Core;
 using JALBERIO.Products.Mobile.Navigator.Business.Enums;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.AppUpdate;

@@ -28,7 +28,7 @@ namespace Navigator.Tests.Jobs
 {
     /// <summary>
     /// Issue 14: the startup sheet of the premier unit W2K1234567, from the launcher, signed in,
-    /// against the backend stand-in (on the address of the app's AppConfig.json).
+    /// against the backend stand-in.
     /// </summary>
     [Collection("App")]
     public class StartupSheetTest
@@ -44,6 +44,15 @@ namespace Navigator.Tests.Jobs
             public string Store;
 
             public Task<bool> WaitFor(Func<bool> condition) => Host.WaitForAsync(condition, Wait);
+
+            /// <summary>
+            /// Waits for the condition; on timeout fails with what the screen went through.
+            /// </summary>
+            public async Task Until(Func<bool> condition)
+            {
+                Assert.True(await WaitFor(condition), "On " + Host.CurrentPage?.GetType().Name + " after " + string.Join(", ", Host.Appeared.Select(p => p.GetType().Name))
+                    + "\nDialogs: " + string.Join(" | ", Host.Dialogs) + "\nErrors: " + string.Join("\n", Host.Errors));
+            }
 
             public Task<T> Main<T>(Func<T> func) => Host.RunOnMainAsync(func);
 
@@ -68,26 +77,31 @@ namespace Navigator.Tests.Jobs
             var run = new Run { Store = Path.Combine(Path.GetTempPath(), "navigator-j14-" + Guid.NewGuid().ToString("N")) };
             Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(run.Store, "app"));
             Environment.SetEnvironmentVariable("BACKEND_DATA_DIR", Path.Combine(run.Store, "backend"));
-            run.Backend = BackendServer.Create(new[] { "--urls", BackendServer.DefaultUrl });
+            run.Backend = BackendServer.Create(new[] { "--urls", "http://127.0.0.1:0" });
             await run.Backend.StartAsync();
             run.Host = await NavigatorHost.StartAsync();
-            Assert.True(await run.WaitFor(() => run.Host.CurrentPage is HomePage));
+            // A free port, so that other runs on this machine do not meet: the app reads its URLs
+            // from the preferences that its AppConfig.json filled at the start.
+            var url = run.Backend.Urls.First() + "/";
+            Preferences.Set("APIUrl", url);
+            Preferences.Set("ChartsUrl", url);
+            await run.Until(() => run.Host.CurrentPage is HomePage);
             await run.Main(() =>
             {
                 var home = (HomePage)run.Host.CurrentPage;
                 var tiles = ((TilesControl)home.FindByName("TileControl")).TilesItemsSource.Cast<GenericListItem>();
                 home.NavigationCommand.Execute(tiles.First(t => t.MenuItemEnum == JALBERIO.Products.Mobile.Navigator.Business.Enums.MenuListItemEnum.UnitInformation));
             });
-            Assert.True(await run.WaitFor(() => run.Host.CurrentPage is UnitSearchPage));
+            await run.Until(() => run.Host.CurrentPage is UnitSearchPage);
             await run.Main(() => run.Vm<UnitSearchViewModel>().ValidateAndNavigateHomeCommand.Execute(Serial));
-            Assert.True(await run.WaitFor(() => run.Host.CurrentPage is ProductHomePage
-                && run.Vm<ProductHomeViewModel>().MenuList.Any(t => t.Title == "Startup Sheets")));
+            await run.Until(() => run.Host.CurrentPage is ProductHomePage
+                && run.Vm<ProductHomeViewModel>().MenuList.Any(t => t.Title == "Startup Sheets"));
             await run.Main(() =>
             {
                 var vm = run.Vm<ProductHomeViewModel>();
                 vm.SelectedItem = vm.MenuList.First(t => t.Title == "Startup Sheets");
             });
-            Assert.True(await run.WaitFor(() => run.Host.CurrentPage is LoginPage));
+            await run.Until(() => run.Host.CurrentPage is LoginPage);
             await run.Main(() =>
             {
                 var login = run.Vm<LoginViewModel>();
@@ -95,7 +109,7 @@ namespace Navigator.Tests.Jobs
                 login.Password = "secret";
                 login.OnLoginCommand.Execute(null);
             });
-            Assert.True(await run.WaitFor(() => run.Host.CurrentPage is JobSitePage && run.Vm<StartupJobSiteViewModel>().InputData?.StartupInstance != null));
+            await run.Until(() => run.Host.CurrentPage is JobSitePage && run.Vm<StartupJobSiteViewModel>().InputData?.StartupInstance != null);
             return run;
         }
 
@@ -116,7 +130,7 @@ namespace Navigator.Tests.Jobs
                 vm.PostalCode = "53202";
                 vm.StartupCategoriesCommand.Execute(null);
             });
-            Assert.True(await run.WaitFor(() => run.Host.CurrentPage is StartupCategoryListPage));
+            await run.Until(() => run.Host.CurrentPage is StartupCategoryListPage);
         }
 
         static string StoredForm(Run run) => Path.Combine(run.Store, "backend", "startupforms", Serial + ".json");
@@ -131,14 +145,14 @@ namespace Navigator.Tests.Jobs
                 Assert.Equal(new[] { "Pre-Start Checks", "Electrical", "Airflow", "Final" }, categories);
 
                 await run.Main(() => run.Vm<StartupJobSiteViewModel>().StartupCategoriesCommand.Execute(null));
-                Assert.True(await run.WaitFor(() => run.Host.Dialogs.Any(d => d.Contains("Please select a valid Project Type"))));
+                await run.Until(() => run.Host.Dialogs.Any(d => d.Contains("Please select a valid Project Type")));
                 await run.Main(() =>
                 {
                     var vm = run.Vm<StartupJobSiteViewModel>();
                     vm.SelectedProjectType = vm.ProjectTypeModelList[0];
                     vm.StartupCategoriesCommand.Execute(null);
                 });
-                Assert.True(await run.WaitFor(() => run.Host.Dialogs.Any(d => d.Contains("Please enter a valid Site Contact"))));
+                await run.Until(() => run.Host.Dialogs.Any(d => d.Contains("Please enter a valid Site Contact")));
                 Assert.IsType<JobSitePage>(run.Host.CurrentPage);
 
                 await FillJobSiteAndSaveAsync(run);
@@ -147,12 +161,12 @@ namespace Navigator.Tests.Jobs
 
                 // Signed out, the save says so.
                 await run.Host.PressBackAsync();
-                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is JobSitePage));
+                await run.Until(() => run.Host.CurrentPage is JobSitePage);
                 HostScreen.Answer(true);
                 await run.Main(() => run.Vm<StartupJobSiteViewModel>().LoginCommand.Execute(null));
-                Assert.True(await run.WaitFor(() => !run.Vm<StartupJobSiteViewModel>().Currentsession.IsLoggedIn));
+                await run.Until(() => !run.Vm<StartupJobSiteViewModel>().Currentsession.IsLoggedIn);
                 await run.Main(() => run.Vm<StartupJobSiteViewModel>().StartupCategoriesCommand.Execute(null));
-                Assert.True(await run.WaitFor(() => run.Host.Dialogs.Any(d => d.Contains("Please Login to Save Startup Form"))));
+                await run.Until(() => run.Host.Dialogs.Any(d => d.Contains("Please Login to Save Startup Form")));
                 Assert.Empty(run.Host.Errors);
             }
             finally
@@ -174,14 +188,14 @@ namespace Navigator.Tests.Jobs
                 Func<string, StartupAnswerModel> q = text => vm.Items.First(i => i.QuestionText.StartsWith(text));
 
                 // Pre-Start: confirmation, yes/no, text, display with a chart (the hard stop is hidden).
-                Assert.True(await run.WaitFor(() => rendered().Length == 4));
+                await run.Until(() => rendered().Length == 4);
                 Assert.Equal(new[] { typeof(ConfirmationQuestionDisplayTemplate), typeof(YesNoQuestionTemplate), typeof(TextQuestionTemplate), typeof(DisplayQuestionDisplayTemplate) }, await run.Main(rendered));
 
                 // Moving on unanswered: the first required question is named.
                 await run.Main(() => vm.CategoryIndexChanged(1));
-                Assert.True(await run.WaitFor(() => run.Host.Dialogs.Any(d => d.Contains("[Unit is level and the curb gasket is in place] is Required"))));
+                await run.Until(() => run.Host.Dialogs.Any(d => d.Contains("[Unit is level and the curb gasket is in place] is Required")));
                 await run.Main(() => vm.CategoryIndexChanged(0));
-                Assert.True(await run.WaitFor(() => vm.SelectedItem.Name == "Pre-Start Checks" && rendered().Length == 4));
+                await run.Until(() => vm.SelectedItem.Name == "Pre-Start Checks" && rendered().Length == 4);
 
                 // A "No" shows the hard stop, which disables the questions after it; "Yes" hides it.
                 await run.Main(() =>
@@ -189,20 +203,20 @@ namespace Navigator.Tests.Jobs
                     q("Unit is level").Answer.BoolVal = true;
                     q("Are all shipping brackets removed").Answer.BoolVal = false;
                 });
-                Assert.True(await run.WaitFor(() => rendered().Length == 5 && !q("Filter size").IsEnabled && !q("Check the installation").IsEnabled));
+                await run.Until(() => rendered().Length == 5 && !q("Filter size").IsEnabled && !q("Check the installation").IsEnabled);
                 Assert.Equal(StartupCategoryStatus.HardStop, vm.SelectedItem.Status);
                 Assert.False(vm.IsNextEnabled);
                 await run.Main(() => q("Are all shipping brackets removed").Answer.BoolVal = true);
-                Assert.True(await run.WaitFor(() => rendered().Length == 4 && q("Filter size").IsEnabled && vm.IsNextEnabled));
+                await run.Until(() => rendered().Length == 4 && q("Filter size").IsEnabled && vm.IsNextEnabled);
 
                 // The chart of a display question opens through the document loader.
                 await run.Main(() => vm.ChartPreviewCommand.Execute(q("Check the installation")));
-                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is DocumentViewerPage));
+                await run.Until(() => run.Host.CurrentPage is DocumentViewerPage);
                 await run.Host.PressBackAsync();
-                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is StartupCategoryListPage));
+                await run.Until(() => run.Host.CurrentPage is StartupCategoryListPage);
 
                 await run.Main(() => vm.CategoryIndexChanged(1));
-                Assert.True(await run.WaitFor(() => vm.SelectedItem.Name == "Electrical" && rendered().Length == 3));
+                await run.Until(() => vm.SelectedItem.Name == "Electrical" && rendered().Length == 3);
                 Assert.Equal(new[] { typeof(TextQuestionTemplate), typeof(TextQuestionTemplate), typeof(PickerSelectionQuestionDisplayTemplate) }, await run.Main(rendered));
                 await run.Main(() =>
                 {
@@ -210,22 +224,22 @@ namespace Navigator.Tests.Jobs
                     q("Compressor 1 current draw").Answer.StringVal = "12.5";
                     vm.ShowPickListCommand.Execute(q("Phase rotation"));
                 });
-                Assert.True(await run.WaitFor(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is SinglePickListPage));
+                await run.Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is SinglePickListPage);
                 await run.Main(() => ((SinglePickListViewModel)PopupNavigation.Instance.PopupStack.Last().BindingContext).SelectedItem = "Reversed");
-                Assert.True(await run.WaitFor(() => PopupNavigation.Instance.PopupStack.Count == 0 && q("Phase rotation").Answer.StringVal == "Reversed"));
+                await run.Until(() => PopupNavigation.Instance.PopupStack.Count == 0 && q("Phase rotation").Answer.StringVal == "Reversed");
 
                 await run.Main(() => vm.CategoryIndexChanged(2));
-                Assert.True(await run.WaitFor(() => vm.SelectedItem.Name == "Airflow" && rendered().Length == 4));
+                await run.Until(() => vm.SelectedItem.Name == "Airflow" && rendered().Length == 4);
                 Assert.Equal(new[] { typeof(DisplayQuestionDisplayTemplate), typeof(RangeConfirmationQuestionDisplayTemplate), typeof(DisplayQuestionDisplayTemplate), typeof(FormulaQuestionDisplayTemplate) }, await run.Main(rendered));
                 Assert.Equal("2.5", await run.Main(() => q("Compressor 1 current draw above").Answer.StringVal));
                 await run.Main(() => vm.ChartPreviewCommand.Execute(q("Watch the fan setup video")));
-                Assert.True(await run.WaitFor(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is VideoPage));
+                await run.Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is VideoPage);
                 await run.Main(() => PopupNavigation.Instance.PopAsync());
 
                 await run.Main(() => vm.CategoryIndexChanged(3));
-                Assert.True(await run.WaitFor(() => vm.SelectedItem.Name == "Final" && vm.IsLastStep));
+                await run.Until(() => vm.SelectedItem.Name == "Final" && vm.IsLastStep);
                 Assert.Equal(new[] { typeof(NoteQuestionTemplate) }, await run.Main(rendered));
-                Assert.True(await run.WaitFor(() => vm.IsNextReady()));
+                await run.Until(() => vm.IsNextReady());
                 Assert.Contains("\"Reversed\"", File.ReadAllText(StoredForm(run)));
                 Assert.Empty(run.Host.Errors);
             }
@@ -246,25 +260,25 @@ namespace Navigator.Tests.Jobs
                 var vm = run.Vm<StartupAttachmentListViewModel>();
 
                 await run.Main(() => vm.NextCommand.Execute(null));
-                Assert.True(await run.WaitFor(() => run.Host.Dialogs.Any(d => d.Contains("Backup File is required"))));
+                await run.Until(() => run.Host.Dialogs.Any(d => d.Contains("Backup File is required")));
 
                 var backup = PickedFile(run, "backup.csv");
                 HostScreen.Answer("Select File");
                 await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Backup));
-                Assert.True(await run.WaitFor(() => vm.BackupAttachment?.Name == "backup.csv"));
+                await run.Until(() => vm.BackupAttachment?.Name == "backup.csv");
                 PickedFile(run, "photo.png");
                 HostScreen.Answer("Select File");
                 await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Supporting));
-                Assert.True(await run.WaitFor(() => vm.Attachments.Count == 1));
+                await run.Until(() => vm.Attachments.Count == 1);
                 await run.Main(() => vm.DeleteCommand.Execute(vm.Attachments[0]));
                 Assert.Empty(vm.Attachments);
                 PickedFile(run, "site.png");
                 HostScreen.Answer("Select File");
                 await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Supporting));
-                Assert.True(await run.WaitFor(() => vm.Attachments.Count == 1));
+                await run.Until(() => vm.Attachments.Count == 1);
 
                 await run.Main(() => { vm.Comments = "All good"; vm.NextCommand.Execute(null); });
-                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is ProductHomePage));
+                await run.Until(() => run.Host.CurrentPage is ProductHomePage);
                 var form = File.ReadAllText(StoredForm(run));
                 Assert.Contains("\"IsSubmitted\":true", form.Replace(" ", string.Empty));
                 var stored = Directory.GetFiles(Path.Combine(run.Store, "backend", "attachments", Serial)).Select(Path.GetFileName).ToList();
@@ -291,19 +305,19 @@ namespace Navigator.Tests.Jobs
                 PickedFile(run, "backup.csv");
                 HostScreen.Answer("Select File");
                 await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Backup));
-                Assert.True(await run.WaitFor(() => vm.BackupAttachment != null));
+                await run.Until(() => vm.BackupAttachment != null);
                 await run.Main(() => vm.NextCommand.Execute(null));
-                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is ProductHomePage));
+                await run.Until(() => run.Host.CurrentPage is ProductHomePage);
 
                 await run.Main(() =>
                 {
                     var home = run.Vm<ProductHomeViewModel>();
                     home.SelectedItem = home.MenuList.First(t => t.Title == "Startup Sheets");
                 });
-                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is JobSitePage && run.Vm<StartupJobSiteViewModel>().IsSubmitted));
+                await run.Until(() => run.Host.CurrentPage is JobSitePage && run.Vm<StartupJobSiteViewModel>().IsSubmitted);
                 DeviceHandoff.Clear();
                 await run.Main(() => run.Vm<StartupJobSiteViewModel>().StartupPDFDownloadCommand.Execute(null));
-                Assert.True(await run.WaitFor(() => DeviceHandoff.Requests.Any(r => r.StartsWith("Launcher: ") && r.EndsWith(Serial + ".pdf"))));
+                await run.Until(() => DeviceHandoff.Requests.Any(r => r.StartsWith("Launcher: ") && r.EndsWith(Serial + ".pdf")));
                 var pdf = DeviceHandoff.Requests.First(r => r.EndsWith(Serial + ".pdf")).Substring("Launcher: ".Length);
                 Assert.StartsWith("%PDF", File.ReadAllText(pdf));
                 Assert.Empty(run.Host.Errors);
@@ -333,11 +347,11 @@ namespace Navigator.Tests.Jobs
             {
                 var i = step;
                 await run.Main(() => vm.CategoryIndexChanged(i));
-                Assert.True(await run.WaitFor(() => vm.CurrentStep == i));
+                await run.Until(() => vm.CurrentStep == i);
             }
-            Assert.True(await run.WaitFor(() => vm.IsNextReady()));
+            await run.Until(() => vm.IsNextReady());
             await run.Main(() => vm.NavigateToAttachment());
-            Assert.True(await run.WaitFor(() => run.Host.CurrentPage is AttachmentListPage));
+            await run.Until(() => run.Host.CurrentPage is AttachmentListPage);
         }
 
         static string PickedFile(Run run, string name)

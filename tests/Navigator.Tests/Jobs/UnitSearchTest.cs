@@ -7,7 +7,6 @@ using JALBERIO.Core.Mobile.UI.Communication;
 using JALBERIO.Products.Mobile.Navigator.Business.Core;
 using JALBERIO.Products.Mobile.Navigator.Business.Locale;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
-using JALBERIO.Products.Mobile.Navigator.Core.Messages;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using JALBERIO.Products.Mobile.Navigator.UI.Controls;
 using JALBERIO.Products.Mobile.Navigator.UI.Views;
@@ -93,6 +92,9 @@ namespace Navigator.Tests.Jobs
 
             Assert.Equal(new DateTime(2025, 4, 1), vm.InstallDate);
             Assert.Equal(new DateTime(2025, 3, 14), vm.ShipDate);
+            var info = await host.RunOnMainAsync(() => Find<ProductInfoView>(page));
+            Assert.Equal(Premier, info.SerialNumberText);
+            Assert.Contains("2025", info.InstallDateText);
             var shown = await host.RunOnMainAsync(Shown);
             Assert.Equal("Parts:ExpiredWarrantyDisplayTemplate,Compressor:ActiveWarrantyDisplayTemplate,Heat Exchanger:ActiveWarrantyDisplayTemplate", shown);
 
@@ -144,20 +146,17 @@ namespace Navigator.Tests.Jobs
         [Fact]
         public async Task DeepLinkShowsTheTopScreenAgain() => await RunAsync(async host =>
         {
+            var home = await FindAsync(host, await OpenUnitSearchAsync(host), Premier);
+            var vm = (ProductHomeViewModel)home.BindingContext;
+            await WaitForAsync(host, () => vm.Currentsession.Documents.Count > 0 ? vm : null);
             var shown = 0;
-            Action<LoginStateChanged> onShown = m => shown++;
-            PubSub.Hub.Default.Subscribe(onShown);
-            try
-            {
-                await host.RunOnMainAsync(() => Xamarin.Forms.Application.Current.SendOnAppLinkRequestReceived(new Uri(string.Format("https://links.example/Product/SerialNo/{0}", Premier))));
-                await WaitForAsync(host, () => shown > 0 ? host.CurrentPage : null);
-                Assert.IsType<HomePage>(host.CurrentPage);
-                Assert.Empty(host.Errors);
-            }
-            finally
-            {
-                PubSub.Hub.Default.Unsubscribe(onShown);
-            }
+            vm.PropertyChanged += (s, e) => shown += string.IsNullOrEmpty(e.PropertyName) ? 1 : 0;
+
+            await host.RunOnMainAsync(() => Xamarin.Forms.Application.Current.SendOnAppLinkRequestReceived(new Uri("https://links.example/Product/SerialNo/N3C7654321")));
+            await WaitForAsync(host, () => shown > 0 ? vm : null);
+            Assert.Same(home, host.CurrentPage);
+            Assert.Equal(Premier, await host.RunOnMainAsync(() => Info(home).SerialNumberText));
+            Assert.Empty(host.Errors);
         });
 
         static async Task RunAsync(Func<NavigatorHost, Task> job)

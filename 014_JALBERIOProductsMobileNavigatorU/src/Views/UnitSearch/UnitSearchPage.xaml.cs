@@ -125,7 +125,8 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitSearch
                         return;
                     }
                    
-                    var serial_no = uri.Segments[2];
+                    // The serial is the last segment, as in the app's own links (App.AppLinkUri).
+                    var serial_no = uri.Segments[uri.Segments.Length - 1].Trim('/');
                     await viewModel.ValidateAndNavigateHome(serial_no);
                                     
                 }

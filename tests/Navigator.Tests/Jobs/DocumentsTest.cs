@@ -1,0 +1,325 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using JALBERIO.Products.Mobile.Navigator.Business.Core;
+using JALBERIO.Products.Mobile.Navigator.Business.Locale;
+using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
+using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Products;
+using JALBERIO.Products.Mobile.Navigator.Core.Models;
+using JALBERIO.Products.Mobile.Navigator.Core.Models.ControlDocuments;
+using JALBERIO.Products.Mobile.Navigator.Core.Models.ControlFilesModel;
+using JALBERIO.Products.Mobile.Navigator.UI.Controls;
+using JALBERIO.Products.Mobile.Navigator.UI.Views;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.CategoryDocumentList;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.Product;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.ProductNomenclature;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitHome;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitLiterature;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitSearch;
+using Navigator.Backend;
+using Navigator.Launcher;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+
+namespace Navigator.Tests.Jobs
+{
+    /// <summary>
+    /// Issue 13: a unit's product details, nomenclature, literature, controls and upload/download,
+    /// each run from the launcher against the backend stand-in on the address AppConfig.json names.
+    /// </summary>
+    [Collection("App")]
+    public class DocumentsTest
+    {
+        const string Serial = "W2K1234567";
+
+        [Fact]
+        public Task ProductDetailsShowsTheUnitsTilesAndGatesTheReports() => Run(async app =>
+        {
+            var details = await app.OpenProductDetailsAsync();
+
+            Assert.Equal(new[] { AppResources.NomenclatureText, AppResources.WiringDiagramsText, AppResources.RiggingAndSupplementalDrawingsText, "Unit Drawing", "Performance Report", "End Of Line Report" },
+                await app.Main(() => Tiles(details, "list").Select(t => t.Title).ToArray()));
+
+            await app.TapTileAsync(details, "list", "Performance Report");
+            await app.SignInAsync();
+            Assert.Same(details, await app.PageAsync<ProductDetailPage>());
+            await app.TapTileAsync(details, "list", "Performance Report");
+            var list = await app.PageAsync<CategoryDocumentListPage>();
+            Assert.Equal(new[] { Serial + " Performance Report.pdf" }, await app.DocumentNamesAsync(list));
+        });
+
+        [Fact]
+        public Task NomenclatureBreaksTheModelDownByPosition() => Run(async app =>
+        {
+            var details = await app.OpenProductDetailsAsync();
+            await app.TapTileAsync(details, "list", AppResources.NomenclatureText);
+            var page = await app.PageAsync<ProductNomenclatureListPage>();
+
+            var rows = await app.Main(() => Descendants(page).OfType<TimelineControl>().Select(r => r.IndexText + " " + r.HeaderText + ": " + r.SubHeaderText).ToList());
+            Assert.Equal(7, rows.Count);
+            Assert.Equal("G Product category: Premier packaged rooftop", rows[0]);
+            Assert.Equal("060 Nominal capacity: 60 tons", rows[3]);
+        });
+
+        [Fact]
+        public Task CategoryListFiltersBySearchTextAndOpensTheTappedDocument() => Run(async app =>
+        {
+            var details = await app.OpenProductDetailsAsync();
+            await app.TapTileAsync(details, "list", AppResources.WiringDiagramsText);
+            var page = await app.PageAsync<CategoryDocumentListPage>();
+            Assert.Equal(2, (await app.DocumentNamesAsync(page)).Length);
+
+            await app.Main(() => ((CategoryDocumentListViewModel)page.BindingContext).SearchText = "revision");
+            Assert.Equal(new[] { Serial + " Wiring Diagram revision B.pdf" }, await app.DocumentNamesAsync(page));
+            await app.Main(() => ((CategoryDocumentListViewModel)page.BindingContext).SearchText = string.Empty);
+            Assert.Equal(2, (await app.DocumentNamesAsync(page)).Length);
+
+            DeviceHandoff.Clear();
+            await app.TapDocumentAsync(page, Serial + " Wiring Diagram.pdf");
+            Assert.True(await app.Host.WaitForAsync(() => DeviceHandoff.Requests.Any(r => r.StartsWith("Launcher: ") && r.EndsWith("Wiring Diagram.pdf")), Wait), string.Join("\n", DeviceHandoff.Requests));
+        });
+
+        [Fact]
+        public Task DocumentOpensInTheViewerAndSharesOrSaysItIsMissing() => Run(async app =>
+        {
+            var details = await app.OpenProductDetailsAsync();
+            await app.TapTileAsync(details, "list", "Unit Drawing");
+            var list = await app.PageAsync<CategoryDocumentListPage>();
+            await app.TapDocumentAsync(list, Serial + " Unit Drawing.png");
+            var viewer = await app.PageAsync<DocumentViewerPage>();
+            var vm = (DocumentViewPageVM)viewer.BindingContext;
+            Assert.Equal(Serial + " Unit Drawing.png", vm.DocumentHeaderText);
+            Assert.True(vm.IsImageFile);
+            Assert.True(File.Exists(vm.PdfDocumentPath));
+
+            DeviceHandoff.Clear();
+            await app.Main(() => vm.ShareFileCommand.Execute(null));
+            Assert.Contains("Share: " + vm.PdfDocumentPath, DeviceHandoff.Requests);
+
+            await app.Host.PressBackAsync();
+            await app.PageAsync<CategoryDocumentListPage>();
+            await app.Host.PressBackAsync();
+            await app.PageAsync<ProductDetailPage>();
+            await app.TapTileAsync(details, "list", AppResources.WiringDiagramsText);
+            list = await app.PageAsync<CategoryDocumentListPage>();
+            await app.TapDocumentAsync(list, Serial + " Wiring Diagram revision B.pdf");
+            await app.AlertAsync(AppResources.FileNotFoundText);
+        });
+
+        [Fact]
+        public Task LiteratureAsksForSignInThenListsTheCatalog() => Run(async app =>
+        {
+            var home = await app.OpenUnitAsync();
+            await app.TapTileAsync(home.FindByName<UnitHomeControl>("unitHomeControl"), "MenuListItems", AppResources.ProductHome_Literature);
+            var literature = await app.PageAsync<UnitLiteraturePage>();
+            await app.TapTileAsync(literature, "PLList", AppResources.UnitLiteraturePage_Catalog);
+            await app.SignInAsync();
+            var list = await app.PageAsync<CategoryDocumentListPage>();
+            Assert.Equal(AppResources.DocumentCategory_EngineeringGuide, list.Title);
+            Assert.Equal(new[] { "GVA060 Technical Guide.pdf" }, await app.DocumentNamesAsync(list));
+        });
+
+        [Fact]
+        public Task ControlsShowTheGroupsOfControlFilesAndOpenATappedOne() => Run(async app =>
+        {
+            var home = await app.OpenUnitAsync();
+            await app.TapTileAsync(home.FindByName<UnitHomeControl>("unitHomeControl"), "MenuListItems", AppResources.LinksPage_Controls);
+            await app.SignInAsync();
+            var page = await app.PageAsync<CategoryDocumentListPage>();
+            Assert.True(await app.Host.WaitForAsync(() => Descendants(page).OfType<Expander>().Any(), Wait));
+
+            var groups = await app.Main(() => Descendants(page).OfType<Expander>().Select(e => ((ControlFilesIndexModel)e.BindingContext).DocumentTypeName).ToList());
+            Assert.Contains("Wiring Diagrams", groups);
+            Assert.Contains("End Of Line Report", groups);
+            DeviceHandoff.Clear();
+            await app.Main(() =>
+            {
+                var row = Descendants(page).OfType<Grid>().First(g => (g.BindingContext as Section)?.FileName == Serial + " End Of Line Report.pdf");
+                ((TapGestureRecognizer)row.GestureRecognizers[0]).SendTapped(row);
+            });
+            Assert.True(await app.Host.WaitForAsync(() => DeviceHandoff.Requests.Any(r => r.EndsWith("End Of Line Report.pdf")), Wait), app.Log);
+        });
+
+        [Fact]
+        public Task UploadSendsThePickedFileToTheBackendAndListsIt() => Run(async app =>
+        {
+            var home = await app.OpenUnitAsync();
+            await app.TapTileAsync(home.FindByName<UnitHomeControl>("unitHomeControl"), "MenuListItems", AppResources.ProductHome_UploadDownload);
+            await app.SignInAsync();
+            var page = await app.PageAsync<CategoryDocumentListPage>();
+            var vm = (CategoryDocumentListViewModel)page.BindingContext;
+            Assert.True(await app.Main(() => vm.AbleToAttach));
+
+            var file = Path.Combine(app.DataDir, "site-photo.jpg");
+            File.WriteAllBytes(file, Enumerable.Range(0, 200000).Select(i => (byte)i).ToArray());
+            HostScreen.Answer(AppResources.selectFile);
+            FilePicker.Pick(file);
+            await app.Main(() => vm.AttachCommand.Execute(null));
+
+            Assert.True(await app.Host.WaitForAsync(() => vm.ListOfRegularDocs.Any(d => d.DocumentName == "site-photo.jpg" && d.IsFinished), Wait), app.Log);
+            Assert.Contains(await app.DocumentNamesAsync(page), n => n == "site-photo.jpg");
+            var stored = Directory.GetFiles(Path.Combine(app.BackendDir, "attachments", Serial));
+            Assert.Contains(stored, f => f.EndsWith("_site-photo.jpg") && new FileInfo(f).Length == 200000);
+
+            var row = await app.Main(() => vm.ListOfRegularDocs.Single(d => d.DocumentName == "site-photo.jpg"));
+            await app.Main(() => row.CancelTaskCommand.Execute(null));
+            Assert.DoesNotContain(await app.DocumentNamesAsync(page), n => n == "site-photo.jpg");
+        });
+
+        static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
+
+        static IList<GenericListItem> Tiles(Element scope, string name) =>
+            ((TilesControl)scope.FindByName(name)).TilesItemsSource.Cast<GenericListItem>().ToList();
+
+        static IEnumerable<Element> Descendants(Element element)
+        {
+            foreach (var child in ((IElementController)element).LogicalChildren)
+            {
+                yield return child;
+                foreach (var descendant in Descendants(child))
+                    yield return descendant;
+            }
+        }
+
+        static async Task Run(Func<AppDriver, Task> job)
+        {
+            var app = new AppDriver();
+            try
+            {
+                await app.StartAsync();
+                await job(app);
+                Assert.Empty(app.Host.Errors.Skip(app.ErrorsBefore));
+            }
+            finally
+            {
+                await app.StopAsync();
+            }
+        }
+
+        sealed class AppDriver
+        {
+            public readonly string DataDir = Path.Combine(Path.GetTempPath(), "navigator-j13-" + Guid.NewGuid().ToString("N"));
+
+            public string BackendDir => Path.Combine(DataDir, "backend");
+
+            Microsoft.AspNetCore.Builder.WebApplication _backend;
+
+            public NavigatorHost Host { get; private set; }
+
+            public int ErrorsBefore { get; private set; }
+
+            int _dialogsBefore;
+
+            IEnumerable<string> Dialogs => Host.Dialogs.Skip(_dialogsBefore);
+
+            public string Log => string.Join("\n", Dialogs.Concat(Host.Errors.Skip(ErrorsBefore).Select(e => e.ToString())));
+
+            public async Task StartAsync()
+            {
+                Directory.CreateDirectory(DataDir);
+                Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", DataDir);
+                Environment.SetEnvironmentVariable("BACKEND_DATA_DIR", BackendDir);
+                _backend = BackendServer.Create(new[] { "--urls", BackendServer.DefaultUrl });
+                await _backend.StartAsync();
+                // A new process starts signed out: the sign-in an earlier test left in this one goes.
+                JALBERIO.Products.Mobile.Navigator.Business.Util.GlobalConstants.LoginToken = null;
+                ErrorsBefore = HostScreen.Errors.Count;
+                _dialogsBefore = HostScreen.Dialogs.Count;
+                Host = await NavigatorHost.StartAsync();
+                await PageAsync<HomePage>();
+            }
+
+            public async Task StopAsync()
+            {
+                Host?.Stop();
+                if (_backend != null)
+                    await _backend.DisposeAsync();
+            }
+
+            public Task<T> Main<T>(Func<T> func) => Host.RunOnMainAsync(func);
+
+            public Task Main(Action action) => Host.RunOnMainAsync(action);
+
+            public async Task<T> PageAsync<T>() where T : Page
+            {
+                var shown = await Host.WaitForAsync(() => Host.CurrentPage is T, Wait);
+                Assert.True(shown, typeof(T).Name + " not shown; on screen " + Host.CurrentPage?.GetType().Name + "\n" + string.Join("\n", Dialogs) + "\n" + string.Join("\n", Host.Errors));
+                return (T)Host.CurrentPage;
+            }
+
+            public async Task AlertAsync(string message)
+            {
+                Assert.True(await Host.WaitForAsync(() => Dialogs.Any(d => d.Contains(message)), Wait), string.Join("\n", Dialogs));
+            }
+
+            /// <summary>
+            /// Taps a tile as a finger would: the tile list's selection changes.
+            /// </summary>
+            public Task TapTileAsync(Element scope, string tiles, string title) => Main(() =>
+            {
+                var control = (TilesControl)scope.FindByName(tiles);
+                ((CollectionView)control.FindByName("TileList")).SelectedItem = Tiles(scope, tiles).Single(t => t.Title == title);
+            });
+
+            public async Task<ProductHomePage> OpenUnitAsync()
+            {
+                var home = await PageAsync<HomePage>();
+                await TapTileAsync(home, "TileControl", AppResources.HomePage_UnitInformation);
+                var search = await PageAsync<UnitSearchPage>();
+                await Main(() => ((UnitSearchViewModel)search.BindingContext).ValidateAndNavigateHomeCommand.Execute(Serial));
+                var unit = await PageAsync<ProductHomePage>();
+                var vm = (ProductHomeViewModel)unit.BindingContext;
+                Assert.True(await Host.WaitForAsync(() => vm.Currentsession.Documents.Count > 0, Wait), "documents not loaded\n" + string.Join("\n", Dialogs));
+                return unit;
+            }
+
+            public async Task<ProductDetailPage> OpenProductDetailsAsync()
+            {
+                var unit = await OpenUnitAsync();
+                await TapTileAsync(unit.FindByName<UnitHomeControl>("unitHomeControl"), "MenuListItems", AppResources.Global_ProductDetails);
+                var details = await PageAsync<ProductDetailPage>();
+                Assert.True(await Host.WaitForAsync(() => Tiles(details, "list").Count > 2, Wait));
+                return details;
+            }
+
+            public async Task SignInAsync()
+            {
+                var login = await PageAsync<LoginPage>();
+                var vm = (LoginViewModel)login.BindingContext;
+                await Main(() =>
+                {
+                    vm.UserName = "field.tech";
+                    vm.Password = "secret";
+                    vm.OnLoginCommand.Execute(null);
+                });
+                Assert.True(await Host.WaitForAsync(() => !(Host.CurrentPage is LoginPage), Wait));
+            }
+
+            /// <summary>
+            /// The names of the listed documents, once the list holds any.
+            /// </summary>
+            public async Task<string[]> DocumentNamesAsync(CategoryDocumentListPage page)
+            {
+                var vm = (CategoryDocumentListViewModel)page.BindingContext;
+                await Host.WaitForAsync(() => vm.ListOfRegularDocs?.Count > 0, Wait);
+                return await Main(() => vm.ListOfRegularDocs.Select(d => d.DocumentName).ToArray());
+            }
+
+            /// <summary>
+            /// Taps a row of the document list as the list's renderer reports a tap.
+            /// </summary>
+            public Task TapDocumentAsync(CategoryDocumentListPage page, string name) => Main(() =>
+            {
+                var list = Descendants(page).OfType<ListView>().Single();
+                var items = ((System.Collections.IEnumerable)list.ItemsSource).Cast<DocumentDetail>().ToList();
+                var index = items.FindIndex(d => d.DocumentName == name);
+                Assert.True(index >= 0, name + " not listed");
+                ((IListViewController)list).NotifyRowTapped(index, null);
+            });
+        }
+    }
+}

@@ -1,0 +1,253 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using JALBERIO.Core.Mobile.Framework.Contracts;
+using JALBERIO.Products.Mobile.Navigator.Business.Core;
+using JALBERIO.Products.Mobile.Navigator.Business.Locale;
+using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
+using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup;
+using JALBERIO.Products.Mobile.Navigator.Core.Models;
+using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup;
+using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models;
+using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Templates;
+using JALBERIO.Products.Mobile.Navigator.UI;
+using JALBERIO.Products.Mobile.Navigator.UI.Controls;
+using JALBERIO.Products.Mobile.Navigator.UI.Views;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.CategoryParts;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.ConnectedData;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.PartsCategory;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.ShoppingCart;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitDocumentList;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitHome;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitSearch;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Comments;
+using JALBERIO.Products.Mobile.Navigator.UI.Views.VirtualModel;
+using Navigator.Backend;
+using Navigator.Launcher;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Navigator.Tests.Jobs
+{
+    /// <summary>
+    /// Issue 16: the pages no menu reaches, opened from a premier unit's home through the view
+    /// model's own command or the navigator, from the launcher against the backend stand-in.
+    /// </summary>
+    [Collection("App")]
+    public class UnreachablePagesTest
+    {
+        static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
+
+        [Fact]
+        public async Task ConnectedDataGraphChartsBackendMetricsAndFilters() => await RunAsync(async (host, home) =>
+        {
+            await host.RunOnMainAsync(() => home.GoToIOTPageAsync());
+            var vm = (ConnectedDataGraphViewModel)(await WaitForAsync(host, () => host.CurrentPage as ConnectDataGraphPage)).BindingContext;
+            await WaitForAsync(host, () => vm.Attribute2Items.Count > 0 ? vm : null);
+            Assert.Equal(77, vm.Attributes.Count);
+            Assert.All(vm.Attribute1Items, p => Assert.InRange(p.Value, 81m, 89m));
+            Assert.All(vm.Attribute2Items, p => Assert.InRange(p.Value, 42.5m, 45.5m));
+            var all = vm.Attribute1Items.Count;
+            await host.RunOnMainAsync(() =>
+            {
+                vm.ShowSettingsCommand.Execute(null);
+                vm.RangeStartHoursBack = -24;
+                vm.FilterResultsCommand.Execute(null);
+            });
+            Assert.True(vm.IsSettingsShown);
+            Assert.InRange(vm.Attribute1Items.Count, 1, all - 1);
+        });
+
+        [Fact]
+        public async Task ProductFeaturesListTheModelsFeatures() => await RunAsync(async (host, home) =>
+        {
+            await host.RunOnMainAsync(() => home.ProductFeatureCommand.Execute(null));
+            var page = await WaitForAsync(host, () => host.CurrentPage as ProductFeatureListPage);
+            var vm = (ProductFeatureListViewModel)page.BindingContext;
+            Assert.Equal(4, vm.Items.Count);
+            Assert.Equal("Two-stage scroll compressors with 60 ton nominal capacity", vm.Items[0].Description);
+            await host.RunOnMainAsync(() => vm.LoadItemsCommand.Execute(null));
+            await WaitForAsync(host, () => !vm.IsListRefreshing && vm.Items.Count == 4 ? vm : null);
+        });
+
+        [Fact]
+        public async Task VirtualModelShowsItsReadings() => await RunAsync(async (host, home) =>
+        {
+            await host.RunOnMainAsync(() => home.VirtualModelCommand.Execute(null));
+            var page = await WaitForAsync(host, () => host.CurrentPage as VirtualModelPage);
+            var labels = await host.RunOnMainAsync(() => FindAll<Label>(page).Select(l => l.Text).ToList());
+            Assert.Contains("102°F", labels);
+            Assert.Contains("47°F", labels);
+        });
+
+        [Fact]
+        public async Task PartsCategoriesListTheCategoriesAndOpenOne() => await RunAsync(async (host, home) =>
+        {
+            var page = await OpenPartsCategoriesAsync(host, home);
+            var vm = (PartsCategoryListViewModel)page.BindingContext;
+            Assert.Equal(7, vm.Items.Count);
+            Assert.Equal("BURNER ASSEMBLY", vm.Items[0]);
+            await host.RunOnMainAsync(() => ((ListView)page.FindByName("ItemsListView")).SelectedItem = vm.Items[0]);
+            await WaitForAsync(host, () => host.CurrentPage as CategoryPartsListPage);
+        });
+
+        [Fact]
+        public async Task CategoryPartsListThePartsAndAPartsDetailIsReportedMissing() => await RunAsync(async (host, home) =>
+        {
+            var categories = await OpenPartsCategoriesAsync(host, home);
+            await host.RunOnMainAsync(() => ((PartsCategoryListViewModel)categories.BindingContext).SelectedItem = "BURNER ASSEMBLY");
+            var page = await WaitForAsync(host, () => host.CurrentPage as CategoryPartsListPage);
+            var vm = (CategoryPartsListViewModel)page.BindingContext;
+            Assert.Equal(6, vm.Items.Count);
+            Assert.Equal("S1-02926835000", vm.Items[0].PartNumber);
+            var log = await LoggedAsync(host, () => ((ListView)page.FindByName("ItemsListView")).SelectedItem = vm.Items[0]);
+            Assert.Contains("No page is registered for " + typeof(PartDetailViewModel).FullName, log);
+            Assert.Same(page, host.CurrentPage);
+            Assert.Empty(host.Errors);
+        });
+
+        [Fact]
+        public async Task ShoppingCartShowsItsItemsAndSubtotal() => await RunAsync(async (host, home) =>
+        {
+            var categories = await OpenPartsCategoriesAsync(host, home);
+            await host.RunOnMainAsync(() => categories.ToolbarItems.Single().Command.Execute(null));
+            var page = await WaitForAsync(host, () => host.CurrentPage as ShoppingCartPage);
+            var vm = (ShoppingCartViewModel)page.BindingContext;
+            Assert.Equal(new[] { "S1-02926835000", "S1-02537499000" }, vm.Items.Select(i => i.PartNumber));
+            Assert.Equal(192.91, vm.Subtotal, 2);
+            var labels = await host.RunOnMainAsync(() => FindAll<Label>(page).Select(l => l.Text).ToList());
+            Assert.Contains(192.91.ToString("C"), labels);
+        });
+
+        [Fact]
+        public async Task UnitHomePopupShowsTheUnitsTiles() => await RunAsync(async (host, home) =>
+        {
+            await host.RunOnMainAsync(() => Nav().NavigateTo<UnitHomePopupViewModel>(home.CurrentProduct));
+            var page = await WaitForAsync(host, () => host.CurrentPage as UnitHomePopupPage);
+            var control = await host.RunOnMainAsync(() => FindAll<UnitHomeControl>(page).Single());
+            var tiles = await host.RunOnMainAsync(() => ((TilesControl)control.FindByName("MenuListItems")).TilesItemsSource.Count);
+            Assert.Equal(7, tiles);
+            Assert.Equal("W2K1234567", await host.RunOnMainAsync(() => ((ProductInfoView)control.FindByName("ProductInfo")).SerialNumberText));
+            await host.RunOnMainAsync(() => ((UnitHomePopupViewModel)page.BindingContext).ClosePopupCommand.Execute(null));
+            Assert.Empty(host.Errors);
+        });
+
+        [Fact]
+        public async Task UnitDocumentListShowsItsCategoryAndNote() => await RunAsync(async (host, home) =>
+        {
+            var docs = home.Currentsession.Documents.ToList();
+            await host.RunOnMainAsync(() => Nav().NavigateTo<UnitDocumentListViewModel>(UnitDocumentListViewModel.DocumentTypes.WiringDiagrams, docs));
+            var page = await WaitForAsync(host, () => host.CurrentPage as UnitDocumentListPage);
+            Assert.Equal("Wiring Diagrams", await host.RunOnMainAsync(() => page.Title));
+            var labels = await host.RunOnMainAsync(() => FindAll<Label>(page).Select(l => l.Text).ToList());
+            Assert.Contains(labels, t => t != null && t.StartsWith("In a future release, wiring diagrams"));
+            Assert.Equal(docs.Count, ((UnitDocumentListViewModel)page.BindingContext).Items.Count);
+        });
+
+        [Fact]
+        public async Task StartupCommentsShowTheFormsCommentsAndSubmitAsksToSignIn() => await RunAsync(async (host, home) =>
+        {
+            var input = new StartupInputDataForVM { SerialNumber = "W2K1234567", ModelDisplay = home.ModelDisplay };
+            input.StartupInstance = new StartupFormModel(input, new List<StartupQuestionTemplate>()) { Comments = "Checked the belts" };
+            await host.RunOnMainAsync(() => Nav().NavigateTo<StartupCommentsViewModel>(input));
+            var page = await WaitForAsync(host, () => host.CurrentPage as CommentsPage);
+            Assert.Equal("Checked the belts", await host.RunOnMainAsync(() => FindAll<Editor>(page).Single().Text));
+            await host.RunOnMainAsync(() => FindAll<Button>(page).Single(b => b.Text == "Submit").SendClicked());
+            await WaitForAsync(host, () => host.Dialogs.FirstOrDefault(d => d.Contains("Please Login to Save Startup Form")));
+        });
+
+        [Fact]
+        public async Task SingleCategoryQuestionsHaveNoPageAndTheNavigatorSaysSo() => await RunAsync(async (host, home) =>
+        {
+            var input = new StartupInputDataForVM { SerialNumber = "W2K1234567" };
+            var category = new StartupCategory { Name = "Electrical", Questions = new List<StartupAnswerModel>() };
+            var log = await LoggedAsync(host, () => Nav().NavigateTo<StartupCategoryQuestionsListViewModel>(input, category));
+            Assert.Contains("No page is registered for " + typeof(StartupCategoryQuestionsListViewModel).FullName, log);
+            Assert.IsType<ProductHomePage>(host.CurrentPage);
+            Assert.Empty(host.Errors);
+        });
+
+        static INavigator Nav() => App.Instance.Container.Resolve<INavigator>();
+
+        static async Task<PartsCategoryListPage> OpenPartsCategoriesAsync(NavigatorHost host, ProductHomeViewModel home)
+        {
+            await host.RunOnMainAsync(() => home.PartCategoriesCommand.Execute(null));
+            return await WaitForAsync(host, () => host.CurrentPage as PartsCategoryListPage);
+        }
+
+        /// <summary>
+        /// What the app's log (standard output, as no log file is set) gets while the action runs
+        /// and the main loop settles.
+        /// </summary>
+        static async Task<string> LoggedAsync(NavigatorHost host, Action action)
+        {
+            var output = Console.Out;
+            var log = new StringWriter();
+            Console.SetOut(log);
+            try
+            {
+                await host.RunOnMainAsync(action);
+                await Task.Delay(500);
+                await host.RunOnMainAsync(() => true);
+            }
+            finally
+            {
+                Console.SetOut(output);
+            }
+            return log.ToString();
+        }
+
+        static async Task RunAsync(Func<NavigatorHost, ProductHomeViewModel, Task> job)
+        {
+            Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(Path.GetTempPath(), "navigator-j16-" + Guid.NewGuid().ToString("N")));
+            await using var backend = BackendServer.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            await backend.StartAsync();
+            var host = await NavigatorHost.StartAsync();
+            try
+            {
+                await WaitForAsync(host, () => host.CurrentPage as HomePage);
+                Preferences.Set("APIUrl", backend.Urls.First() + "/");
+                await host.RunOnMainAsync(() =>
+                {
+                    var tiles = (TilesControl)host.CurrentPage.FindByName("TileControl");
+                    tiles.TilesSelectedItem = tiles.TilesItemsSource.Cast<GenericListItem>().First(t => t.Title == AppResources.HomePage_UnitInformation);
+                });
+                var search = await WaitForAsync(host, () => host.CurrentPage as UnitSearchPage);
+                await host.RunOnMainAsync(() =>
+                {
+                    ((Entry)search.FindByName("serial_no")).Text = "W2K1234567";
+                    FindAll<Button>(search).First(b => b.Text == AppResources.Global_Find).SendClicked();
+                });
+                var home = (ProductHomeViewModel)(await WaitForAsync(host, () => host.CurrentPage as ProductHomePage)).BindingContext;
+                await WaitForAsync(host, () => home.Currentsession.Documents.Count > 0 ? home : null);
+                await job(host, home);
+            }
+            finally
+            {
+                host.Stop();
+                await backend.StopAsync();
+            }
+        }
+
+        static IEnumerable<T> FindAll<T>(Element root) where T : Element
+        {
+            foreach (var child in ((IElementController)root).LogicalChildren)
+            {
+                if (child is T match)
+                    yield return match;
+                foreach (var inner in FindAll<T>(child))
+                    yield return inner;
+            }
+        }
+
+        static async Task<T> WaitForAsync<T>(NavigatorHost host, Func<T> find) where T : class
+        {
+            T found = null;
+            Assert.True(await host.WaitForAsync(() => (found = find()) != null, Wait), "timed out; dialogs: " + string.Join(" | ", host.Dialogs) + "; errors: " + string.Join(" | ", host.Errors));
+            return found;
+        }
+    }
+}
