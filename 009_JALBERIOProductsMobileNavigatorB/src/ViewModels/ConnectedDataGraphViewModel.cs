@@ -22,7 +22,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
         private IConnectedDataService _connectedDataService;
         private IConnectedUnitAttributeService _connectedUnitAttributeService;
 
-        public ObservableCollection<ConnectedUnitAttribute> Attributes;
+        public ObservableCollection<ConnectedUnitAttribute> Attributes { get; }
         public ObservableCollection<ConnectedData> Attribute1Items { get; set; } = new ObservableCollection<ConnectedData>();
         public ObservableCollection<ConnectedData> Attribute2Items { get; set; } = new ObservableCollection<ConnectedData>();
 

@@ -75,8 +75,6 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
             PhoneNumber              = selectedProduct.Customer.PhoneNumber;
             EmailAddress             = selectedProduct.Customer.Email; 
             CustomerId               = selectedProduct.Customer.CustomerID;
-            // The page is bound before this runs, so it re-reads every property set above.
-            RaisePropertyChanged(string.Empty);
             await base.OnInitialized(args);
             this.LogInfo(this,$"Unit contacts initailized");
         }

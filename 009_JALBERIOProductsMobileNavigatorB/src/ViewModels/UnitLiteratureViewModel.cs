@@ -156,6 +156,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
                         {
                             using (new WaitMessageHandler(this, AppResources.Global_PleaseWait))
                             {
+                                Currentsession.Documents.Clear();
                                 await loadDocuments();
                                 await NavigateTo<CategoryDocumentListViewModel>(documentTypes, SerialNumber, Model, null);
                             }
@@ -215,13 +216,16 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 
         /// <summary>
         /// Documents are fetched only when the session cache is empty, so a second call reuses what
-        /// is loaded. Without an internal reference id, or when the cache already holds documents,
-        /// the alert is shown instead.
+        /// is loaded. Without an internal reference id the alert is shown instead.
         /// </summary>
         private async Task loadDocuments()
         {
             //Get the Documents from server for the SerialNumber.
-            if (!String.IsNullOrWhiteSpace(internalReferenceId) && Currentsession.Documents.Count <= 0)
+            if (String.IsNullOrWhiteSpace(internalReferenceId))
+            {
+                await ShowAlert("Missing SN Product CatalogId, cannot get Unit Literature", "Ok", "Confirm");
+            }
+            else if (Currentsession.Documents.Count <= 0)
             {
                 var docum = await docStore.GetDocuments(SerialNumber, Model, brandCode, brand, internalReferenceId, LongModelNumber);
                 Currentsession.Documents.Clear();
@@ -230,10 +234,6 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
                 // newly fetched items.
                 Hub.Default.Publish(new DocumentListChangedMessage(Currentsession.Documents));
 
-            }
-            else
-            {
-                await ShowAlert("Missing SN Product CatalogId, cannot get Unit Literature", "Ok", "Confirm");
             }
         }
 

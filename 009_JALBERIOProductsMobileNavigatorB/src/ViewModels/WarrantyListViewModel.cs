@@ -55,8 +55,6 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
             // Initial coverage comes from the Warranty passed in, so no fetch is needed on first
             // show.
             refreshData((Warranty)args[4]);
-            // The page is bound before this runs, so it re-reads the properties set above.
-            RaisePropertyChanged(string.Empty);
             await base.OnInitialized(args);
         }
 

@@ -74,7 +74,7 @@ namespace JALBERIO.Core.Mobile.Framework.Navigator
                     return default(T);
                 }
 
-                await Initialize(viewModel, args);
+                await Initialize(page, viewModel, args);
                 await PopupNavigation.Instance.PushAsync(popup);
                 await viewModel.OnShowScreen();
                 return viewModel;
@@ -178,7 +178,7 @@ namespace JALBERIO.Core.Mobile.Framework.Navigator
                 return null;
             }
 
-            await Initialize(viewModel, args);
+            await Initialize(page, viewModel, args);
             await Hide(navigation.NavigationStack.LastOrDefault());
 
             await navigation.PushAsync(page);
@@ -203,13 +203,16 @@ namespace JALBERIO.Core.Mobile.Framework.Navigator
 
             var page = (Page)resolved;
             var viewModel = _scope.Resolve<T>();
-            page.BindingContext = viewModel;
             return (page, viewModel);
         }
 
-        private async Task Initialize(IViewModel viewModel, object[] args)
+        /// <summary>
+        /// The page is bound once its view model holds what OnInitialized loaded.
+        /// </summary>
+        private async Task Initialize(Page page, IViewModel viewModel, object[] args)
         {
             await viewModel.OnInitialized(args);
+            page.BindingContext = viewModel;
             RunInBackground(viewModel, args);
         }
 

@@ -64,6 +64,7 @@ namespace Xamarin.Forms.Platform.Android
         {
             _application = application ?? throw new ArgumentNullException(nameof(application));
             Xamarin.Forms.Application.SetCurrentApplication(application);
+            application.SetAppIndexingProvider(new HostAppLinks());
             HostScreen.Attach(application);
         }
 
@@ -103,6 +104,24 @@ namespace Xamarin.Forms.Platform.Android
                 return;
             base.OnBackPressed();
         }
+    }
+
+    /// <summary>
+    /// The device's app index (Android's with the AppLinks plugin): the links the app registers, by URI.
+    /// </summary>
+    public sealed class HostAppLinks : IAppIndexingProvider, IAppLinks
+    {
+        readonly Dictionary<Uri, IAppLinkEntry> _links = new Dictionary<Uri, IAppLinkEntry>();
+
+        public IAppLinks AppLinks => this;
+
+        public IReadOnlyList<IAppLinkEntry> Links => _links.Values.ToList();
+
+        public void RegisterLink(IAppLinkEntry appLink) => _links[appLink.AppLinkUri] = appLink;
+
+        public void DeregisterLink(IAppLinkEntry appLink) => DeregisterLink(appLink.AppLinkUri);
+
+        public void DeregisterLink(Uri appLinkUri) => _links.Remove(appLinkUri);
     }
 
     /// <summary>

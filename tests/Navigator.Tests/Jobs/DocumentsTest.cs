@@ -50,6 +50,13 @@ namespace Navigator.Tests.Jobs
             await app.TapTileAsync(details, "list", "Performance Report");
             var list = await app.PageAsync<CategoryDocumentListPage>();
             Assert.Equal(new[] { Serial + " Performance Report.pdf" }, await app.DocumentNamesAsync(list));
+
+            // A unit whose control document has no sections gets the two fixed tiles only.
+            await app.Host.PressBackAsync();
+            await app.Host.PressBackAsync();
+            await app.Host.PressBackAsync();
+            details = await app.OpenProductDetailsAsync("N3C7654321");
+            Assert.Equal(new[] { AppResources.NomenclatureText, AppResources.WiringDiagramsText }, await app.Main(() => Tiles(details, "list").Select(t => t.Title).ToArray()));
         });
 
         [Fact]
@@ -119,29 +126,43 @@ namespace Navigator.Tests.Jobs
             await app.TapTileAsync(literature, "PLList", AppResources.UnitLiteraturePage_Catalog);
             await app.SignInAsync();
             var list = await app.PageAsync<CategoryDocumentListPage>();
-            Assert.Equal(AppResources.DocumentCategory_EngineeringGuide, list.Title);
             Assert.Equal(new[] { "GVA060 Technical Guide.pdf" }, await app.DocumentNamesAsync(list));
+            Assert.Equal(AppResources.DocumentCategory_EngineeringGuide, list.Title);
+
+            await app.Host.PressBackAsync();
+            Assert.Same(literature, await app.PageAsync<UnitLiteraturePage>());
+            await app.TapTileAsync(literature, "PLList", AppResources.UnitLiteraturePage_InstallationOperation);
+            list = await app.PageAsync<CategoryDocumentListPage>();
+            Assert.Equal(new[] { "GVA060 Installation Operation and Maintenance.pdf" }, await app.DocumentNamesAsync(list));
+            Assert.Equal(AppResources.DocumentCategory_InstallOperations, list.Title);
+            Assert.DoesNotContain("CatalogId", app.Log);
         });
 
         [Fact]
         public Task ControlsShowTheGroupsOfControlFilesAndOpenATappedOne() => Run(async app =>
         {
+            // A control file uploaded for the unit earlier, from another device.
+            using (var http = new System.Net.Http.HttpClient())
+                (await http.PostAsync(app.BackendUrl + "api/startupformattach/" + Serial + "/" + Guid.NewGuid() + "/field-settings.csv", new System.Net.Http.StringContent("SAT,55\n"))).EnsureSuccessStatusCode();
             var home = await app.OpenUnitAsync();
             await app.TapTileAsync(home.FindByName<UnitHomeControl>("unitHomeControl"), "MenuListItems", AppResources.LinksPage_Controls);
             await app.SignInAsync();
             var page = await app.PageAsync<CategoryDocumentListPage>();
             Assert.True(await app.Host.WaitForAsync(() => Descendants(page).OfType<Expander>().Any(), Wait));
 
-            var groups = await app.Main(() => Descendants(page).OfType<Expander>().Select(e => ((ControlFilesIndexModel)e.BindingContext).DocumentTypeName).ToList());
-            Assert.Contains("Wiring Diagrams", groups);
-            Assert.Contains("End Of Line Report", groups);
+            var groups = await app.Main(() => Descendants(page).OfType<Expander>().Select(e => (ControlFilesIndexModel)e.BindingContext)
+                .ToDictionary(g => g.DocumentTypeName, g => g.SectionList.Select(f => f.FileName).ToArray()));
+            Assert.Equal(new[] { "Performance Report", AppResources.FactoryControlFiles, "Unit Drawing", "Wiring Diagrams", "Supplemental Drawings Report", "End Of Line Report", AppResources.Controls_Uploaded_Control_Documents }, groups.Keys);
+            Assert.Equal(2, groups["Wiring Diagrams"].Length);
+            Assert.Equal(new[] { Serial + " Controller Configuration.csv", Serial + " Controller Parameters Backup.csv" }, groups[AppResources.FactoryControlFiles]);
+            Assert.Equal(new[] { "field-settings.csv" }, groups[AppResources.Controls_Uploaded_Control_Documents]);
+
             DeviceHandoff.Clear();
-            await app.Main(() =>
-            {
-                var row = Descendants(page).OfType<Grid>().First(g => (g.BindingContext as Section)?.FileName == Serial + " End Of Line Report.pdf");
-                ((TapGestureRecognizer)row.GestureRecognizers[0]).SendTapped(row);
-            });
-            Assert.True(await app.Host.WaitForAsync(() => DeviceHandoff.Requests.Any(r => r.EndsWith("End Of Line Report.pdf")), Wait), app.Log);
+            await TapSectionAsync(app, page, Serial + " End Of Line Report.pdf");
+            await TapSectionAsync(app, page, "field-settings.csv");
+            Assert.True(await app.Host.WaitForAsync(() => DeviceHandoff.Requests.Count == 2, Wait), app.Log);
+            Assert.EndsWith("End Of Line Report.pdf", DeviceHandoff.Requests[0]);
+            Assert.EndsWith("field-settings.csv", DeviceHandoff.Requests[1]);
         });
 
         [Fact]
@@ -166,9 +187,22 @@ namespace Navigator.Tests.Jobs
             Assert.Contains(stored, f => f.EndsWith("_site-photo.jpg") && new FileInfo(f).Length == 200000);
 
             var row = await app.Main(() => vm.ListOfRegularDocs.Single(d => d.DocumentName == "site-photo.jpg"));
+            Assert.Equal(1, row.ProgressTotal);
+            Assert.False(row.InProgress);
             await app.Main(() => row.CancelTaskCommand.Execute(null));
-            Assert.DoesNotContain(await app.DocumentNamesAsync(page), n => n == "site-photo.jpg");
+            Assert.DoesNotContain(await app.Main(() => vm.ListOfRegularDocs.Select(d => d.DocumentName).ToList()), n => n == "site-photo.jpg");
         });
+
+        static async Task TapSectionAsync(AppDriver app, Page page, string fileName)
+        {
+            var opened = DeviceHandoff.Requests.Count;
+            await app.Main(() =>
+            {
+                var row = Descendants(page).OfType<Grid>().First(g => (g.BindingContext as Section)?.FileName == fileName);
+                ((TapGestureRecognizer)row.GestureRecognizers[0]).SendTapped(row);
+            });
+            Assert.True(await app.Host.WaitForAsync(() => DeviceHandoff.Requests.Count > opened, Wait), app.Log);
+        }
 
         static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
@@ -210,6 +244,8 @@ namespace Navigator.Tests.Jobs
 
             public NavigatorHost Host { get; private set; }
 
+            public string BackendUrl => _backend.Urls.First() + "/";
+
             public int ErrorsBefore { get; private set; }
 
             int _dialogsBefore;
@@ -223,13 +259,17 @@ namespace Navigator.Tests.Jobs
                 Directory.CreateDirectory(DataDir);
                 Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", DataDir);
                 Environment.SetEnvironmentVariable("BACKEND_DATA_DIR", BackendDir);
-                _backend = BackendServer.Create(new[] { "--urls", BackendServer.DefaultUrl });
+                _backend = BackendServer.Create(new[] { "--urls", "http://127.0.0.1:0" });
                 await _backend.StartAsync();
                 // A new process starts signed out: the sign-in an earlier test left in this one goes.
                 JALBERIO.Products.Mobile.Navigator.Business.Util.GlobalConstants.LoginToken = null;
                 ErrorsBefore = HostScreen.Errors.Count;
                 _dialogsBefore = HostScreen.Dialogs.Count;
                 Host = await NavigatorHost.StartAsync();
+                // A free port, so that runs elsewhere on this machine do not meet; the app reads
+                // the URLs from the preferences its AppConfig.json filled at the start.
+                Preferences.Set("APIUrl", BackendUrl);
+                Preferences.Set("ChartsUrl", BackendUrl);
                 await PageAsync<HomePage>();
             }
 
@@ -265,24 +305,24 @@ namespace Navigator.Tests.Jobs
                 ((CollectionView)control.FindByName("TileList")).SelectedItem = Tiles(scope, tiles).Single(t => t.Title == title);
             });
 
-            public async Task<ProductHomePage> OpenUnitAsync()
+            public async Task<ProductHomePage> OpenUnitAsync(string serial = Serial)
             {
-                var home = await PageAsync<HomePage>();
-                await TapTileAsync(home, "TileControl", AppResources.HomePage_UnitInformation);
+                if (!(Host.CurrentPage is UnitSearchPage))
+                    await TapTileAsync(await PageAsync<HomePage>(), "TileControl", AppResources.HomePage_UnitInformation);
                 var search = await PageAsync<UnitSearchPage>();
-                await Main(() => ((UnitSearchViewModel)search.BindingContext).ValidateAndNavigateHomeCommand.Execute(Serial));
+                await Main(() => ((UnitSearchViewModel)search.BindingContext).ValidateAndNavigateHomeCommand.Execute(serial));
                 var unit = await PageAsync<ProductHomePage>();
                 var vm = (ProductHomeViewModel)unit.BindingContext;
                 Assert.True(await Host.WaitForAsync(() => vm.Currentsession.Documents.Count > 0, Wait), "documents not loaded\n" + string.Join("\n", Dialogs));
                 return unit;
             }
 
-            public async Task<ProductDetailPage> OpenProductDetailsAsync()
+            public async Task<ProductDetailPage> OpenProductDetailsAsync(string serial = Serial)
             {
-                var unit = await OpenUnitAsync();
+                var unit = await OpenUnitAsync(serial);
                 await TapTileAsync(unit.FindByName<UnitHomeControl>("unitHomeControl"), "MenuListItems", AppResources.Global_ProductDetails);
                 var details = await PageAsync<ProductDetailPage>();
-                Assert.True(await Host.WaitForAsync(() => Tiles(details, "list").Count > 2, Wait));
+                Assert.True(await Host.WaitForAsync(() => Tiles(details, "list").Count >= 2, Wait));
                 return details;
             }
 

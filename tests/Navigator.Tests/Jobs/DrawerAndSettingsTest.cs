@@ -44,6 +44,13 @@ namespace Navigator.Tests.Jobs
             public NavigatorHost Host;
             public WebApplication Backend;
             public string Store;
+            public int DialogsBefore = HostScreen.Dialogs.Count;
+            public int ErrorsBefore = HostScreen.Errors.Count;
+
+            /// <summary>Alerts and errors of this test only (the host's lists span the process).</summary>
+            public IEnumerable<string> Dialogs => HostScreen.Dialogs.Skip(DialogsBefore);
+
+            public IEnumerable<Exception> Errors => HostScreen.Errors.Skip(ErrorsBefore);
 
             public Task<bool> WaitFor(Func<bool> condition) => Host.WaitForAsync(condition, Wait);
 
@@ -104,7 +111,7 @@ namespace Navigator.Tests.Jobs
             }
         }
 
-        static void Type(Element page, string text) => ((Entry)((CustomSearchBarControl)page.FindByName("SearchField")).FindByName("SearchEntry")).Text = text;
+        static void Search(Element page, string text) => ((Entry)((CustomSearchBarControl)page.FindByName("SearchField")).FindByName("SearchEntry")).Text = text;
 
         [Fact]
         public async Task DrawerItemsOpenTheirScreensFromAnyPage()
@@ -125,7 +132,8 @@ namespace Navigator.Tests.Jobs
                 };
                 var items = await run.Main(() => ((IEnumerable<PageModel>)list.ItemsSource).ToList());
                 Assert.Equal(8, items.Count);
-                foreach (var item in items.Where(i => i.Id >= 0).Concat(items.Where(i => i.MenuItem == MenuListItemEnum.FAQ)))
+                // Each item from the previous item's page; Home last, then FAQ from the new Home.
+                foreach (var item in items.Where(i => i.Id > 0).Concat(items.Where(i => i.Id == 0 || i.MenuItem == MenuListItemEnum.FAQ)))
                 {
                     await run.Main(() =>
                     {
@@ -140,7 +148,7 @@ namespace Navigator.Tests.Jobs
                 Assert.IsType<FAQPage>(run.Host.CurrentPage);
                 // The data's newest version is this one: no update popup.
                 Assert.Empty(PopupNavigation.Instance.PopupStack);
-                Assert.Empty(run.Host.Errors);
+                Assert.Empty(run.Errors);
             }
             finally
             {
@@ -162,18 +170,18 @@ namespace Navigator.Tests.Jobs
                 var gv = vm.ContactItems.First(g => g.Brand.ModelNumber == "GV");
                 Assert.Equal(new[] { "Technical Support", "Warranty" }, gv.ContactList.Select(c => c.Description));
 
-                await run.Main(() => Type(page, "C"));
+                await run.Main(() => Search(page, "C"));
                 await Task.Delay(1500);
                 Assert.Equal(all, vm.ContactItems.Count);
-                await run.Main(() => Type(page, "Chiller"));
+                await run.Main(() => Search(page, "Chiller"));
                 Assert.True(await run.WaitFor(() => vm.ContactItems.Count > 0 && vm.ContactItems.Count < all));
                 Assert.All(vm.ContactItems, g => Assert.Contains("chiller", g.Brand.SearchString, StringComparison.OrdinalIgnoreCase));
 
                 await run.Main(() => vm.PhoneCommand.Execute(vm.ContactItems[0].ContactList[0]));
                 Assert.Contains("PhoneDialer: 1-800-555-0101;1", DeviceHandoff.Requests);
                 await run.Main(() => vm.PhoneCommand.Execute(new PhoneExtension { Phone = " " }));
-                Assert.True(await run.WaitFor(() => run.Host.Dialogs.Any(d => d.Contains("[alert]") && d.Contains("number"))));
-                Assert.Empty(run.Host.Errors);
+                Assert.True(await run.WaitFor(() => run.Dialogs.Any(d => d.Contains("[alert]") && d.Contains("number"))));
+                Assert.Empty(run.Errors);
             }
             finally
             {
@@ -205,7 +213,7 @@ namespace Navigator.Tests.Jobs
 
                 await run.Main(() => run.Vm<LinksDetailViewModel>().OpenLinkCommand.Execute(group.AddressLinks[1]));
                 Assert.True(await run.WaitFor(() => DeviceHandoff.Requests.Contains("Launcher: " + group.AddressLinks[1].Address)));
-                Assert.Empty(run.Host.Errors);
+                Assert.Empty(run.Errors);
             }
             finally
             {
@@ -233,10 +241,10 @@ namespace Navigator.Tests.Jobs
                 Assert.Equal(vm.FAQList[0].Questions.Count, questions);
 
                 var warranty = vm.FAQList.Single(t => t.IndexId == 7);
-                await run.Main(() => Type(page, warranty.Questions[1].Question.Substring(0, 12)));
+                await run.Main(() => Search(page, warranty.Questions[1].Question.Substring(0, 12)));
                 Assert.True(await run.WaitFor(() => vm.FAQList.Count < topics.Count && vm.FAQList.Any(t => t.IndexId == 7)));
                 Assert.Equal(vm.FAQList.Count, await run.Main(() => Descendants<Expander>((Element)page.FindByName("stkMainLayout")).Count(e => e.BindingContext is FAQIndexModel)));
-                Assert.Empty(run.Host.Errors);
+                Assert.Empty(run.Errors);
             }
             finally
             {
@@ -261,7 +269,7 @@ namespace Navigator.Tests.Jobs
                 await run.Main(() => run.Vm<AboutViewModel>().SendEmailCommand.Execute(rows[3]));
                 Assert.True(await run.WaitFor(() => DeviceHandoff.Requests.Any(r => r.StartsWith("Launcher: mailto:" + rows[3].Value))));
                 Assert.Contains("PhoneDialer: " + rows[2].Value, DeviceHandoff.Requests);
-                Assert.Empty(run.Host.Errors);
+                Assert.Empty(run.Errors);
             }
             finally
             {
@@ -285,7 +293,7 @@ namespace Navigator.Tests.Jobs
                 run.Host.Stop();
                 await run.StartAppAsync();
                 Assert.True(await run.WaitFor(() => Application.Current.Resources is DarkModeTheme));
-                Assert.Empty(run.Host.Errors);
+                Assert.Empty(run.Errors);
             }
             finally
             {
@@ -301,17 +309,26 @@ namespace Navigator.Tests.Jobs
             {
                 await run.TileAsync(MenuListItemEnum.Settings);
                 Assert.True(await run.WaitFor(() => run.Host.CurrentPage is SettingsPage));
-                await run.Main(() => run.Vm<SettingsPageViewModel>().DiagnosticCommand.Execute(null));
-                Assert.True(await run.WaitFor(() => run.Host.Dialogs.Any(d => d.Contains("LogFile_"))));
+                var send = await run.Main(() =>
+                {
+                    var page = run.Host.CurrentPage;
+                    Descendants<Button>((Element)page.FindByName("ButtonList")).Single(b => Equals(b.CommandParameter, 3)).SendClicked();
+                    var view = (ContentView)page.FindByName("DiagnosticView");
+                    Assert.True(view.IsVisible);
+                    return Descendants<Button>(view).Single();
+                });
+                await run.Main(() => send.SendClicked());
+                Assert.True(await run.WaitFor(() => run.Dialogs.Any(d => d.Contains("LogFile_"))));
                 var stored = Directory.GetFiles(Path.Combine(run.Store, "backend", "errorreports"), "*.zip", SearchOption.AllDirectories).Single();
-                Assert.Contains(Path.GetFileName(stored), run.Host.Dialogs.Last());
+                Assert.Contains(Path.GetFileName(stored), run.Dialogs.Last());
                 Assert.Equal("PK", new string(File.ReadAllBytes(stored).Take(2).Select(b => (char)b).ToArray()));
 
+                var toasts = ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Count;
                 Connectivity.NetworkAccess = NetworkAccess.None;
-                await run.Main(() => run.Vm<SettingsPageViewModel>().DiagnosticCommand.Execute(null));
-                Assert.True(await run.WaitFor(() => ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Any()));
+                await run.Main(() => send.SendClicked());
+                Assert.True(await run.WaitFor(() => ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Count > toasts));
                 Assert.Single(Directory.GetFiles(Path.Combine(run.Store, "backend", "errorreports"), "*", SearchOption.AllDirectories));
-                Assert.Empty(run.Host.Errors);
+                Assert.Empty(run.Errors);
             }
             finally
             {
@@ -340,13 +357,27 @@ namespace Navigator.Tests.Jobs
 
                 await run.Main(() => ((AppUpdatePopupViewModel)PopupNavigation.Instance.PopupStack[0].BindingContext).UpdateCommand.Execute(null));
                 Assert.True(await run.WaitFor(() => DeviceHandoff.Requests.Contains("Browser: " + Preferences.Get("AndroidAppUrl", "?"))));
-                Assert.Empty(run.Host.Errors);
+
+                // Back from the store with the version current: the check on resume lifts the block.
+                var android = new Android.App.Instrumentation();
+                await run.Main(() => { android.CallActivityOnPause(run.Host.Activity); android.CallActivityOnStop(run.Host.Activity); });
+                File.WriteAllText(versions, original);
+                await run.Main(() => { android.CallActivityOnStart(run.Host.Activity); android.CallActivityOnResume(run.Host.Activity); });
+                Assert.True(await run.WaitFor(() => PopupNavigation.Instance.PopupStack.Count == 0));
+                Assert.Empty(run.Errors);
             }
             finally
             {
                 File.WriteAllText(versions, original);
                 if (run != null)
+                {
+                    await run.Main(() =>
+                    {
+                        if (PopupNavigation.Instance.PopupStack.Count > 0)
+                            PopupNavigation.Instance.PopAllAsync(false);
+                    });
                     await run.Stop();
+                }
             }
         }
     }

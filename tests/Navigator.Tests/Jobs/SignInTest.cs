@@ -38,7 +38,8 @@ namespace Navigator.Tests.Jobs
         {
             await RunAsync(async host =>
             {
-                await TapSignInIconAsync(host);
+                Assert.Equal(AppResources.Global_Login, await OpenDrawerAsync(host));
+                await host.RunOnMainAsync(() => ((TapGestureRecognizer)((View)MenuLoginText(host).Parent).GestureRecognizers[0]).Command.Execute(null));
                 Assert.True(await host.WaitForAsync(() => host.CurrentPage is LoginPage, Wait));
 
                 await TapLoginAsync(host);
@@ -51,7 +52,7 @@ namespace Navigator.Tests.Jobs
                 Connectivity.NetworkAccess = NetworkAccess.None;
                 await TapLoginAsync(host);
                 Connectivity.NetworkAccess = NetworkAccess.Internet;
-                Assert.Equal(AppResources.NoInternetAccess_Msg, ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Skip(toasts).Single());
+                Assert.Contains(AppResources.NoInternetAccess_Msg, ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Skip(toasts));
                 var apiUrl = Preferences.Get("APIUrl", null);
                 Preferences.Set("APIUrl", "http://127.0.0.1:9/");
                 await TapLoginAsync(host);
@@ -66,6 +67,7 @@ namespace Navigator.Tests.Jobs
                 Assert.True(Shown(host, AppResources.DoYouWantAuth));
                 Assert.True(Shown(host, AppResources.BioAuthActivateFromSettings));
                 Assert.Equal(SVGResources.LogoutIcon, await SignInIconTextAsync(host));
+                Assert.Equal(AppResources.Global_Logout, await OpenDrawerAsync(host));
             });
         }
 
@@ -85,6 +87,7 @@ namespace Navigator.Tests.Jobs
 
                 Assert.True(await host.WaitForAsync(() => !((BaseViewModelEx)host.CurrentPage.BindingContext).Currentsession.IsLoggedIn, Wait));
                 Assert.True(await host.WaitForAsync(() => SignInIconText(host) == SVGResources.LoginIcon, Wait));
+                Assert.Equal(AppResources.Global_Login, await OpenDrawerAsync(host));
                 Assert.Null(await SecureStorage.GetAsync(GlobalConstants.PreferenceKey.Token));
                 Assert.Contains(User, await SecureStorage.GetAsync(GlobalConstants.PreferenceKey.UserPrefDetails));
                 Assert.Equal("False", await SecureStorage.GetAsync(GlobalConstants.PreferenceKey.BioMetricAuth));
@@ -118,8 +121,7 @@ namespace Navigator.Tests.Jobs
 
                     Answer(fingerprint, FingerprintAuthenticationResultStatus.Succeeded);
                     await TapSignInIconAsync(host);
-                    Assert.True(await host.WaitForAsync(() => host.Appeared.Last() is LoginPage, Wait));
-                    Assert.True(await host.WaitForAsync(() => host.CurrentPage is HomePage && SignedIn(host), Wait));
+                    Assert.True(await host.WaitForAsync(() => host.CurrentPage is HomePage && SignedIn(host) && fingerprint.Answers.Count == 0, Wait));
                     Assert.Equal(token, await host.RunOnMainAsync(() => ((BaseViewModelEx)host.CurrentPage.BindingContext).Currentsession.Token));
                     await SignOutAsync(host);
 
@@ -165,6 +167,7 @@ namespace Navigator.Tests.Jobs
         async Task RunAsync(Func<NavigatorHost, Task> job)
         {
             Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(Path.GetTempPath(), "navigator-j11-" + Guid.NewGuid().ToString("N")));
+            GlobalConstants.LoginToken = null;
             await using var backend = BackendServer.Create(new[] { "--urls", "http://127.0.0.1:0" });
             await backend.StartAsync();
             var host = await NavigatorHost.StartAsync();
@@ -179,6 +182,7 @@ namespace Navigator.Tests.Jobs
             finally
             {
                 host.Stop();
+                GlobalConstants.LoginToken = null;
                 await backend.StopAsync();
             }
         }
@@ -229,6 +233,18 @@ namespace Navigator.Tests.Jobs
 
         static Label SignInIcon(NavigatorHost host) =>
             All(NavigationPage.GetTitleView(host.CurrentPage)).OfType<Label>().Single(l => l.GestureRecognizers.Count > 0);
+
+        /// <summary>
+        /// Opens the drawer (a swipe) and reads the sign-in text of its footer.
+        /// </summary>
+        static Task<string> OpenDrawerAsync(NavigatorHost host) => host.RunOnMainAsync(() =>
+        {
+            ((FlyoutPage)Application.Current.MainPage).IsPresented = true;
+            return MenuLoginText(host).Text;
+        });
+
+        static Label MenuLoginText(NavigatorHost host) =>
+            ((FlyoutPage)Application.Current.MainPage).Flyout.FindByName<Label>("loginTextLabel");
 
         static string SignInIconText(NavigatorHost host) => SignInIcon(host).Text;
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using JALBERIO.Products.Mobile.Navigator.Business.Core;
+using JALBERIO.Products.Mobile.Navigator.Business.Locale;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models;
@@ -95,19 +96,22 @@ namespace Navigator.Tests.Jobs
             await run.Until(() => run.Host.CurrentPage is UnitSearchPage);
             await run.Main(() => run.Vm<UnitSearchViewModel>().ValidateAndNavigateHomeCommand.Execute(Serial));
             await run.Until(() => run.Host.CurrentPage is ProductHomePage
-                && run.Vm<ProductHomeViewModel>().MenuList.Any(t => t.Title == "Startup Sheets"));
+                && run.Vm<ProductHomeViewModel>().MenuList.Any(t => t.Title == AppResources.ProductHome_StartupSheets));
             await run.Main(() =>
             {
                 var vm = run.Vm<ProductHomeViewModel>();
-                vm.SelectedItem = vm.MenuList.First(t => t.Title == "Startup Sheets");
+                vm.SelectedItem = vm.MenuList.First(t => t.Title == AppResources.ProductHome_StartupSheets);
             });
-            await run.Until(() => run.Host.CurrentPage is LoginPage);
+            // The session lives as long as the process, so a later test may be signed in already.
+            await run.Until(() => run.Host.CurrentPage is LoginPage || run.Host.CurrentPage is JobSitePage);
             await run.Main(() =>
             {
-                var login = run.Vm<LoginViewModel>();
-                login.UserName = "tech@navigator.example";
-                login.Password = "secret";
-                login.OnLoginCommand.Execute(null);
+                if (run.Host.CurrentPage.BindingContext is LoginViewModel login)
+                {
+                    login.UserName = "tech@navigator.example";
+                    login.Password = "secret";
+                    login.OnLoginCommand.Execute(null);
+                }
             });
             await run.Until(() => run.Host.CurrentPage is JobSitePage && run.Vm<StartupJobSiteViewModel>().InputData?.StartupInstance != null);
             return run;
@@ -312,7 +316,7 @@ namespace Navigator.Tests.Jobs
                 await run.Main(() =>
                 {
                     var home = run.Vm<ProductHomeViewModel>();
-                    home.SelectedItem = home.MenuList.First(t => t.Title == "Startup Sheets");
+                    home.SelectedItem = home.MenuList.First(t => t.Title == AppResources.ProductHome_StartupSheets);
                 });
                 await run.Until(() => run.Host.CurrentPage is JobSitePage && run.Vm<StartupJobSiteViewModel>().IsSubmitted);
                 DeviceHandoff.Clear();

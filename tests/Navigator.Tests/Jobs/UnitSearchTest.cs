@@ -62,7 +62,7 @@ namespace Navigator.Tests.Jobs
         public async Task EmptyUnknownAndOfflineSerialsEachGiveTheirMessage() => await RunAsync(async host =>
         {
             var search = await OpenUnitSearchAsync(host);
-            await FindAsync(host, search, " ", expectHome: false);
+            await FindAsync(host, search, string.Empty, expectHome: false);
             await FindAsync(host, search, "NOSUCH0001", expectHome: false);
             Connectivity.NetworkAccess = NetworkAccess.None;
             try

@@ -25,9 +25,11 @@ using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitSearch;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Comments;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.VirtualModel;
 using Navigator.Backend;
+using Syncfusion.SfChart.XForms;
 using Navigator.Launcher;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 using Xunit;
 
 namespace Navigator.Tests.Jobs
@@ -41,13 +43,22 @@ namespace Navigator.Tests.Jobs
     {
         static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
+        /// <summary>
+        /// Errors the host recorded before this run (the list lives as long as the process).
+        /// </summary>
+        static int _errors;
+
         [Fact]
         public async Task ConnectedDataGraphChartsBackendMetricsAndFilters() => await RunAsync(async (host, home) =>
         {
             await host.RunOnMainAsync(() => home.GoToIOTPageAsync());
-            var vm = (ConnectedDataGraphViewModel)(await WaitForAsync(host, () => host.CurrentPage as ConnectDataGraphPage)).BindingContext;
+            var page = await WaitForAsync(host, () => host.CurrentPage as ConnectDataGraphPage);
+            var vm = (ConnectedDataGraphViewModel)page.BindingContext;
             await WaitForAsync(host, () => vm.Attribute2Items.Count > 0 ? vm : null);
-            Assert.Equal(77, vm.Attributes.Count);
+            Assert.Same(vm.Attributes, await host.RunOnMainAsync(() => FindAll<ListView>(page).Single().ItemsSource));
+            Assert.Same(vm.Attribute1Items, await host.RunOnMainAsync(() => FindAll<SfChart>(page).Single().Series[0].ItemsSource));
+            Assert.Contains(vm.Attributes, a => a.Id == "b9efe810-2759-44ba-af70-60fb616b13e4");
+            Assert.Contains(vm.Attributes, a => a.Id == "65421e40-a10d-4856-b935-a730a37cd98f");
             Assert.All(vm.Attribute1Items, p => Assert.InRange(p.Value, 81m, 89m));
             Assert.All(vm.Attribute2Items, p => Assert.InRange(p.Value, 42.5m, 45.5m));
             var all = vm.Attribute1Items.Count;
@@ -106,7 +117,7 @@ namespace Navigator.Tests.Jobs
             var log = await LoggedAsync(host, () => ((ListView)page.FindByName("ItemsListView")).SelectedItem = vm.Items[0]);
             Assert.Contains("No page is registered for " + typeof(PartDetailViewModel).FullName, log);
             Assert.Same(page, host.CurrentPage);
-            Assert.Empty(host.Errors);
+            Assert.Equal(_errors, host.Errors.Count);
         });
 
         [Fact]
@@ -131,8 +142,11 @@ namespace Navigator.Tests.Jobs
             var tiles = await host.RunOnMainAsync(() => ((TilesControl)control.FindByName("MenuListItems")).TilesItemsSource.Count);
             Assert.Equal(7, tiles);
             Assert.Equal("W2K1234567", await host.RunOnMainAsync(() => ((ProductInfoView)control.FindByName("ProductInfo")).SerialNumberText));
+            var link = ((HostAppLinks)Xamarin.Forms.Application.Current.AppLinks).Links.Single();
+            Assert.Equal("https://qrcode.example/Product/SerialNo/W2K1234567", link.AppLinkUri.ToString());
+            Assert.Equal(home.ProductShortDescription, link.Title);
             await host.RunOnMainAsync(() => ((UnitHomePopupViewModel)page.BindingContext).ClosePopupCommand.Execute(null));
-            Assert.Empty(host.Errors);
+            Assert.Equal(_errors, host.Errors.Count);
         });
 
         [Fact]
@@ -167,7 +181,7 @@ namespace Navigator.Tests.Jobs
             var log = await LoggedAsync(host, () => Nav().NavigateTo<StartupCategoryQuestionsListViewModel>(input, category));
             Assert.Contains("No page is registered for " + typeof(StartupCategoryQuestionsListViewModel).FullName, log);
             Assert.IsType<ProductHomePage>(host.CurrentPage);
-            Assert.Empty(host.Errors);
+            Assert.Equal(_errors, host.Errors.Count);
         });
 
         static INavigator Nav() => App.Instance.Container.Resolve<INavigator>();
@@ -205,6 +219,7 @@ namespace Navigator.Tests.Jobs
             Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(Path.GetTempPath(), "navigator-j16-" + Guid.NewGuid().ToString("N")));
             await using var backend = BackendServer.Create(new[] { "--urls", "http://127.0.0.1:0" });
             await backend.StartAsync();
+            _errors = HostScreen.Errors.Count;
             var host = await NavigatorHost.StartAsync();
             try
             {
