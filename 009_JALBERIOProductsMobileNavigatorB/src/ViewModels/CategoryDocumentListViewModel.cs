@@ -204,6 +204,19 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 
 		public override Task OnInitialized(params object[] args)
 		{
+			if (args != null)
+			{
+				// Arguments are positional: type, serial number, model number, section list;
+				// missing trailing arguments fall back to defaults, and a wrong type in
+				// position 0 or 1 throws on the cast.
+				DocumentType = args.Length > 0 ? (DocumentTypes) args[0] : default;
+				SerialNumber = args.Length > 1 ? (string) args[1] : string.Empty;
+				ModelNumber = args.Length > 2 ? $"{args[2]}" : string.Empty;
+				// A non-list value in position 3 becomes an empty list rather than null, so
+				// GetFiltredDocumentList can always call ToList on it.
+				AllSectionList = args.Length > 3 ? args[3] as List<Section> ?? new List<Section>() : new List<Section>();
+			}
+
 			// The work runs on a background task and is not awaited, so base.OnInitialized returns
 			// before the document list is loaded.
 			Task.Run(async () =>
@@ -214,19 +227,6 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 					{
 						await WaitUnitGetDocsFromSubscriber();
 					}
-				}
-
-				if (args != null)
-				{
-					// Arguments are positional: type, serial number, model number, section list;
-					// missing trailing arguments fall back to defaults, and a wrong type in
-					// position 0 or 1 throws on the cast.
-					DocumentType = args.Length > 0 ? (DocumentTypes) args[0] : default;
-					SerialNumber = args.Length > 1 ? (string) args[1] : string.Empty;
-					ModelNumber = args.Length > 2 ? $"{args[2]}" : string.Empty;
-					// A non-list value in position 3 becomes an empty list rather than null, so
-					// GetFiltredDocumentList can always call ToList on it.
-					AllSectionList = args.Length > 3 ? args[3] as List<Section> ?? new List<Section>() : new List<Section>();
 				}
 
                 ListOfRegularDocs?.Clear();

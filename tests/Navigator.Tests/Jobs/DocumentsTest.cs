@@ -11,6 +11,7 @@ using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.ControlDocuments;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.ControlFilesModel;
 using JALBERIO.Products.Mobile.Navigator.UI.Controls;
+using JALBERIO.Products.Mobile.Navigator.UI.Template;
 using JALBERIO.Products.Mobile.Navigator.UI.Views;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.CategoryDocumentList;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.Product;
@@ -29,7 +30,7 @@ namespace Navigator.Tests.Jobs
 {
     /// <summary>
     /// Issue 13: a unit's product details, nomenclature, literature, controls and upload/download,
-    /// each run from the launcher against the backend stand-in on the address AppConfig.json names.
+    /// each run from the launcher against the backend stand-in (in-process, on a free port).
     /// </summary>
     [Collection("App")]
     public class DocumentsTest
@@ -156,6 +157,7 @@ namespace Navigator.Tests.Jobs
             Assert.Equal(2, groups["Wiring Diagrams"].Length);
             Assert.Equal(new[] { Serial + " Controller Configuration.csv", Serial + " Controller Parameters Backup.csv" }, groups[AppResources.FactoryControlFiles]);
             Assert.Equal(new[] { "field-settings.csv" }, groups[AppResources.Controls_Uploaded_Control_Documents]);
+            Assert.Equal(new[] { true, false }, await app.Main(() => Descendants(page).OfType<Expander>().Take(2).Select(e => e.IsExpanded).ToArray()));
 
             DeviceHandoff.Clear();
             await TapSectionAsync(app, page, Serial + " End Of Line Report.pdf");
@@ -187,10 +189,20 @@ namespace Navigator.Tests.Jobs
             Assert.Contains(stored, f => f.EndsWith("_site-photo.jpg") && new FileInfo(f).Length == 200000);
 
             var row = await app.Main(() => vm.ListOfRegularDocs.Single(d => d.DocumentName == "site-photo.jpg"));
-            Assert.Equal(1, row.ProgressTotal);
-            Assert.False(row.InProgress);
-            await app.Main(() => row.CancelTaskCommand.Execute(null));
+            var cell = await app.Main(() => (DownloadProgressTemplate)((ViewCell)((ITemplatedItemsView<Cell>)Descendants(page).OfType<ListView>().Single()).TemplatedItems[vm.ListOfRegularDocs.IndexOf(row)]).View);
+            Assert.Equal(1, cell.ProgressCount);
+            Assert.False(cell.InProgress);
+            await app.Main(() => cell.CancelTaskCommand.Execute(null));
             Assert.DoesNotContain(await app.Main(() => vm.ListOfRegularDocs.Select(d => d.DocumentName).ToList()), n => n == "site-photo.jpg");
+
+            // Opened again, the list comes from the backend, and the file downloads from it.
+            await app.Host.PressBackAsync();
+            await app.TapTileAsync((await app.PageAsync<ProductHomePage>()).FindByName<UnitHomeControl>("unitHomeControl"), "MenuListItems", AppResources.ProductHome_UploadDownload);
+            page = await app.PageAsync<CategoryDocumentListPage>();
+            Assert.Equal(new[] { "site-photo.jpg" }, await app.DocumentNamesAsync(page));
+            await app.TapDocumentAsync(page, "site-photo.jpg");
+            var viewer = (DocumentViewPageVM)(await app.PageAsync<DocumentViewerPage>()).BindingContext;
+            Assert.Equal(200000, new FileInfo(viewer.PdfDocumentPath).Length);
         });
 
         static async Task TapSectionAsync(AppDriver app, Page page, string fileName)

@@ -2,14 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using JALBERIO.Products.Mobile.Navigator.Business.Core;
 using JALBERIO.Products.Mobile.Navigator.Business.Locale;
 using JALBERIO.Products.Mobile.Navigator.Business.Util;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
+using JALBERIO.Products.Mobile.Navigator.Core.Models;
+using JALBERIO.Products.Mobile.Navigator.Droid;
 using JALBERIO.Products.Mobile.Navigator.UI.Controls;
 using JALBERIO.Products.Mobile.Navigator.UI.Views;
-using Microsoft.AspNetCore.Builder;
 using Navigator.Backend;
 using Navigator.Launcher;
 using Plugin.Fingerprint;
@@ -34,12 +36,12 @@ namespace Navigator.Tests.Jobs
         const string User = "tech@navigator.example";
 
         [Fact]
-        public async Task SignInFromTheIconKeepsTheTokenAndReturnsHome_BlankOfflineAndRefusedDoNot()
+        public async Task SignInFromTheDrawerKeepsTheTokenAndReturnsHome_BlankOfflineAndRefusedDoNot()
         {
             await RunAsync(async host =>
             {
                 Assert.Equal(AppResources.Global_Login, await OpenDrawerAsync(host));
-                await host.RunOnMainAsync(() => ((TapGestureRecognizer)((View)MenuLoginText(host).Parent).GestureRecognizers[0]).Command.Execute(null));
+                await TapAsync(host, () => ((TapGestureRecognizer)((View)MenuLoginText(host).Parent).GestureRecognizers[0]).Command);
                 Assert.True(await host.WaitForAsync(() => host.CurrentPage is LoginPage, Wait));
 
                 await TapLoginAsync(host);
@@ -82,11 +84,8 @@ namespace Navigator.Tests.Jobs
                 Assert.True(await host.WaitForAsync(() => Shown(host, AppResources.LogoutConfirmationMessage), Wait));
                 Assert.True(await SignedInAsync(host));
 
-                HostScreen.Answer(true);
-                await TapSignInIconAsync(host);
+                await SignOutAsync(host);
 
-                Assert.True(await host.WaitForAsync(() => !((BaseViewModelEx)host.CurrentPage.BindingContext).Currentsession.IsLoggedIn, Wait));
-                Assert.True(await host.WaitForAsync(() => SignInIconText(host) == SVGResources.LoginIcon, Wait));
                 Assert.Equal(AppResources.Global_Login, await OpenDrawerAsync(host));
                 Assert.Null(await SecureStorage.GetAsync(GlobalConstants.PreferenceKey.Token));
                 Assert.Contains(User, await SecureStorage.GetAsync(GlobalConstants.PreferenceKey.UserPrefDetails));
@@ -96,7 +95,7 @@ namespace Navigator.Tests.Jobs
         }
 
         [Fact]
-        public async Task BiometricOnInSettingsSignsInWithTheStoredTokenAfterTheFingerprintButNotAfterARefusal()
+        public async Task BiometricOnInSettingsSignsInWithTheStoredTokenAfterTheFingerprintNotAfterARefusal_AndTurnsOff()
         {
             var fingerprint = (StandInFingerprint)CrossFingerprint.Current;
             fingerprint.IsAvailable = true;
@@ -110,7 +109,7 @@ namespace Navigator.Tests.Jobs
                     HostScreen.Answer(AppResources.YesText);
                     await host.RunOnMainAsync(() => ((IButtonController)BioAuthButton(host, AppResources.YesText)).SendClicked());
                     Assert.True(await host.WaitForAsync(() => Shown(host, AppResources.BioAuthActivationSuccess), Wait));
-                    Assert.Equal("True", await SecureStorage.GetAsync(GlobalConstants.PreferenceKey.BioMetricAuth));
+                    Assert.True(await host.WaitForAsync(() => SecureStorage.GetAsync(GlobalConstants.PreferenceKey.BioMetricAuth).Result == "True", Wait));
                     await host.PressBackAsync();
                     Assert.True(await host.WaitForAsync(() => host.CurrentPage is HomePage, Wait));
 
@@ -131,6 +130,14 @@ namespace Navigator.Tests.Jobs
                     await Task.Delay(500);
                     Assert.True(host.CurrentPage is LoginPage);
                     Assert.False(await SignedInAsync(host));
+
+                    await host.PressBackAsync();
+                    await host.WaitForAsync(() => host.CurrentPage is HomePage, Wait);
+                    await host.RunOnMainAsync(() => ((HomeViewModel)host.CurrentPage.BindingContext).SettingsCommand.Execute(null));
+                    Assert.True(await host.WaitForAsync(() => host.CurrentPage is SettingsPage, Wait));
+                    Answer(fingerprint, FingerprintAuthenticationResultStatus.Succeeded);
+                    await host.RunOnMainAsync(() => ((IButtonController)BioAuthButton(host, AppResources.NoText)).SendClicked());
+                    Assert.True(await host.WaitForAsync(() => SecureStorage.GetAsync(GlobalConstants.PreferenceKey.BioMetricAuth).Result == "False", Wait));
                 });
             }
             finally
@@ -167,7 +174,9 @@ namespace Navigator.Tests.Jobs
         async Task RunAsync(Func<NavigatorHost, Task> job)
         {
             Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(Path.GetTempPath(), "navigator-j11-" + Guid.NewGuid().ToString("N")));
+            // What a new process starts with: no token in memory (the session is process-wide).
             GlobalConstants.LoginToken = null;
+            ((QRSession)typeof(MainActivity).GetField("_sessionInstance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Token = null;
             await using var backend = BackendServer.Create(new[] { "--urls", "http://127.0.0.1:0" });
             await backend.StartAsync();
             var host = await NavigatorHost.StartAsync();
@@ -225,11 +234,18 @@ namespace Navigator.Tests.Jobs
             entries[1].Text = password;
         });
 
-        static Task TapLoginAsync(NavigatorHost host) => host.RunOnMainAsync(() =>
-            ((IButtonController)All(host.CurrentPage).OfType<Button>().Single(b => b.Text == AppResources.Login)).SendClicked());
+        static Task TapLoginAsync(NavigatorHost host) => TapAsync(host, () => All(host.CurrentPage).OfType<Button>().Single(b => b.Text == AppResources.Login).Command);
 
-        static Task TapSignInIconAsync(NavigatorHost host) => host.RunOnMainAsync(() =>
-            ((TapGestureRecognizer)SignInIcon(host).GestureRecognizers[0]).Command.Execute(null));
+        static Task TapSignInIconAsync(NavigatorHost host) => TapAsync(host, () => ((TapGestureRecognizer)SignInIcon(host).GestureRecognizers[0]).Command);
+
+        /// <summary>
+        /// Taps once the command is ready again, as a user can only after the last dialog closed.
+        /// </summary>
+        static async Task TapAsync(NavigatorHost host, Func<System.Windows.Input.ICommand> command)
+        {
+            Assert.True(await host.WaitForAsync(() => command().CanExecute(null), Wait));
+            await host.RunOnMainAsync(() => command().Execute(null));
+        }
 
         static Label SignInIcon(NavigatorHost host) =>
             All(NavigationPage.GetTitleView(host.CurrentPage)).OfType<Label>().Single(l => l.GestureRecognizers.Count > 0);

@@ -38,6 +38,24 @@ namespace Navigator.Tests.Jobs
 
         static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
+        /// <summary>
+        /// One free port for these tests: the local SQLite store keeps the question template with
+        /// its chart links on this address. That store sits under My Documents (here the working
+        /// folder), outside NAVIGATOR_DATA_DIR, and outlives a run: the first test starts from a
+        /// fresh install.
+        /// </summary>
+        static readonly Lazy<int> Port = new Lazy<int>(() =>
+        {
+            var db = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Database", "navigator.db3");
+            if (File.Exists(db))
+                File.Delete(db);
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        });
+
         sealed class Run
         {
             public NavigatorHost Host;
@@ -78,7 +96,7 @@ namespace Navigator.Tests.Jobs
             var run = new Run { Store = Path.Combine(Path.GetTempPath(), "navigator-j14-" + Guid.NewGuid().ToString("N")) };
             Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(run.Store, "app"));
             Environment.SetEnvironmentVariable("BACKEND_DATA_DIR", Path.Combine(run.Store, "backend"));
-            run.Backend = BackendServer.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            run.Backend = BackendServer.Create(new[] { "--urls", "http://127.0.0.1:" + Port.Value });
             await run.Backend.StartAsync();
             run.Host = await NavigatorHost.StartAsync();
             // A free port, so that other runs on this machine do not meet: the app reads its URLs
@@ -267,17 +285,17 @@ namespace Navigator.Tests.Jobs
                 await run.Until(() => run.Host.Dialogs.Any(d => d.Contains("Backup File is required")));
 
                 var backup = PickedFile(run, "backup.csv");
-                HostScreen.Answer("Select File");
+                HostScreen.Answer(AppResources.selectFile);
                 await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Backup));
                 await run.Until(() => vm.BackupAttachment?.Name == "backup.csv");
                 PickedFile(run, "photo.png");
-                HostScreen.Answer("Select File");
+                HostScreen.Answer(AppResources.selectFile);
                 await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Supporting));
                 await run.Until(() => vm.Attachments.Count == 1);
                 await run.Main(() => vm.DeleteCommand.Execute(vm.Attachments[0]));
                 Assert.Empty(vm.Attachments);
                 PickedFile(run, "site.png");
-                HostScreen.Answer("Select File");
+                HostScreen.Answer(AppResources.selectFile);
                 await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Supporting));
                 await run.Until(() => vm.Attachments.Count == 1);
 
@@ -307,7 +325,7 @@ namespace Navigator.Tests.Jobs
                 await AnswerAllAndOpenAttachmentsAsync(run);
                 var vm = run.Vm<StartupAttachmentListViewModel>();
                 PickedFile(run, "backup.csv");
-                HostScreen.Answer("Select File");
+                HostScreen.Answer(AppResources.selectFile);
                 await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Backup));
                 await run.Until(() => vm.BackupAttachment != null);
                 await run.Main(() => vm.NextCommand.Execute(null));

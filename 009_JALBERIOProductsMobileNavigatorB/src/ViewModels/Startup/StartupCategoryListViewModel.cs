@@ -56,10 +56,11 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
             List<string> data = InputData.StartupInstance.Categories.Select(x => x.Name).ToList();
             StepTitles.Clear();
             data?.ForEach(x => StepTitles.Add(x));
+            // Runs before SelectedItem is assigned, so it relies on SelectedItem being non-null
+            // there.
+            updateCategoryStatus();
             SelectedItem = InputData.StartupInstance.Categories.FirstOrDefault();
             SelectedItem.IsVisited = true;
-            // Reads SelectedItem's status, so it runs once the first category is selected.
-            updateCategoryStatus();
             ShowHideQuestionsBasedOnOtherAnswers();
             await base.OnInitialized(args);
         }

@@ -23,6 +23,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models
         public AnswerType AnswerType { get; set; }
         public bool AnswerRequired { get; set; }
 
+        [JsonIgnore]
         public Keyboard KeyboardType
         {
             get

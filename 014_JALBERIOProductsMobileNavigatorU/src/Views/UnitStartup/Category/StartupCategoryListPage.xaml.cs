@@ -29,14 +29,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Category
             // the next assignments throw.
             viewModel = (StartupCategoryListViewModel)BindingContext;
             stepperView.OnStepChanged = i => viewModel?.CategoryIndexChanged(i);
-            viewModel.StepValidAction = new Action<int, bool>((index, validity) =>
-            {
-                // The titles are added after binding and the stepper does not watch adds, so it
-                // takes them on first use.
-                if (stepperView.StepList == null && viewModel.StepTitles?.Count > 0)
-                    stepperView.StepTitles = viewModel.StepTitles;
-                stepperView?.ShowStepValidity(index, validity);
-            });
+            viewModel.StepValidAction = new Action<int, bool>((index, validity) => stepperView?.ShowStepValidity(index, validity));
             // Each time the item list is replaced, jump back to the top without animation so a new
             // category starts at its first question.
             viewModel.ItemsUpdatedAction = new Action(async () => { await QuestionScroller.ScrollToAsync(0, 0, false); });
