@@ -187,8 +187,16 @@ namespace Android.App
     /// </summary>
     public class Instrumentation
     {
-        public Application NewApplication(Type applicationType) =>
-            (Application)Activator.CreateInstance(applicationType, IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+        public Application NewApplication(Type applicationType)
+        {
+            // As on Android, the app's process has its files folder as HOME, so the user's folders
+            // (documents, where the app keeps its database) lie inside the app's data.
+            var files = Xamarin.Essentials.FileSystem.AppDataDirectory;
+            Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", System.IO.Path.GetDirectoryName(files));
+            Environment.SetEnvironmentVariable("HOME", files);
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(files, "Documents"));
+            return (Application)Activator.CreateInstance(applicationType, IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+        }
 
         public Activity NewActivity(Type activityType, Application application, Intent intent)
         {

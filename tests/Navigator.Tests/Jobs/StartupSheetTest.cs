@@ -39,16 +39,10 @@ namespace Navigator.Tests.Jobs
         static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
         /// <summary>
-        /// One free port for these tests: the local SQLite store keeps the question template with
-        /// its chart links on this address. That store sits under My Documents (here the working
-        /// folder), outside NAVIGATOR_DATA_DIR, and outlives a run: the first test starts from a
-        /// fresh install.
+        /// One free port for these tests, so that other runs on this machine do not meet.
         /// </summary>
         static readonly Lazy<int> Port = new Lazy<int>(() =>
         {
-            var db = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Database", "navigator.db3");
-            if (File.Exists(db))
-                File.Delete(db);
             var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             listener.Start();
             var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
@@ -248,7 +242,7 @@ namespace Navigator.Tests.Jobs
                 });
                 await run.Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is SinglePickListPage);
                 await run.Main(() => ((SinglePickListViewModel)PopupNavigation.Instance.PopupStack.Last().BindingContext).SelectedItem = "Reversed");
-                await run.Until(() => PopupNavigation.Instance.PopupStack.Count == 0 && q("Phase rotation").Answer.StringVal == "Reversed");
+                await run.Until(() => !PopupNavigation.Instance.PopupStack.OfType<SinglePickListPage>().Any() && q("Phase rotation").Answer.StringVal == "Reversed");
 
                 await run.Main(() => vm.CategoryIndexChanged(2));
                 await run.Until(() => vm.SelectedItem.Name == "Airflow" && rendered().Length == 4);
@@ -284,7 +278,7 @@ namespace Navigator.Tests.Jobs
                 await run.Main(() => vm.NextCommand.Execute(null));
                 await run.Until(() => run.Host.Dialogs.Any(d => d.Contains("Backup File is required")));
 
-                var backup = PickedFile(run, "backup.csv");
+                PickedFile(run, "backup.csv");
                 HostScreen.Answer(AppResources.selectFile);
                 await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Backup));
                 await run.Until(() => vm.BackupAttachment?.Name == "backup.csv");
@@ -365,16 +359,21 @@ namespace Navigator.Tests.Jobs
                         q.Answer.StringVal = "460";
                 }
             });
+            // The page's Next button steps through the categories, then leads to the attachments.
+            var next = await run.Main(() => Descendants(run.Host.CurrentPage).OfType<Button>().Single(b => b.Text == AppResources.Global_Next));
             for (var step = 1; step < 4; step++)
             {
                 var i = step;
-                await run.Main(() => vm.CategoryIndexChanged(i));
+                await run.Main(() => ((IButtonController)next).SendClicked());
                 await run.Until(() => vm.CurrentStep == i);
             }
             await run.Until(() => vm.IsNextReady());
-            await run.Main(() => vm.NavigateToAttachment());
+            await run.Main(() => ((IButtonController)next).SendClicked());
             await run.Until(() => run.Host.CurrentPage is AttachmentListPage);
         }
+
+        static System.Collections.Generic.IEnumerable<Element> Descendants(Element element) =>
+            new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
 
         static string PickedFile(Run run, string name)
         {
