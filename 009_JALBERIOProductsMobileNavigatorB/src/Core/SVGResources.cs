@@ -25,6 +25,13 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.Core
 
         public static string JalrarelLogoIcon => "\ue905";
 
+        // The icon font's glyphs for these logos are not in the project: blank placeholders.
+        public static string DranotraControlsLogoIcon => string.Empty;
+
+        public static string TempMasterLogoIcon => string.Empty;
+
+        public static string YorkLogoIcon => string.Empty;
+
         public static readonly string QRIcon = $"{ResourcePath}qr.svg";
 
         public static readonly string QROverlayIcon = $"{ResourcePath}qroverlay.svg";

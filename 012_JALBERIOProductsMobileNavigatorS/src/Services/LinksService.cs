@@ -35,7 +35,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Services {
                     // its name alone.
                     Category = AppResources.CompanyShort_DranotraControls,
                     Name = AppResources.CompanyTitle_JALBERIO,
-                    Icon = SVGResources.JalrarelLogoIcon,
+                    Icon = SVGResources.DranotraControlsLogoIcon,
                     AddressLinks = new List<LinksModel>() {
                         new LinksModel() { Name=AppResources.LinksPage_HvacEquipment, Address="http://www.vendor-buildings.example/buildings/hvac-equipment" },
                         new LinksModel() { Name=AppResources.LinksPage_Rooftop, Address="https://www.vendor-buildings.example/hvac-equipment/rooftop-units" },
@@ -48,7 +48,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Services {
                 new LinksModel(){
                     Category = AppResources.CompanyShort_TempMaster,
                     Name = AppResources.CompanyTitle_TMP,
-                    Icon = SVGResources.SolreTraLogoIcon,
+                    Icon = SVGResources.TempMasterLogoIcon,
                     AddressLinks = new List<LinksModel>() {
                         new LinksModel() { Name=AppResources.LinksPage_PackagedCooling, Address="http://second-brand.example/equipment/packaged-cooling-and-heating" },
                         new LinksModel() { Name=AppResources.LinksPage_Controls, Address="http://second-brand.example/equipment/controls" },
@@ -59,7 +59,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Services {
                 new LinksModel(){
                     Category = AppResources.CompanyShort_York,
                     Name = AppResources.CompanyTitle_YOR,
-                    Icon = SVGResources.IxviLixLogoIcon,
+                    Icon = SVGResources.YorkLogoIcon,
                     AddressLinks = new List<LinksModel>() {
                         new LinksModel() { Name=AppResources.LinksPage_CommercialEquipment, Address="http://www.third-brand.example/for-your-workplace/packaged-and-split-dx-systems" },
                         new LinksModel() { Name=AppResources.LinksPage_PackagedRooftopUnits, Address="http://www.third-brand.example/for-your-workplace/packaged-and-split-dx-systems/packaged-rooftop-units" },

@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using JALBERIO.Core.Mobile.Framework.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
+using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Base;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using JALBERIO.Products.Mobile.Navigator.Droid;
 using JALBERIO.Products.Mobile.Navigator.UI.Controls;
@@ -38,10 +40,12 @@ namespace Navigator.Tests.Framework
                 Assert.Same(document, host.CurrentPage.BindingContext);
                 Assert.Equal("Manual", document.DocumentHeaderText);
                 Assert.Equal("manual.pdf", document.PdfDocumentPath);
+                Assert.Same(document, ShownViewModel());
                 Assert.Null(await await host.RunOnMainAsync(() => navigator.NavigateTo<PartDetailViewModel>()));
 
                 await await host.RunOnMainAsync(() => navigator.NavigateBack());
                 Assert.True(await host.WaitForAsync(() => host.CurrentPage is HomePage, Timeout));
+                Assert.Same(host.CurrentPage.BindingContext, ShownViewModel());
 
                 var items = new ObservableSelectedItemCollection<string, string>(new List<string> { "A", "B" });
                 var pick = await await host.RunOnMainAsync(() => navigator.ShowPopup<SinglePickListViewModel>("Pick", items, false));
@@ -58,5 +62,10 @@ namespace Navigator.Tests.Framework
                 host.Stop();
             }
         }
+
+        /// <summary>
+        /// The view model that last had OnShowScreen: BaseViewModel keeps it to route busy changes.
+        /// </summary>
+        private static object ShownViewModel() => typeof(BaseViewModel).GetField("_currentViewModel", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
     }
 }
