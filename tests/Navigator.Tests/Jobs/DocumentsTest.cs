@@ -25,6 +25,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
+using static Navigator.Tests.Jobs.PageTree;
 
 namespace Navigator.Tests.Jobs
 {
@@ -67,7 +68,7 @@ namespace Navigator.Tests.Jobs
             await app.TapTileAsync(details, "list", AppResources.NomenclatureText);
             var page = await app.PageAsync<ProductNomenclatureListPage>();
 
-            var rows = await app.Main(() => Descendants(page).OfType<TimelineControl>().Select(r => r.IndexText + " " + r.HeaderText + ": " + r.SubHeaderText).ToList());
+            var rows = await app.Main(() => Descendants<TimelineControl>(page).Select(r => r.IndexText + " " + r.HeaderText + ": " + r.SubHeaderText).ToList());
             Assert.Equal(7, rows.Count);
             Assert.Equal("G Product category: Premier packaged rooftop", rows[0]);
             Assert.Equal("060 Nominal capacity: 60 tons", rows[3]);
@@ -149,15 +150,15 @@ namespace Navigator.Tests.Jobs
             await app.TapTileAsync(home.FindByName<UnitHomeControl>("unitHomeControl"), "MenuListItems", AppResources.LinksPage_Controls);
             await app.SignInAsync();
             var page = await app.PageAsync<CategoryDocumentListPage>();
-            Assert.True(await app.Host.WaitForAsync(() => Descendants(page).OfType<Expander>().Any(), Wait));
+            Assert.True(await app.Host.WaitForAsync(() => Descendants<Expander>(page).Any(), Wait));
 
-            var groups = await app.Main(() => Descendants(page).OfType<Expander>().Select(e => (ControlFilesIndexModel)e.BindingContext)
+            var groups = await app.Main(() => Descendants<Expander>(page).Select(e => (ControlFilesIndexModel)e.BindingContext)
                 .ToDictionary(g => g.DocumentTypeName, g => g.SectionList.Select(f => f.FileName).ToArray()));
             Assert.Equal(new[] { "Performance Report", AppResources.FactoryControlFiles, "Unit Drawing", "Wiring Diagrams", "Supplemental Drawings Report", "End Of Line Report", AppResources.Controls_Uploaded_Control_Documents }, groups.Keys);
             Assert.Equal(2, groups["Wiring Diagrams"].Length);
             Assert.Equal(new[] { Serial + " Controller Configuration.csv", Serial + " Controller Parameters Backup.csv" }, groups[AppResources.FactoryControlFiles]);
             Assert.Equal(new[] { "field-settings.csv" }, groups[AppResources.Controls_Uploaded_Control_Documents]);
-            Assert.Equal(new[] { true, false }, await app.Main(() => Descendants(page).OfType<Expander>().Take(2).Select(e => e.IsExpanded).ToArray()));
+            Assert.Equal(new[] { true, false }, await app.Main(() => Descendants<Expander>(page).Take(2).Select(e => e.IsExpanded).ToArray()));
 
             DeviceHandoff.Clear();
             await TapSectionAsync(app, page, Serial + " End Of Line Report.pdf");
@@ -189,7 +190,7 @@ namespace Navigator.Tests.Jobs
             Assert.Contains(stored, f => f.EndsWith("_site-photo.jpg") && new FileInfo(f).Length == 200000);
 
             var row = await app.Main(() => vm.ListOfRegularDocs.Single(d => d.DocumentName == "site-photo.jpg"));
-            var cell = await app.Main(() => (DownloadProgressTemplate)((ViewCell)((ITemplatedItemsView<Cell>)Descendants(page).OfType<ListView>().Single()).TemplatedItems[vm.ListOfRegularDocs.IndexOf(row)]).View);
+            var cell = await app.Main(() => (DownloadProgressTemplate)((ViewCell)((ITemplatedItemsView<Cell>)Descendants<ListView>(page).Single()).TemplatedItems[vm.ListOfRegularDocs.IndexOf(row)]).View);
             Assert.Equal(1, cell.ProgressCount);
             Assert.False(cell.InProgress);
             await app.Main(() => cell.CancelTaskCommand.Execute(null));
@@ -210,7 +211,7 @@ namespace Navigator.Tests.Jobs
             var opened = DeviceHandoff.Requests.Count;
             await app.Main(() =>
             {
-                var row = Descendants(page).OfType<Grid>().First(g => (g.BindingContext as Section)?.FileName == fileName);
+                var row = Descendants<Grid>(page).First(g => (g.BindingContext as Section)?.FileName == fileName);
                 ((TapGestureRecognizer)row.GestureRecognizers[0]).SendTapped(row);
             });
             Assert.True(await app.Host.WaitForAsync(() => DeviceHandoff.Requests.Count > opened, Wait), app.Log);
@@ -221,15 +222,6 @@ namespace Navigator.Tests.Jobs
         static IList<GenericListItem> Tiles(Element scope, string name) =>
             ((TilesControl)scope.FindByName(name)).TilesItemsSource.Cast<GenericListItem>().ToList();
 
-        static IEnumerable<Element> Descendants(Element element)
-        {
-            foreach (var child in ((IElementController)element).LogicalChildren)
-            {
-                yield return child;
-                foreach (var descendant in Descendants(child))
-                    yield return descendant;
-            }
-        }
 
         static async Task Run(Func<AppDriver, Task> job)
         {
@@ -366,7 +358,7 @@ namespace Navigator.Tests.Jobs
             /// </summary>
             public Task TapDocumentAsync(CategoryDocumentListPage page, string name) => Main(() =>
             {
-                var list = Descendants(page).OfType<ListView>().Single();
+                var list = Descendants<ListView>(page).Single();
                 var items = ((System.Collections.IEnumerable)list.ItemsSource).Cast<DocumentDetail>().ToList();
                 var index = items.FindIndex(d => d.DocumentName == name);
                 Assert.True(index >= 0, name + " not listed");

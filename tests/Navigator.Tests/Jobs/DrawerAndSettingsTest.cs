@@ -27,6 +27,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
+using static Navigator.Tests.Jobs.PageTree;
 
 namespace Navigator.Tests.Jobs
 {
@@ -100,16 +101,6 @@ namespace Navigator.Tests.Jobs
             return run;
         }
 
-        static IEnumerable<T> Descendants<T>(Element root)
-        {
-            foreach (var child in ((IElementController)root).LogicalChildren)
-            {
-                if (child is T found)
-                    yield return found;
-                foreach (var deeper in Descendants<T>(child))
-                    yield return deeper;
-            }
-        }
 
         static void Search(Element page, string text) => ((Entry)((CustomSearchBarControl)page.FindByName("SearchField")).FindByName("SearchEntry")).Text = text;
 

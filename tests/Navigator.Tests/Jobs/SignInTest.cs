@@ -21,6 +21,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
+using static Navigator.Tests.Jobs.PageTree;
 
 namespace Navigator.Tests.Jobs
 {
@@ -158,7 +159,7 @@ namespace Navigator.Tests.Jobs
 
                 await host.RunOnMainAsync(() =>
                 {
-                    var label = All(host.CurrentPage).OfType<Label>().Single(l => l.Text == AppResources.LoginForgotPassword);
+                    var label = Descendants<Label>(host.CurrentPage).Single(l => l.Text == AppResources.LoginForgotPassword);
                     ((TapGestureRecognizer)label.GestureRecognizers[0]).Command.Execute(null);
                 });
 
@@ -208,7 +209,7 @@ namespace Navigator.Tests.Jobs
                 Assert.True(await host.WaitForAsync(() => host.CurrentPage is LoginPage, Wait));
             }
             await TypeAsync(host, User, "secret");
-            await host.RunOnMainAsync(() => All(host.CurrentPage).OfType<CheckBox>().Single().IsChecked = true);
+            await host.RunOnMainAsync(() => Descendants<CheckBox>(host.CurrentPage).Single().IsChecked = true);
             HostScreen.Answer(offerAnswer);
             await TapLoginAsync(host);
             Assert.True(await host.WaitForAsync(() => host.CurrentPage is HomePage && SignedIn(host), Wait));
@@ -229,12 +230,12 @@ namespace Navigator.Tests.Jobs
 
         static Task TypeAsync(NavigatorHost host, string userName, string password) => host.RunOnMainAsync(() =>
         {
-            var entries = All(host.CurrentPage).OfType<EntryControl>().Select(c => All(c).OfType<Entry>().Single()).ToList();
+            var entries = Descendants<EntryControl>(host.CurrentPage).Select(c => Descendants<Entry>(c).Single()).ToList();
             entries[0].Text = userName;
             entries[1].Text = password;
         });
 
-        static Task TapLoginAsync(NavigatorHost host) => TapAsync(host, () => All(host.CurrentPage).OfType<Button>().Single(b => b.Text == AppResources.Login).Command);
+        static Task TapLoginAsync(NavigatorHost host) => TapAsync(host, () => Descendants<Button>(host.CurrentPage).Single(b => b.Text == AppResources.Login).Command);
 
         static Task TapSignInIconAsync(NavigatorHost host) => TapAsync(host, () => ((TapGestureRecognizer)SignInIcon(host).GestureRecognizers[0]).Command);
 
@@ -248,7 +249,7 @@ namespace Navigator.Tests.Jobs
         }
 
         static Label SignInIcon(NavigatorHost host) =>
-            All(NavigationPage.GetTitleView(host.CurrentPage)).OfType<Label>().Single(l => l.GestureRecognizers.Count > 0);
+            Descendants<Label>(NavigationPage.GetTitleView(host.CurrentPage)).Single(l => l.GestureRecognizers.Count > 0);
 
         /// <summary>
         /// Opens the drawer (a swipe) and reads the sign-in text of its footer.
@@ -273,12 +274,5 @@ namespace Navigator.Tests.Jobs
         static Button BioAuthButton(NavigatorHost host, string text) =>
             host.CurrentPage.FindByName<StackLayout>("stkBioAuth").Children.OfType<Button>().Single(b => b.Text == text);
 
-        static IEnumerable<Element> All(Element element)
-        {
-            yield return element;
-            foreach (var child in ((IElementController)element).LogicalChildren)
-                foreach (var descendant in All(child))
-                    yield return descendant;
-        }
     }
 }

@@ -24,6 +24,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
+using static Navigator.Tests.Jobs.PageTree;
 
 namespace Navigator.Tests.Jobs
 {
@@ -360,7 +361,7 @@ namespace Navigator.Tests.Jobs
                 }
             });
             // The page's Next button steps through the categories, then leads to the attachments.
-            var next = await run.Main(() => Descendants(run.Host.CurrentPage).OfType<Button>().Single(b => b.Text == AppResources.Global_Next));
+            var next = await run.Main(() => Descendants<Button>(run.Host.CurrentPage).Single(b => b.Text == AppResources.Global_Next));
             for (var step = 1; step < 4; step++)
             {
                 var i = step;
@@ -371,9 +372,6 @@ namespace Navigator.Tests.Jobs
             await run.Main(() => ((IButtonController)next).SendClicked());
             await run.Until(() => run.Host.CurrentPage is AttachmentListPage);
         }
-
-        static System.Collections.Generic.IEnumerable<Element> Descendants(Element element) =>
-            new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
 
         static string PickedFile(Run run, string name)
         {

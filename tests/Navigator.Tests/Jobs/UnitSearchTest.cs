@@ -21,6 +21,7 @@ using Plugin.Toast;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
+using static Navigator.Tests.Jobs.PageTree;
 using ZXing.Net.Mobile.Forms;
 
 namespace Navigator.Tests.Jobs
@@ -33,8 +34,6 @@ namespace Navigator.Tests.Jobs
     public class UnitSearchTest
     {
         const string Premier = "W2K1234567";
-
-        static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
         [Fact]
         public async Task TypedSerialOrScannedCodeOpensTheUnitHomeWithItsTilesAndLoads() => await RunAsync(async host =>
@@ -114,12 +113,12 @@ namespace Navigator.Tests.Jobs
             var layout = (StackLayout)page.FindByName("PhoneListLayout");
             await WaitForAsync(host, () => layout.Children.Count == 2 ? layout : null);
 
-            var labels = await host.RunOnMainAsync(() => FindAll<Label>(page).Select(l => l.Text).ToList());
+            var labels = await host.RunOnMainAsync(() => Descendants<Label>(page).Select(l => l.Text).ToList());
             Assert.Contains("Harbor Logistics Inc.", labels);
             Assert.Contains("1200 Dock Street", labels);
             Assert.Contains("Technical Support", labels);
             Assert.True(vm.IsPhoneNumberAvailable);
-            var dial = await host.RunOnMainAsync(() => FindAll<JALBERIOTelephoneLinkButton>(layout).First());
+            var dial = await host.RunOnMainAsync(() => Descendants<JALBERIOTelephoneLinkButton>(layout).First());
             await host.RunOnMainAsync(() => dial.SendClicked());
             await WaitForAsync(host, () => DeviceHandoff.Requests.LastOrDefault(r => r.Contains("tel:1-800-555-0100")));
         });
@@ -196,7 +195,7 @@ namespace Navigator.Tests.Jobs
             await host.RunOnMainAsync(() =>
             {
                 ((Entry)search.FindByName("serial_no")).Text = serial;
-                FindAll<Button>(search).First(b => b.Text == AppResources.Global_Find).SendClicked();
+                Descendants<Button>(search).First(b => b.Text == AppResources.Global_Find).SendClicked();
             });
             if (expectHome)
                 return await WaitForAsync(host, () => host.CurrentPage as ProductHomePage);
@@ -225,24 +224,6 @@ namespace Navigator.Tests.Jobs
 
         static ProductInfoView Info(ProductHomePage home) => (ProductInfoView)((Element)home.FindByName("unitHomeControl")).FindByName("ProductInfo");
 
-        static T Find<T>(Element root) where T : Element => FindAll<T>(root).First();
-
-        static IEnumerable<T> FindAll<T>(Element root) where T : Element
-        {
-            foreach (var child in ((IElementController)root).LogicalChildren)
-            {
-                if (child is T match)
-                    yield return match;
-                foreach (var inner in FindAll<T>(child))
-                    yield return inner;
-            }
-        }
-
-        static async Task<T> WaitForAsync<T>(NavigatorHost host, Func<T> find) where T : class
-        {
-            T found = null;
-            Assert.True(await host.WaitForAsync(() => (found = find()) != null, Wait), "timed out; dialogs: " + string.Join(" | ", host.Dialogs) + "; errors: " + string.Join(" | ", host.Errors));
-            return found;
-        }
+        static T Find<T>(Element root) where T : Element => Descendants<T>(root).First();
     }
 }

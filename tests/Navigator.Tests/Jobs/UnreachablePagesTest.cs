@@ -31,6 +31,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
+using static Navigator.Tests.Jobs.PageTree;
 
 namespace Navigator.Tests.Jobs
 {
@@ -41,8 +42,6 @@ namespace Navigator.Tests.Jobs
     [Collection("App")]
     public class UnreachablePagesTest
     {
-        static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
-
         /// <summary>
         /// Errors the host recorded before this run (the list lives as long as the process).
         /// </summary>
@@ -55,8 +54,8 @@ namespace Navigator.Tests.Jobs
             var page = await WaitForAsync(host, () => host.CurrentPage as ConnectDataGraphPage);
             var vm = (ConnectedDataGraphViewModel)page.BindingContext;
             await WaitForAsync(host, () => vm.Attribute2Items.Count > 0 ? vm : null);
-            Assert.Same(vm.Attributes, await host.RunOnMainAsync(() => FindAll<ListView>(page).Single().ItemsSource));
-            Assert.Same(vm.Attribute1Items, await host.RunOnMainAsync(() => FindAll<SfChart>(page).Single().Series[0].ItemsSource));
+            Assert.Same(vm.Attributes, await host.RunOnMainAsync(() => Descendants<ListView>(page).Single().ItemsSource));
+            Assert.Same(vm.Attribute1Items, await host.RunOnMainAsync(() => Descendants<SfChart>(page).Single().Series[0].ItemsSource));
             Assert.Contains(vm.Attributes, a => a.Id == "b9efe810-2759-44ba-af70-60fb616b13e4");
             Assert.Contains(vm.Attributes, a => a.Id == "65421e40-a10d-4856-b935-a730a37cd98f");
             Assert.All(vm.Attribute1Items, p => Assert.InRange(p.Value, 81m, 89m));
@@ -89,7 +88,7 @@ namespace Navigator.Tests.Jobs
         {
             await host.RunOnMainAsync(() => home.VirtualModelCommand.Execute(null));
             var page = await WaitForAsync(host, () => host.CurrentPage as VirtualModelPage);
-            var labels = await host.RunOnMainAsync(() => FindAll<Label>(page).Select(l => l.Text).ToList());
+            var labels = await host.RunOnMainAsync(() => Descendants<Label>(page).Select(l => l.Text).ToList());
             Assert.Contains("102°F", labels);
             Assert.Contains("47°F", labels);
         });
@@ -129,7 +128,7 @@ namespace Navigator.Tests.Jobs
             var vm = (ShoppingCartViewModel)page.BindingContext;
             Assert.Equal(new[] { "S1-02926835000", "S1-02537499000" }, vm.Items.Select(i => i.PartNumber));
             Assert.Equal(192.91, vm.Subtotal, 2);
-            var labels = await host.RunOnMainAsync(() => FindAll<Label>(page).Select(l => l.Text).ToList());
+            var labels = await host.RunOnMainAsync(() => Descendants<Label>(page).Select(l => l.Text).ToList());
             Assert.Contains(192.91.ToString("C"), labels);
         });
 
@@ -138,7 +137,7 @@ namespace Navigator.Tests.Jobs
         {
             await host.RunOnMainAsync(() => Nav().NavigateTo<UnitHomePopupViewModel>(home.CurrentProduct));
             var page = await WaitForAsync(host, () => host.CurrentPage as UnitHomePopupPage);
-            var control = await host.RunOnMainAsync(() => FindAll<UnitHomeControl>(page).Single());
+            var control = await host.RunOnMainAsync(() => Descendants<UnitHomeControl>(page).Single());
             var tiles = await host.RunOnMainAsync(() => ((TilesControl)control.FindByName("MenuListItems")).TilesItemsSource.Count);
             Assert.Equal(7, tiles);
             Assert.Equal("W2K1234567", await host.RunOnMainAsync(() => ((ProductInfoView)control.FindByName("ProductInfo")).SerialNumberText));
@@ -156,7 +155,7 @@ namespace Navigator.Tests.Jobs
             await host.RunOnMainAsync(() => Nav().NavigateTo<UnitDocumentListViewModel>(UnitDocumentListViewModel.DocumentTypes.WiringDiagrams, docs));
             var page = await WaitForAsync(host, () => host.CurrentPage as UnitDocumentListPage);
             Assert.Equal("Wiring Diagrams", await host.RunOnMainAsync(() => page.Title));
-            var labels = await host.RunOnMainAsync(() => FindAll<Label>(page).Select(l => l.Text).ToList());
+            var labels = await host.RunOnMainAsync(() => Descendants<Label>(page).Select(l => l.Text).ToList());
             Assert.Contains(labels, t => t != null && t.StartsWith("In a future release, wiring diagrams"));
             Assert.Equal(docs.Count, ((UnitDocumentListViewModel)page.BindingContext).Items.Count);
         });
@@ -168,8 +167,8 @@ namespace Navigator.Tests.Jobs
             input.StartupInstance = new StartupFormModel(input, new List<StartupQuestionTemplate>()) { Comments = "Checked the belts" };
             await host.RunOnMainAsync(() => Nav().NavigateTo<StartupCommentsViewModel>(input));
             var page = await WaitForAsync(host, () => host.CurrentPage as CommentsPage);
-            Assert.Equal("Checked the belts", await host.RunOnMainAsync(() => FindAll<Editor>(page).Single().Text));
-            await host.RunOnMainAsync(() => FindAll<Button>(page).Single(b => b.Text == "Submit").SendClicked());
+            Assert.Equal("Checked the belts", await host.RunOnMainAsync(() => Descendants<Editor>(page).Single().Text));
+            await host.RunOnMainAsync(() => Descendants<Button>(page).Single(b => b.Text == "Submit").SendClicked());
             await WaitForAsync(host, () => host.Dialogs.FirstOrDefault(d => d.Contains("Please Login to Save Startup Form")));
         });
 
@@ -234,7 +233,7 @@ namespace Navigator.Tests.Jobs
                 await host.RunOnMainAsync(() =>
                 {
                     ((Entry)search.FindByName("serial_no")).Text = "W2K1234567";
-                    FindAll<Button>(search).First(b => b.Text == AppResources.Global_Find).SendClicked();
+                    Descendants<Button>(search).First(b => b.Text == AppResources.Global_Find).SendClicked();
                 });
                 var home = (ProductHomeViewModel)(await WaitForAsync(host, () => host.CurrentPage as ProductHomePage)).BindingContext;
                 await WaitForAsync(host, () => home.Currentsession.Documents.Count > 0 ? home : null);
@@ -245,24 +244,6 @@ namespace Navigator.Tests.Jobs
                 host.Stop();
                 await backend.StopAsync();
             }
-        }
-
-        static IEnumerable<T> FindAll<T>(Element root) where T : Element
-        {
-            foreach (var child in ((IElementController)root).LogicalChildren)
-            {
-                if (child is T match)
-                    yield return match;
-                foreach (var inner in FindAll<T>(child))
-                    yield return inner;
-            }
-        }
-
-        static async Task<T> WaitForAsync<T>(NavigatorHost host, Func<T> find) where T : class
-        {
-            T found = null;
-            Assert.True(await host.WaitForAsync(() => (found = find()) != null, Wait), "timed out; dialogs: " + string.Join(" | ", host.Dialogs) + "; errors: " + string.Join(" | ", host.Errors));
-            return found;
         }
     }
 }
