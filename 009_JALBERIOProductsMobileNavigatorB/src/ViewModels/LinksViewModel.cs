@@ -63,9 +63,8 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 			// does not reload them.
 			IEnumerable<LinksModel> links = await _dataStore.GetAllLinks();
 			// A new collection replaces the old, so the setter-less property gives no change
-			// notice for this swap; one is raised here for the page already bound.
+			// notice for this swap.
 			this.Items = new ObservableCollection<LinksModel>(links);
-			this.RaisePropertyChanged(nameof(this.Items));
 			await base.OnInitialized(args);
 		}
 
