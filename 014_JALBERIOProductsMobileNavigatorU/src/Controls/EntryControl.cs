@@ -10,20 +10,61 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
     /// </summary>
     public class EntryControl : ContentView
     {
-        public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(EntryControl), null, BindingMode.TwoWay, propertyChanged: OnValidationChanged);
-        public static readonly BindableProperty PlaceHolderProperty = BindableProperty.Create(nameof(PlaceHolder), typeof(string), typeof(EntryControl));
-        public static readonly BindableProperty PlaceholderColorProperty = BindableProperty.Create(nameof(PlaceholderColor), typeof(Color), typeof(EntryControl), Color.Default);
-        public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(EntryControl), Color.Default);
-        public static readonly BindableProperty BorderColorProperty = BindableProperty.Create(nameof(BorderColor), typeof(Color), typeof(EntryControl), Color.Default);
-        public static readonly BindableProperty KeyboardProperty = BindableProperty.Create(nameof(KeyboardType), typeof(Keyboard), typeof(EntryControl), Keyboard.Default);
-        public static readonly BindableProperty IsPasswordProperty = BindableProperty.Create(nameof(IsPassword), typeof(bool), typeof(EntryControl), false);
-        public static readonly BindableProperty IconProperty = BindableProperty.Create(nameof(Icon), typeof(string), typeof(EntryControl), null, propertyChanged: OnIconChanged);
-        public static readonly BindableProperty ShowIconProperty = BindableProperty.Create(nameof(ShowIcon), typeof(bool), typeof(EntryControl), true, propertyChanged: OnIconChanged);
-        public static readonly BindableProperty IconCommandProperty = BindableProperty.Create(nameof(IconCommand), typeof(ICommand), typeof(EntryControl));
-        public static readonly BindableProperty ShowMessagesProperty = BindableProperty.Create(nameof(ShowMessages), typeof(bool), typeof(EntryControl), true, propertyChanged: OnValidationChanged);
-        public static readonly BindableProperty ValidationMessageProperty = BindableProperty.Create(nameof(ValidationMessage), typeof(string), typeof(EntryControl));
-        public static readonly BindableProperty ValidationRegexProperty = BindableProperty.Create(nameof(ValidationRegex), typeof(RegexEnum), typeof(EntryControl), RegexEnum.Default, propertyChanged: OnValidationChanged);
-        public static readonly BindableProperty AllowNullValueProperty = BindableProperty.Create(nameof(AllowNullValue), typeof(bool), typeof(EntryControl), false, propertyChanged: OnValidationChanged);
+        public static readonly BindableProperty TextProperty =
+                                                            BindableProperty.Create(nameof(Text), typeof(string),
+                                                                typeof(EntryControl), null, BindingMode.TwoWay, propertyChanged: OnValidationChanged);
+
+        public static readonly BindableProperty PlaceHolderProperty =
+                                                            BindableProperty.Create(nameof(PlaceHolder), typeof(string),
+                                                                typeof(EntryControl));
+
+        public static readonly BindableProperty PlaceholderColorProperty =
+                                                            BindableProperty.Create(nameof(PlaceholderColor), typeof(Color),
+                                                                typeof(EntryControl), Color.Default);
+
+        public static readonly BindableProperty TextColorProperty =
+                                                            BindableProperty.Create(nameof(TextColor), typeof(Color),
+                                                                typeof(EntryControl), Color.Default);
+
+        public static readonly BindableProperty BorderColorProperty =
+                                                            BindableProperty.Create(nameof(BorderColor), typeof(Color),
+                                                                typeof(EntryControl), Color.Default);
+
+        public static readonly BindableProperty KeyboardProperty =
+                                                            BindableProperty.Create(nameof(KeyboardType), typeof(Keyboard),
+                                                                typeof(EntryControl), Keyboard.Default);
+
+        public static readonly BindableProperty IsPasswordProperty =
+                                                            BindableProperty.Create(nameof(IsPassword), typeof(bool),
+                                                                typeof(EntryControl), false);
+
+        public static readonly BindableProperty IconProperty =
+                                                            BindableProperty.Create(nameof(Icon), typeof(string),
+                                                                typeof(EntryControl), null, propertyChanged: OnIconChanged);
+
+        public static readonly BindableProperty ShowIconProperty =
+                                                            BindableProperty.Create(nameof(ShowIcon), typeof(bool),
+                                                                typeof(EntryControl), true, propertyChanged: OnIconChanged);
+
+        public static readonly BindableProperty IconCommandProperty =
+                                                            BindableProperty.Create(nameof(IconCommand), typeof(ICommand),
+                                                                typeof(EntryControl));
+
+        public static readonly BindableProperty ShowMessagesProperty =
+                                                            BindableProperty.Create(nameof(ShowMessages), typeof(bool),
+                                                                typeof(EntryControl), true, propertyChanged: OnValidationChanged);
+
+        public static readonly BindableProperty ValidationMessageProperty =
+                                                            BindableProperty.Create(nameof(ValidationMessage), typeof(string),
+                                                                typeof(EntryControl));
+
+        public static readonly BindableProperty ValidationRegexProperty =
+                                                            BindableProperty.Create(nameof(ValidationRegex), typeof(RegexEnum),
+                                                                typeof(EntryControl), RegexEnum.Default, propertyChanged: OnValidationChanged);
+
+        public static readonly BindableProperty AllowNullValueProperty =
+                                                            BindableProperty.Create(nameof(AllowNullValue), typeof(bool),
+                                                                typeof(EntryControl), false, propertyChanged: OnValidationChanged);
 
         private readonly Label icon;
         private readonly Label message;
@@ -61,33 +102,89 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
             Content = new StackLayout { Spacing = 2, Children = { border, message } };
         }
 
-        public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
+        public string Text
+        {
+            get => (string)GetValue(TextProperty);
+            set => SetValue(TextProperty, value);
+        }
 
-        public string PlaceHolder { get => (string)GetValue(PlaceHolderProperty); set => SetValue(PlaceHolderProperty, value); }
+        public string PlaceHolder
+        {
+            get => (string)GetValue(PlaceHolderProperty);
+            set => SetValue(PlaceHolderProperty, value);
+        }
 
-        public Color PlaceholderColor { get => (Color)GetValue(PlaceholderColorProperty); set => SetValue(PlaceholderColorProperty, value); }
+        public Color PlaceholderColor
+        {
+            get => (Color)GetValue(PlaceholderColorProperty);
+            set => SetValue(PlaceholderColorProperty, value);
+        }
 
-        public Color TextColor { get => (Color)GetValue(TextColorProperty); set => SetValue(TextColorProperty, value); }
+        public Color TextColor
+        {
+            get => (Color)GetValue(TextColorProperty);
+            set => SetValue(TextColorProperty, value);
+        }
 
-        public Color BorderColor { get => (Color)GetValue(BorderColorProperty); set => SetValue(BorderColorProperty, value); }
+        public Color BorderColor
+        {
+            get => (Color)GetValue(BorderColorProperty);
+            set => SetValue(BorderColorProperty, value);
+        }
 
-        public Keyboard KeyboardType { get => (Keyboard)GetValue(KeyboardProperty); set => SetValue(KeyboardProperty, value); }
+        public Keyboard KeyboardType
+        {
+            get => (Keyboard)GetValue(KeyboardProperty);
+            set => SetValue(KeyboardProperty, value);
+        }
 
-        public bool IsPassword { get => (bool)GetValue(IsPasswordProperty); set => SetValue(IsPasswordProperty, value); }
+        public bool IsPassword
+        {
+            get => (bool)GetValue(IsPasswordProperty);
+            set => SetValue(IsPasswordProperty, value);
+        }
 
-        public string Icon { get => (string)GetValue(IconProperty); set => SetValue(IconProperty, value); }
+        public string Icon
+        {
+            get => (string)GetValue(IconProperty);
+            set => SetValue(IconProperty, value);
+        }
 
-        public bool ShowIcon { get => (bool)GetValue(ShowIconProperty); set => SetValue(ShowIconProperty, value); }
+        public bool ShowIcon
+        {
+            get => (bool)GetValue(ShowIconProperty);
+            set => SetValue(ShowIconProperty, value);
+        }
 
-        public ICommand IconCommand { get => (ICommand)GetValue(IconCommandProperty); set => SetValue(IconCommandProperty, value); }
+        public ICommand IconCommand
+        {
+            get => (ICommand)GetValue(IconCommandProperty);
+            set => SetValue(IconCommandProperty, value);
+        }
 
-        public bool ShowMessages { get => (bool)GetValue(ShowMessagesProperty); set => SetValue(ShowMessagesProperty, value); }
+        public bool ShowMessages
+        {
+            get => (bool)GetValue(ShowMessagesProperty);
+            set => SetValue(ShowMessagesProperty, value);
+        }
 
-        public string ValidationMessage { get => (string)GetValue(ValidationMessageProperty); set => SetValue(ValidationMessageProperty, value); }
+        public string ValidationMessage
+        {
+            get => (string)GetValue(ValidationMessageProperty);
+            set => SetValue(ValidationMessageProperty, value);
+        }
 
-        public RegexEnum ValidationRegex { get => (RegexEnum)GetValue(ValidationRegexProperty); set => SetValue(ValidationRegexProperty, value); }
+        public RegexEnum ValidationRegex
+        {
+            get => (RegexEnum)GetValue(ValidationRegexProperty);
+            set => SetValue(ValidationRegexProperty, value);
+        }
 
-        public bool AllowNullValue { get => (bool)GetValue(AllowNullValueProperty); set => SetValue(AllowNullValueProperty, value); }
+        public bool AllowNullValue
+        {
+            get => (bool)GetValue(AllowNullValueProperty);
+            set => SetValue(AllowNullValueProperty, value);
+        }
 
         /// <summary>
         /// Empty text is valid only when AllowNullValue is set; other text must match the pattern

@@ -168,8 +168,6 @@ namespace Android.App
             OnDestroy();
         }
 
-        internal void PerformNewIntent(Intent intent) => OnNewIntent(intent);
-
         internal void PerformCreate(Bundle bundle) => OnCreate(bundle);
 
         internal void PerformStart() => OnStart();
@@ -217,7 +215,5 @@ namespace Android.App
         public void CallActivityOnPause(Activity activity) => activity.PerformPause();
 
         public void CallActivityOnStop(Activity activity) => activity.PerformStop();
-
-        public void CallActivityOnNewIntent(Activity activity, Intent intent) => activity.PerformNewIntent(intent);
     }
 }

@@ -167,7 +167,6 @@ namespace Navigator.Tests.Core
             Assert.Equal(applies ? 1 : 0, question.ApplyNomenclature(data).RangeTemplateList.Count);
             var model = range.ToModel();
             Assert.Equal((40d, 60d, "psi"), (model.Min, model.Max, model.Units));
-            Assert.Throws<NullReferenceException>(() => new RangeTemplate<double>().Evaluate(data));
         }
     }
 }

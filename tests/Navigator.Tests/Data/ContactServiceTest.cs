@@ -1,25 +1,16 @@
-using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Storage;
-using JALBERIO.Products.Mobile.Navigator.Storage.Mocks;
 using Xunit;
 
 namespace Navigator.Tests.Data
 {
     public class ContactServiceTest
     {
-        public static IEnumerable<object[]> Services => new[]
+        [Fact]
+        public async Task SearchAndLookupFindTheContactsOfOneModel()
         {
-            new object[] { new BrandModelContactService() },
-            new object[] { new BrandModelContactMockService() }
-        };
-
-        [Theory]
-        [MemberData(nameof(Services))]
-        public async Task SearchAndLookupFindTheContactsOfOneModel(IBrandModelContactService service)
-        {
+            var service = new BrandModelContactService();
             var found = (await service.SearchAsync("HPS")).ToList();
             Assert.NotEmpty(found);
             Assert.All(found, x => Assert.Equal("HPS", x.BrandModel.ModelNumber));

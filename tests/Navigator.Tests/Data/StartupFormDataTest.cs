@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
+using Android.App;
 using JALBERIO.Core.Mobile.Framework.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models;
 using JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Templates;
+using JALBERIO.Products.Mobile.Navigator.Core.Settings;
 using JALBERIO.Products.Mobile.Navigator.Data;
+using JALBERIO.Products.Mobile.Navigator.Droid;
 using SQLite;
 using Xunit;
 
@@ -18,25 +21,13 @@ namespace Navigator.Tests.Data
     [Collection("App")]
     public class StartupFormDataTest
     {
-        private class TempDbConfiguration : IConfiguration
-        {
-            public bool LogError => true;
-            public bool LogInfo => true;
-            public bool LogDebug => true;
-            public bool LogSQLStatements => false;
-            public string ErrorReportRecipients => null;
-            public string ErrorReportURL => null;
-            public string ErrorReportAPIKey => null;
-            public string ErrorReportZipFilePassword => null;
-            public string DatabaseFilePath { get; } = Path.Combine(Path.GetTempPath(), "navigator-" + Guid.NewGuid() + ".db3");
-            public string LogFilePath => null;
-            public string DbEncryptionKey => null;
-        }
-
         [Fact]
         public async Task SavedFormIsReadBackAfterANewConnection()
         {
-            var config = new TempDbConfiguration();
+            // A fresh data folder, which the host gives the process as its HOME, as Android does.
+            Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(Path.GetTempPath(), "navigator-data-" + Guid.NewGuid().ToString("N")));
+            new Instrumentation().NewApplication(typeof(MainApplication));
+            var config = new Configuration();
             var form = new StartupFormModel(new StartupInputDataForVM { SerialNumber = "NAV0001234" }, new List<StartupQuestionTemplate>());
             form.JobDetails.JobName = "Main Street Rooftop";
 

@@ -3,11 +3,14 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using Android.App;
 using JALBERIO.Core.Mobile.Framework.Contracts;
 using JALBERIO.Core.Mobile.Framework.Logger;
 using JALBERIO.Framework.Core.IO.Storage;
 using JALBERIO.Framework.Core.IoC;
+using JALBERIO.Products.Mobile.Navigator.Core.Settings;
 using JALBERIO.Products.Mobile.Navigator.Data;
+using JALBERIO.Products.Mobile.Navigator.Droid;
 using SQLite;
 using Xunit;
 
@@ -19,25 +22,13 @@ namespace Navigator.Tests.Framework
     [Collection("App")]
     public class DatabaseInitializerTests
     {
-        private class TempDbConfiguration : IConfiguration
-        {
-            public bool LogError => true;
-            public bool LogInfo => false;
-            public bool LogDebug => false;
-            public bool LogSQLStatements => false;
-            public string ErrorReportRecipients => null;
-            public string ErrorReportURL => null;
-            public string ErrorReportAPIKey => null;
-            public string ErrorReportZipFilePassword => null;
-            public string DatabaseFilePath { get; } = Path.Combine(Path.GetTempPath(), "navigator-init-" + Guid.NewGuid() + ".db3");
-            public string LogFilePath => null;
-            public string DbEncryptionKey => null;
-        }
-
         [Fact]
         public async Task Initialize_CreatesTheDataServicesTablesInTheConfiguredFile()
         {
-            var config = new TempDbConfiguration();
+            // A fresh data folder, which the host gives the process as its HOME, as Android does.
+            Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(Path.GetTempPath(), "navigator-init-" + Guid.NewGuid().ToString("N")));
+            new Instrumentation().NewApplication(typeof(MainApplication));
+            var config = new Configuration();
             var container = ContainerManager.Initialize("QRReader", typeof(DatabaseInitializerTests).Assembly, new LogService(new FileStorage(), config),
                 typeof(DatabaseInitializerTests).Assembly.GetReferencedAssemblies(), builder =>
                 {
