@@ -19,7 +19,6 @@ using JALBERIO.Products.Mobile.Navigator.UI.Views.ProductNomenclature;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitHome;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitLiterature;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitSearch;
-using Navigator.Backend;
 using Navigator.Launcher;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -39,9 +38,9 @@ namespace Navigator.Tests.Jobs
         const string Serial = "W2K1234567";
 
         [Fact]
-        public Task ProductDetailsShowsTheUnitsTilesAndGatesTheReports() => Run(async app =>
+        public Task ProductDetailsShowsTheUnitsTilesAndGatesTheReports() => AppRun.RunAsync(async app =>
         {
-            var details = await app.OpenProductDetailsAsync();
+            var details = await OpenProductDetailsAsync(app);
 
             Assert.Equal(new[] { AppResources.NomenclatureText, AppResources.WiringDiagramsText, AppResources.RiggingAndSupplementalDrawingsText, "Unit Drawing", "Performance Report", "End Of Line Report" },
                 await app.Main(() => Tiles(details, "list").Select(t => t.Title).ToArray()));
@@ -51,20 +50,20 @@ namespace Navigator.Tests.Jobs
             Assert.Same(details, await app.PageAsync<ProductDetailPage>());
             await app.TapTileAsync(details, "list", "Performance Report");
             var list = await app.PageAsync<CategoryDocumentListPage>();
-            Assert.Equal(new[] { Serial + " Performance Report.pdf" }, await app.DocumentNamesAsync(list));
+            Assert.Equal(new[] { Serial + " Performance Report.pdf" }, await DocumentNamesAsync(app, list));
 
             // A unit whose control document has no sections gets the two fixed tiles only.
             await app.Host.PressBackAsync();
             await app.Host.PressBackAsync();
             await app.Host.PressBackAsync();
-            details = await app.OpenProductDetailsAsync("N3C7654321");
+            details = await OpenProductDetailsAsync(app, "N3C7654321");
             Assert.Equal(new[] { AppResources.NomenclatureText, AppResources.WiringDiagramsText }, await app.Main(() => Tiles(details, "list").Select(t => t.Title).ToArray()));
         });
 
         [Fact]
-        public Task NomenclatureBreaksTheModelDownByPosition() => Run(async app =>
+        public Task NomenclatureBreaksTheModelDownByPosition() => AppRun.RunAsync(async app =>
         {
-            var details = await app.OpenProductDetailsAsync();
+            var details = await OpenProductDetailsAsync(app);
             await app.TapTileAsync(details, "list", AppResources.NomenclatureText);
             var page = await app.PageAsync<ProductNomenclatureListPage>();
 
@@ -75,30 +74,30 @@ namespace Navigator.Tests.Jobs
         });
 
         [Fact]
-        public Task CategoryListFiltersBySearchTextAndOpensTheTappedDocument() => Run(async app =>
+        public Task CategoryListFiltersBySearchTextAndOpensTheTappedDocument() => AppRun.RunAsync(async app =>
         {
-            var details = await app.OpenProductDetailsAsync();
+            var details = await OpenProductDetailsAsync(app);
             await app.TapTileAsync(details, "list", AppResources.WiringDiagramsText);
             var page = await app.PageAsync<CategoryDocumentListPage>();
-            Assert.Equal(2, (await app.DocumentNamesAsync(page)).Length);
+            Assert.Equal(2, (await DocumentNamesAsync(app, page)).Length);
 
             await app.Main(() => ((CategoryDocumentListViewModel)page.BindingContext).SearchText = "revision");
-            Assert.Equal(new[] { Serial + " Wiring Diagram revision B.pdf" }, await app.DocumentNamesAsync(page));
+            Assert.Equal(new[] { Serial + " Wiring Diagram revision B.pdf" }, await DocumentNamesAsync(app, page));
             await app.Main(() => ((CategoryDocumentListViewModel)page.BindingContext).SearchText = string.Empty);
-            Assert.Equal(2, (await app.DocumentNamesAsync(page)).Length);
+            Assert.Equal(2, (await DocumentNamesAsync(app, page)).Length);
 
             DeviceHandoff.Clear();
-            await app.TapDocumentAsync(page, Serial + " Wiring Diagram.pdf");
-            Assert.True(await app.Host.WaitForAsync(() => DeviceHandoff.Requests.Any(r => r.StartsWith("Launcher: ") && r.EndsWith("Wiring Diagram.pdf")), Wait), string.Join("\n", DeviceHandoff.Requests));
+            await TapDocumentAsync(app, page, Serial + " Wiring Diagram.pdf");
+            await app.Until(() => DeviceHandoff.Requests.Any(r => r.StartsWith("Launcher: ") && r.EndsWith("Wiring Diagram.pdf")));
         });
 
         [Fact]
-        public Task DocumentOpensInTheViewerAndSharesOrSaysItIsMissing() => Run(async app =>
+        public Task DocumentOpensInTheViewerAndSharesOrSaysItIsMissing() => AppRun.RunAsync(async app =>
         {
-            var details = await app.OpenProductDetailsAsync();
+            var details = await OpenProductDetailsAsync(app);
             await app.TapTileAsync(details, "list", "Unit Drawing");
             var list = await app.PageAsync<CategoryDocumentListPage>();
-            await app.TapDocumentAsync(list, Serial + " Unit Drawing.png");
+            await TapDocumentAsync(app, list, Serial + " Unit Drawing.png");
             var viewer = await app.PageAsync<DocumentViewerPage>();
             var vm = (DocumentViewPageVM)viewer.BindingContext;
             Assert.Equal(Serial + " Unit Drawing.png", vm.DocumentHeaderText);
@@ -115,12 +114,12 @@ namespace Navigator.Tests.Jobs
             await app.PageAsync<ProductDetailPage>();
             await app.TapTileAsync(details, "list", AppResources.WiringDiagramsText);
             list = await app.PageAsync<CategoryDocumentListPage>();
-            await app.TapDocumentAsync(list, Serial + " Wiring Diagram revision B.pdf");
+            await TapDocumentAsync(app, list, Serial + " Wiring Diagram revision B.pdf");
             await app.AlertAsync(AppResources.FileNotFoundText);
         });
 
         [Fact]
-        public Task LiteratureAsksForSignInThenListsTheCatalog() => Run(async app =>
+        public Task LiteratureAsksForSignInThenListsTheCatalog() => AppRun.RunAsync(async app =>
         {
             var home = await app.OpenUnitAsync();
             await app.TapTileAsync(home.FindByName<UnitHomeControl>("unitHomeControl"), "MenuListItems", AppResources.ProductHome_Literature);
@@ -128,20 +127,20 @@ namespace Navigator.Tests.Jobs
             await app.TapTileAsync(literature, "PLList", AppResources.UnitLiteraturePage_Catalog);
             await app.SignInAsync();
             var list = await app.PageAsync<CategoryDocumentListPage>();
-            Assert.Equal(new[] { "GVA060 Technical Guide.pdf" }, await app.DocumentNamesAsync(list));
+            Assert.Equal(new[] { "GVA060 Technical Guide.pdf" }, await DocumentNamesAsync(app, list));
             Assert.Equal(AppResources.DocumentCategory_EngineeringGuide, list.Title);
 
             await app.Host.PressBackAsync();
             Assert.Same(literature, await app.PageAsync<UnitLiteraturePage>());
             await app.TapTileAsync(literature, "PLList", AppResources.UnitLiteraturePage_InstallationOperation);
             list = await app.PageAsync<CategoryDocumentListPage>();
-            Assert.Equal(new[] { "GVA060 Installation Operation and Maintenance.pdf" }, await app.DocumentNamesAsync(list));
+            Assert.Equal(new[] { "GVA060 Installation Operation and Maintenance.pdf" }, await DocumentNamesAsync(app, list));
             Assert.Equal(AppResources.DocumentCategory_InstallOperations, list.Title);
             Assert.DoesNotContain("CatalogId", app.Log);
         });
 
         [Fact]
-        public Task ControlsShowTheGroupsOfControlFilesAndOpenATappedOne() => Run(async app =>
+        public Task ControlsShowTheGroupsOfControlFilesAndOpenATappedOne() => AppRun.RunAsync(async app =>
         {
             // A control file uploaded for the unit earlier, from another device.
             using (var http = new System.Net.Http.HttpClient())
@@ -150,7 +149,7 @@ namespace Navigator.Tests.Jobs
             await app.TapTileAsync(home.FindByName<UnitHomeControl>("unitHomeControl"), "MenuListItems", AppResources.LinksPage_Controls);
             await app.SignInAsync();
             var page = await app.PageAsync<CategoryDocumentListPage>();
-            Assert.True(await app.Host.WaitForAsync(() => Descendants<Expander>(page).Any(), Wait));
+            await app.Until(() => Descendants<Expander>(page).Any());
 
             var groups = await app.Main(() => Descendants<Expander>(page).Select(e => (ControlFilesIndexModel)e.BindingContext)
                 .ToDictionary(g => g.DocumentTypeName, g => g.SectionList.Select(f => f.FileName).ToArray()));
@@ -163,13 +162,13 @@ namespace Navigator.Tests.Jobs
             DeviceHandoff.Clear();
             await TapSectionAsync(app, page, Serial + " End Of Line Report.pdf");
             await TapSectionAsync(app, page, "field-settings.csv");
-            Assert.True(await app.Host.WaitForAsync(() => DeviceHandoff.Requests.Count == 2, Wait), app.Log);
+            await app.Until(() => DeviceHandoff.Requests.Count == 2);
             Assert.EndsWith("End Of Line Report.pdf", DeviceHandoff.Requests[0]);
             Assert.EndsWith("field-settings.csv", DeviceHandoff.Requests[1]);
         });
 
         [Fact]
-        public Task UploadSendsThePickedFileToTheBackendAndListsIt() => Run(async app =>
+        public Task UploadSendsThePickedFileToTheBackendAndListsIt() => AppRun.RunAsync(async app =>
         {
             var home = await app.OpenUnitAsync();
             await app.TapTileAsync(home.FindByName<UnitHomeControl>("unitHomeControl"), "MenuListItems", AppResources.ProductHome_UploadDownload);
@@ -178,14 +177,14 @@ namespace Navigator.Tests.Jobs
             var vm = (CategoryDocumentListViewModel)page.BindingContext;
             Assert.True(await app.Main(() => vm.AbleToAttach));
 
-            var file = Path.Combine(app.DataDir, "site-photo.jpg");
+            var file = Path.Combine(app.Store, "site-photo.jpg");
             File.WriteAllBytes(file, Enumerable.Range(0, 200000).Select(i => (byte)i).ToArray());
             HostScreen.Answer(AppResources.selectFile);
             FilePicker.Pick(file);
             await app.Main(() => vm.AttachCommand.Execute(null));
 
-            Assert.True(await app.Host.WaitForAsync(() => vm.ListOfRegularDocs.Any(d => d.DocumentName == "site-photo.jpg" && d.IsFinished), Wait), app.Log);
-            Assert.Contains(await app.DocumentNamesAsync(page), n => n == "site-photo.jpg");
+            await app.Until(() => vm.ListOfRegularDocs.Any(d => d.DocumentName == "site-photo.jpg" && d.IsFinished));
+            Assert.Contains(await DocumentNamesAsync(app, page), n => n == "site-photo.jpg");
             var stored = Directory.GetFiles(Path.Combine(app.BackendDir, "attachments", Serial));
             Assert.Contains(stored, f => f.EndsWith("_site-photo.jpg") && new FileInfo(f).Length == 200000);
 
@@ -200,13 +199,13 @@ namespace Navigator.Tests.Jobs
             await app.Host.PressBackAsync();
             await app.TapTileAsync((await app.PageAsync<ProductHomePage>()).FindByName<UnitHomeControl>("unitHomeControl"), "MenuListItems", AppResources.ProductHome_UploadDownload);
             page = await app.PageAsync<CategoryDocumentListPage>();
-            Assert.Equal(new[] { "site-photo.jpg" }, await app.DocumentNamesAsync(page));
-            await app.TapDocumentAsync(page, "site-photo.jpg");
+            Assert.Equal(new[] { "site-photo.jpg" }, await DocumentNamesAsync(app, page));
+            await TapDocumentAsync(app, page, "site-photo.jpg");
             var viewer = (DocumentViewPageVM)(await app.PageAsync<DocumentViewerPage>()).BindingContext;
             Assert.Equal(200000, new FileInfo(viewer.PdfDocumentPath).Length);
         });
 
-        static async Task TapSectionAsync(AppDriver app, Page page, string fileName)
+        static async Task TapSectionAsync(AppRun app, Page page, string fileName)
         {
             var opened = DeviceHandoff.Requests.Count;
             await app.Main(() =>
@@ -214,156 +213,41 @@ namespace Navigator.Tests.Jobs
                 var row = Descendants<Grid>(page).First(g => (g.BindingContext as Section)?.FileName == fileName);
                 ((TapGestureRecognizer)row.GestureRecognizers[0]).SendTapped(row);
             });
-            Assert.True(await app.Host.WaitForAsync(() => DeviceHandoff.Requests.Count > opened, Wait), app.Log);
+            await app.Until(() => DeviceHandoff.Requests.Count > opened);
         }
-
-        static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
         static IList<GenericListItem> Tiles(Element scope, string name) =>
             ((TilesControl)scope.FindByName(name)).TilesItemsSource.Cast<GenericListItem>().ToList();
 
-
-        static async Task Run(Func<AppDriver, Task> job)
+        static async Task<ProductDetailPage> OpenProductDetailsAsync(AppRun app, string serial = Serial)
         {
-            var app = new AppDriver();
-            try
-            {
-                await app.StartAsync();
-                await job(app);
-                Assert.Empty(app.Host.Errors.Skip(app.ErrorsBefore));
-            }
-            finally
-            {
-                await app.StopAsync();
-            }
+            var unit = await app.OpenUnitAsync(serial);
+            await app.TapTileAsync(unit.FindByName<UnitHomeControl>("unitHomeControl"), "MenuListItems", AppResources.Global_ProductDetails);
+            var details = await app.PageAsync<ProductDetailPage>();
+            await app.Until(() => Tiles(details, "list").Count >= 2);
+            return details;
         }
 
-        sealed class AppDriver
+        /// <summary>
+        /// The names of the listed documents, once the list holds any.
+        /// </summary>
+        static async Task<string[]> DocumentNamesAsync(AppRun app, CategoryDocumentListPage page)
         {
-            public readonly string DataDir = Path.Combine(Path.GetTempPath(), "navigator-j13-" + Guid.NewGuid().ToString("N"));
-
-            public string BackendDir => Path.Combine(DataDir, "backend");
-
-            Microsoft.AspNetCore.Builder.WebApplication _backend;
-
-            public NavigatorHost Host { get; private set; }
-
-            public string BackendUrl => _backend.Urls.First() + "/";
-
-            public int ErrorsBefore { get; private set; }
-
-            int _dialogsBefore;
-
-            IEnumerable<string> Dialogs => Host.Dialogs.Skip(_dialogsBefore);
-
-            public string Log => string.Join("\n", Dialogs.Concat(Host.Errors.Skip(ErrorsBefore).Select(e => e.ToString())));
-
-            public async Task StartAsync()
-            {
-                Directory.CreateDirectory(DataDir);
-                Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", DataDir);
-                Environment.SetEnvironmentVariable("BACKEND_DATA_DIR", BackendDir);
-                _backend = BackendServer.Create(new[] { "--urls", "http://127.0.0.1:0" });
-                await _backend.StartAsync();
-                // A new process starts signed out: the sign-in an earlier test left in this one goes.
-                JALBERIO.Products.Mobile.Navigator.Business.Util.GlobalConstants.LoginToken = null;
-                ErrorsBefore = HostScreen.Errors.Count;
-                _dialogsBefore = HostScreen.Dialogs.Count;
-                Host = await NavigatorHost.StartAsync();
-                // A free port, so that runs elsewhere on this machine do not meet; the app reads
-                // the URLs from the preferences its AppConfig.json filled at the start.
-                Preferences.Set("APIUrl", BackendUrl);
-                Preferences.Set("ChartsUrl", BackendUrl);
-                await PageAsync<HomePage>();
-            }
-
-            public async Task StopAsync()
-            {
-                Host?.Stop();
-                if (_backend != null)
-                    await _backend.DisposeAsync();
-            }
-
-            public Task<T> Main<T>(Func<T> func) => Host.RunOnMainAsync(func);
-
-            public Task Main(Action action) => Host.RunOnMainAsync(action);
-
-            public async Task<T> PageAsync<T>() where T : Page
-            {
-                var shown = await Host.WaitForAsync(() => Host.CurrentPage is T, Wait);
-                Assert.True(shown, typeof(T).Name + " not shown; on screen " + Host.CurrentPage?.GetType().Name + "\n" + string.Join("\n", Dialogs) + "\n" + string.Join("\n", Host.Errors));
-                return (T)Host.CurrentPage;
-            }
-
-            public async Task AlertAsync(string message)
-            {
-                Assert.True(await Host.WaitForAsync(() => Dialogs.Any(d => d.Contains(message)), Wait), string.Join("\n", Dialogs));
-            }
-
-            /// <summary>
-            /// Taps a tile as a finger would: the tile list's selection changes.
-            /// </summary>
-            public Task TapTileAsync(Element scope, string tiles, string title) => Main(() =>
-            {
-                var control = (TilesControl)scope.FindByName(tiles);
-                ((CollectionView)control.FindByName("TileList")).SelectedItem = Tiles(scope, tiles).Single(t => t.Title == title);
-            });
-
-            public async Task<ProductHomePage> OpenUnitAsync(string serial = Serial)
-            {
-                if (!(Host.CurrentPage is UnitSearchPage))
-                    await TapTileAsync(await PageAsync<HomePage>(), "TileControl", AppResources.HomePage_UnitInformation);
-                var search = await PageAsync<UnitSearchPage>();
-                await Main(() => ((UnitSearchViewModel)search.BindingContext).ValidateAndNavigateHomeCommand.Execute(serial));
-                var unit = await PageAsync<ProductHomePage>();
-                var vm = (ProductHomeViewModel)unit.BindingContext;
-                Assert.True(await Host.WaitForAsync(() => vm.Currentsession.Documents.Count > 0, Wait), "documents not loaded\n" + string.Join("\n", Dialogs));
-                return unit;
-            }
-
-            public async Task<ProductDetailPage> OpenProductDetailsAsync(string serial = Serial)
-            {
-                var unit = await OpenUnitAsync(serial);
-                await TapTileAsync(unit.FindByName<UnitHomeControl>("unitHomeControl"), "MenuListItems", AppResources.Global_ProductDetails);
-                var details = await PageAsync<ProductDetailPage>();
-                Assert.True(await Host.WaitForAsync(() => Tiles(details, "list").Count >= 2, Wait));
-                return details;
-            }
-
-            public async Task SignInAsync()
-            {
-                var login = await PageAsync<LoginPage>();
-                var vm = (LoginViewModel)login.BindingContext;
-                await Main(() =>
-                {
-                    vm.UserName = "field.tech";
-                    vm.Password = "secret";
-                    vm.OnLoginCommand.Execute(null);
-                });
-                Assert.True(await Host.WaitForAsync(() => !(Host.CurrentPage is LoginPage), Wait));
-            }
-
-            /// <summary>
-            /// The names of the listed documents, once the list holds any.
-            /// </summary>
-            public async Task<string[]> DocumentNamesAsync(CategoryDocumentListPage page)
-            {
-                var vm = (CategoryDocumentListViewModel)page.BindingContext;
-                await Host.WaitForAsync(() => vm.ListOfRegularDocs?.Count > 0, Wait);
-                return await Main(() => vm.ListOfRegularDocs.Select(d => d.DocumentName).ToArray());
-            }
-
-            /// <summary>
-            /// Taps a row of the document list as the list's renderer reports a tap.
-            /// </summary>
-            public Task TapDocumentAsync(CategoryDocumentListPage page, string name) => Main(() =>
-            {
-                var list = Descendants<ListView>(page).Single();
-                var items = ((System.Collections.IEnumerable)list.ItemsSource).Cast<DocumentDetail>().ToList();
-                var index = items.FindIndex(d => d.DocumentName == name);
-                Assert.True(index >= 0, name + " not listed");
-                ((IListViewController)list).NotifyRowTapped(index, null);
-            });
+            var vm = (CategoryDocumentListViewModel)page.BindingContext;
+            await app.WaitFor(() => vm.ListOfRegularDocs?.Count > 0);
+            return await app.Main(() => vm.ListOfRegularDocs.Select(d => d.DocumentName).ToArray());
         }
+
+        /// <summary>
+        /// Taps a row of the document list as the list's renderer reports a tap.
+        /// </summary>
+        static Task TapDocumentAsync(AppRun app, CategoryDocumentListPage page, string name) => app.Main(() =>
+        {
+            var list = Descendants<ListView>(page).Single();
+            var items = ((System.Collections.IEnumerable)list.ItemsSource).Cast<DocumentDetail>().ToList();
+            var index = items.FindIndex(d => d.DocumentName == name);
+            Assert.True(index >= 0, name + " not listed");
+            ((IListViewController)list).NotifyRowTapped(index, null);
+        });
     }
 }

@@ -18,7 +18,6 @@ using JALBERIO.Products.Mobile.Navigator.UI.Views.ContactNumberSearch;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.MasterDetails;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitHome;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitSearch;
-using Microsoft.AspNetCore.Builder;
 using Navigator.Backend;
 using Navigator.Launcher;
 using Plugin.Toast;
@@ -38,295 +37,174 @@ namespace Navigator.Tests.Jobs
     [Collection("App")]
     public class DrawerAndSettingsTest
     {
-        static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
-
-        sealed class Run
-        {
-            public NavigatorHost Host;
-            public WebApplication Backend;
-            public string Store;
-            public int DialogsBefore = HostScreen.Dialogs.Count;
-            public int ErrorsBefore = HostScreen.Errors.Count;
-
-            /// <summary>Alerts and errors of this test only (the host's lists span the process).</summary>
-            public IEnumerable<string> Dialogs => HostScreen.Dialogs.Skip(DialogsBefore);
-
-            public IEnumerable<Exception> Errors => HostScreen.Errors.Skip(ErrorsBefore);
-
-            public Task<bool> WaitFor(Func<bool> condition) => Host.WaitForAsync(condition, Wait);
-
-            public Task<T> Main<T>(Func<T> func) => Host.RunOnMainAsync(func);
-
-            public Task Main(Action action) => Host.RunOnMainAsync(action);
-
-            public T Vm<T>() => (T)Host.CurrentPage.BindingContext;
-
-            public async Task StartAppAsync()
-            {
-                Host = await NavigatorHost.StartAsync();
-                Assert.True(await WaitFor(() => Host.CurrentPage is HomePage));
-            }
-
-            /// <summary>Taps a Home tile.</summary>
-            public async Task TileAsync(MenuListItemEnum tile)
-            {
-                await Main(() =>
-                {
-                    var home = (HomePage)Host.CurrentPage;
-                    var tiles = ((TilesControl)home.FindByName("TileControl")).TilesItemsSource.Cast<GenericListItem>();
-                    home.NavigationCommand.Execute(tiles.First(t => t.MenuItemEnum == tile));
-                });
-            }
-
-            public async Task Stop()
-            {
-                Host?.Stop();
-                await Backend.StopAsync();
-                await Backend.DisposeAsync();
-            }
-        }
-
-        static async Task<Run> StartAsync(bool app = true)
-        {
-            var run = new Run { Store = Path.Combine(Path.GetTempPath(), "navigator-j15-" + Guid.NewGuid().ToString("N")) };
-            Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(run.Store, "app"));
-            Environment.SetEnvironmentVariable("BACKEND_DATA_DIR", Path.Combine(run.Store, "backend"));
-            run.Backend = BackendServer.Create(new[] { "--urls", BackendServer.DefaultUrl });
-            await run.Backend.StartAsync();
-            DeviceHandoff.Clear();
-            if (app)
-            {
-                await run.StartAppAsync();
-            }
-            return run;
-        }
-
-
         static void Search(Element page, string text) => ((Entry)((CustomSearchBarControl)page.FindByName("SearchField")).FindByName("SearchEntry")).Text = text;
 
         [Fact]
-        public async Task DrawerItemsOpenTheirScreensFromAnyPage()
+        public Task DrawerItemsOpenTheirScreensFromAnyPage() => AppRun.RunAsync(async run =>
         {
-            var run = await StartAsync();
-            try
+            var list = await run.Main(() => Descendants<ListView>(Master.Instance.Master).Single());
+            var expected = new Dictionary<MenuListItemEnum, Type>
             {
-                var list = await run.Main(() => Descendants<ListView>(Master.Instance.Master).Single());
-                var expected = new Dictionary<MenuListItemEnum, Type>
+                [MenuListItemEnum.UnitInformation] = typeof(UnitSearchPage),
+                [MenuListItemEnum.Contact] = typeof(ContactNumberSearchPage),
+                [MenuListItemEnum.CompanyLinks] = typeof(LinksPage),
+                [MenuListItemEnum.FAQ] = typeof(FAQPage),
+                [MenuListItemEnum.About] = typeof(AboutPage),
+                [MenuListItemEnum.Settings] = typeof(SettingsPage),
+                [MenuListItemEnum.Home] = typeof(HomePage)
+            };
+            var items = await run.Main(() => ((IEnumerable<PageModel>)list.ItemsSource).ToList());
+            Assert.Equal(8, items.Count);
+            // Each item from the previous item's page; Home last, then FAQ from the new Home.
+            foreach (var item in items.Where(i => i.Id > 0).Concat(items.Where(i => i.Id == 0 || i.MenuItem == MenuListItemEnum.FAQ)))
+            {
+                await run.Main(() =>
                 {
-                    [MenuListItemEnum.UnitInformation] = typeof(UnitSearchPage),
-                    [MenuListItemEnum.Contact] = typeof(ContactNumberSearchPage),
-                    [MenuListItemEnum.CompanyLinks] = typeof(LinksPage),
-                    [MenuListItemEnum.FAQ] = typeof(FAQPage),
-                    [MenuListItemEnum.About] = typeof(AboutPage),
-                    [MenuListItemEnum.Settings] = typeof(SettingsPage),
-                    [MenuListItemEnum.Home] = typeof(HomePage)
-                };
-                var items = await run.Main(() => ((IEnumerable<PageModel>)list.ItemsSource).ToList());
-                Assert.Equal(8, items.Count);
-                // Each item from the previous item's page; Home last, then FAQ from the new Home.
-                foreach (var item in items.Where(i => i.Id > 0).Concat(items.Where(i => i.Id == 0 || i.MenuItem == MenuListItemEnum.FAQ)))
-                {
-                    await run.Main(() =>
-                    {
-                        Master.Instance.IsPresented = true;
-                        list.NotifyRowTapped(items.IndexOf(item), null);
-                    });
-                    Assert.True(await run.WaitFor(() => expected[item.MenuItem].IsInstanceOfType(run.Host.CurrentPage) && !Master.Instance.IsPresented), item.MenuItem.ToString());
-                }
-                // The separator does nothing.
-                await run.Main(() => list.NotifyRowTapped(items.FindIndex(i => i.Id < 0), null));
-                await Task.Delay(300);
-                Assert.IsType<FAQPage>(run.Host.CurrentPage);
-                // The data's newest version is this one: no update popup.
-                Assert.Empty(PopupNavigation.Instance.PopupStack);
-                Assert.Empty(run.Errors);
-            }
-            finally
-            {
-                await run.Stop();
-            }
-        }
-
-        [Fact]
-        public async Task ContactsAreGroupedFilteredAndDialled()
-        {
-            var run = await StartAsync();
-            try
-            {
-                await run.TileAsync(MenuListItemEnum.Contacts);
-                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is ContactNumberSearchPage && run.Vm<ContactNumberSearchViewModel>().ContactItems?.Count > 0));
-                var page = run.Host.CurrentPage;
-                var vm = run.Vm<ContactNumberSearchViewModel>();
-                var all = vm.ContactItems.Count;
-                var gv = vm.ContactItems.First(g => g.Brand.ModelNumber == "GV");
-                Assert.Equal(new[] { "Technical Support", "Warranty" }, gv.ContactList.Select(c => c.Description));
-
-                await run.Main(() => Search(page, "C"));
-                await Task.Delay(1500);
-                Assert.Equal(all, vm.ContactItems.Count);
-                await run.Main(() => Search(page, "Chiller"));
-                Assert.True(await run.WaitFor(() => vm.ContactItems.Count > 0 && vm.ContactItems.Count < all));
-                Assert.All(vm.ContactItems, g => Assert.Contains("chiller", g.Brand.SearchString, StringComparison.OrdinalIgnoreCase));
-
-                await run.Main(() => vm.PhoneCommand.Execute(vm.ContactItems[0].ContactList[0]));
-                Assert.Contains("PhoneDialer: 1-800-555-0101;1", DeviceHandoff.Requests);
-                await run.Main(() => vm.PhoneCommand.Execute(new PhoneExtension { Phone = " " }));
-                Assert.True(await run.WaitFor(() => run.Dialogs.Any(d => d.Contains("[alert]") && d.Contains("number"))));
-                Assert.Empty(run.Errors);
-            }
-            finally
-            {
-                await run.Stop();
-            }
-        }
-
-        [Fact]
-        public async Task LinkGroupsShowTheirLinksAndOpenOne()
-        {
-            var run = await StartAsync();
-            try
-            {
-                await run.TileAsync(MenuListItemEnum.CompanyLinks);
-                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is LinksPage && run.Vm<LinksViewModel>().Items?.Count > 0));
-                var group = await run.Main(() =>
-                {
-                    var tiles = (TilesControl)run.Host.CurrentPage.FindByName("TileControl");
-                    Assert.Same(run.Vm<LinksViewModel>().Items, tiles.TilesItemsSource);
-                    var first = run.Vm<LinksViewModel>().Items[0];
-                    ((CollectionView)tiles.FindByName("TileList")).SelectedItem = first;
-                    return first;
+                    Master.Instance.IsPresented = true;
+                    list.NotifyRowTapped(items.IndexOf(item), null);
                 });
-                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is LinksDetailPage));
-                var detail = (LinksDetailPage)run.Host.CurrentPage;
-                Assert.Same(group, run.Vm<LinksDetailViewModel>().Items);
-                var labels = await run.Main(() => Descendants<Label>(detail).Select(l => l.Text).ToList());
-                Assert.All(group.AddressLinks, link => Assert.Contains(link.Name, labels));
-
-                await run.Main(() => run.Vm<LinksDetailViewModel>().OpenLinkCommand.Execute(group.AddressLinks[1]));
-                Assert.True(await run.WaitFor(() => DeviceHandoff.Requests.Contains("Launcher: " + group.AddressLinks[1].Address)));
-                Assert.Empty(run.Errors);
+                Assert.True(await run.WaitFor(() => expected[item.MenuItem].IsInstanceOfType(run.Host.CurrentPage) && !Master.Instance.IsPresented), item.MenuItem.ToString());
             }
-            finally
-            {
-                await run.Stop();
-            }
-        }
+            // The separator does nothing.
+            await run.Main(() => list.NotifyRowTapped(items.FindIndex(i => i.Id < 0), null));
+            await Task.Delay(300);
+            Assert.IsType<FAQPage>(run.Host.CurrentPage);
+            // The data's newest version is this one: no update popup.
+            Assert.Empty(PopupNavigation.Instance.PopupStack);
+        }, BackendServer.DefaultUrl);
 
         [Fact]
-        public async Task FaqShowsExpandsAndFilters()
+        public Task ContactsAreGroupedFilteredAndDialled() => AppRun.RunAsync(async run =>
         {
-            var run = await StartAsync();
-            try
+            await run.HomeTileAsync(MenuListItemEnum.Contacts);
+            await run.Until(() => run.Host.CurrentPage is ContactNumberSearchPage && run.Vm<ContactNumberSearchViewModel>().ContactItems?.Count > 0);
+            var page = run.Host.CurrentPage;
+            var vm = run.Vm<ContactNumberSearchViewModel>();
+            var all = vm.ContactItems.Count;
+            var gv = vm.ContactItems.First(g => g.Brand.ModelNumber == "GV");
+            Assert.Equal(new[] { "Technical Support", "Warranty" }, gv.ContactList.Select(c => c.Description));
+
+            await run.Main(() => Search(page, "C"));
+            await Task.Delay(1500);
+            Assert.Equal(all, vm.ContactItems.Count);
+            await run.Main(() => Search(page, "Chiller"));
+            await run.Until(() => vm.ContactItems.Count > 0 && vm.ContactItems.Count < all);
+            Assert.All(vm.ContactItems, g => Assert.Contains("chiller", g.Brand.SearchString, StringComparison.OrdinalIgnoreCase));
+
+            await run.Main(() => vm.PhoneCommand.Execute(vm.ContactItems[0].ContactList[0]));
+            Assert.Contains("PhoneDialer: 1-800-555-0101;1", DeviceHandoff.Requests);
+            await run.Main(() => vm.PhoneCommand.Execute(new PhoneExtension { Phone = " " }));
+            await run.Until(() => run.Dialogs.Any(d => d.Contains("[alert]") && d.Contains("number")));
+        }, BackendServer.DefaultUrl);
+
+        [Fact]
+        public Task LinkGroupsShowTheirLinksAndOpenOne() => AppRun.RunAsync(async run =>
+        {
+            await run.HomeTileAsync(MenuListItemEnum.CompanyLinks);
+            await run.Until(() => run.Host.CurrentPage is LinksPage && run.Vm<LinksViewModel>().Items?.Count > 0);
+            var group = await run.Main(() =>
             {
-                await run.TileAsync(MenuListItemEnum.FAQ);
-                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is FAQPage));
+                var tiles = (TilesControl)run.Host.CurrentPage.FindByName("TileControl");
+                Assert.Same(run.Vm<LinksViewModel>().Items, tiles.TilesItemsSource);
+                var first = run.Vm<LinksViewModel>().Items[0];
+                ((CollectionView)tiles.FindByName("TileList")).SelectedItem = first;
+                return first;
+            });
+            await run.Until(() => run.Host.CurrentPage is LinksDetailPage);
+            var detail = (LinksDetailPage)run.Host.CurrentPage;
+            Assert.Same(group, run.Vm<LinksDetailViewModel>().Items);
+            var labels = await run.Main(() => Descendants<Label>(detail).Select(l => l.Text).ToList());
+            Assert.All(group.AddressLinks, link => Assert.Contains(link.Name, labels));
+
+            await run.Main(() => run.Vm<LinksDetailViewModel>().OpenLinkCommand.Execute(group.AddressLinks[1]));
+            await run.Until(() => DeviceHandoff.Requests.Contains("Launcher: " + group.AddressLinks[1].Address));
+        }, BackendServer.DefaultUrl);
+
+        [Fact]
+        public Task FaqShowsExpandsAndFilters() => AppRun.RunAsync(async run =>
+        {
+            await run.HomeTileAsync(MenuListItemEnum.FAQ);
+            await run.Until(() => run.Host.CurrentPage is FAQPage);
+            var page = run.Host.CurrentPage;
+            var vm = run.Vm<FAQViewModel>();
+            var topics = await run.Main(() => Descendants<Expander>((Element)page.FindByName("stkMainLayout")).Where(e => e.BindingContext is FAQIndexModel).ToList());
+            Assert.Equal(vm.FAQList.Count, topics.Count);
+            Assert.True(topics.Count > 5);
+
+            await run.Main(() => ((TapGestureRecognizer)topics[0].Header.GestureRecognizers.Last()).SendTapped(topics[0].Header));
+            Assert.True(topics[0].IsExpanded);
+            var questions = await run.Main(() => Descendants<Expander>(topics[0]).Count(e => e.BindingContext is FAQQuestionModel));
+            Assert.Equal(vm.FAQList[0].Questions.Count, questions);
+
+            var warranty = vm.FAQList.Single(t => t.IndexId == 7);
+            await run.Main(() => Search(page, warranty.Questions[1].Question.Substring(0, 12)));
+            await run.Until(() => vm.FAQList.Count < topics.Count && vm.FAQList.Any(t => t.IndexId == 7));
+            Assert.Equal(vm.FAQList.Count, await run.Main(() => Descendants<Expander>((Element)page.FindByName("stkMainLayout")).Count(e => e.BindingContext is FAQIndexModel)));
+        }, BackendServer.DefaultUrl);
+
+        [Fact]
+        public Task AboutShowsVersionAndReachesSupport() => AppRun.RunAsync(async run =>
+        {
+            await run.HomeTileAsync(MenuListItemEnum.About);
+            await run.Until(() => run.Host.CurrentPage is AboutPage);
+            var rows = run.Vm<AboutViewModel>().AboutUsItemList.ToList();
+            Assert.Equal("1.0.0", rows[0].Value);
+            var labels = await run.Main(() => Descendants<Label>(run.Host.CurrentPage).Select(l => l.Text).ToList());
+            Assert.All(rows, r => Assert.Contains(r.Key, labels));
+
+            await run.Main(() => run.Vm<AboutViewModel>().SendEmailCommand.Execute(rows[2]));
+            await run.Main(() => run.Vm<AboutViewModel>().SendEmailCommand.Execute(rows[3]));
+            await run.Until(() => DeviceHandoff.Requests.Any(r => r.StartsWith("Launcher: mailto:" + rows[3].Value)));
+            Assert.Contains("PhoneDialer: " + rows[2].Value, DeviceHandoff.Requests);
+        }, BackendServer.DefaultUrl);
+
+        [Fact]
+        public Task ThemeChosenIsAppliedKeptAndBackAtTheNextStart() => AppRun.RunAsync(async run =>
+        {
+            await run.HomeTileAsync(MenuListItemEnum.Settings);
+            await run.Until(() => run.Host.CurrentPage is SettingsPage);
+            await run.Main(() => ((Button)((Grid)run.Host.CurrentPage.FindByName("ButtonGrid")).Children[1]).SendClicked());
+            await run.Until(() => Application.Current.Resources is DarkModeTheme);
+            Assert.Equal("1", Preferences.Get("ThemeKey", null));
+            Assert.True(Application.Current.Resources.ContainsKey("Primary"));
+
+            run.Host.Stop();
+            await run.StartAppAsync();
+            await run.Until(() => Application.Current.Resources is DarkModeTheme);
+        }, BackendServer.DefaultUrl);
+
+        [Fact]
+        public Task DiagnosticsUploadPostsTheZippedLogsOrSaysOffline() => AppRun.RunAsync(async run =>
+        {
+            await run.HomeTileAsync(MenuListItemEnum.Settings);
+            await run.Until(() => run.Host.CurrentPage is SettingsPage);
+            var send = await run.Main(() =>
+            {
                 var page = run.Host.CurrentPage;
-                var vm = run.Vm<FAQViewModel>();
-                var topics = await run.Main(() => Descendants<Expander>((Element)page.FindByName("stkMainLayout")).Where(e => e.BindingContext is FAQIndexModel).ToList());
-                Assert.Equal(vm.FAQList.Count, topics.Count);
-                Assert.True(topics.Count > 5);
+                Descendants<Button>((Element)page.FindByName("ButtonList")).Single(b => Equals(b.CommandParameter, 3)).SendClicked();
+                var view = (ContentView)page.FindByName("DiagnosticView");
+                Assert.True(view.IsVisible);
+                return Descendants<Button>(view).Single();
+            });
+            await run.Main(() => send.SendClicked());
+            await run.Until(() => run.Dialogs.Any(d => d.Contains("LogFile_")));
+            var stored = Directory.GetFiles(Path.Combine(run.Store, "backend", "errorreports"), "*.zip", SearchOption.AllDirectories).Single();
+            Assert.Contains(Path.GetFileName(stored), run.Dialogs.Last());
+            Assert.Equal("PK", new string(File.ReadAllBytes(stored).Take(2).Select(b => (char)b).ToArray()));
 
-                await run.Main(() => ((TapGestureRecognizer)topics[0].Header.GestureRecognizers.Last()).SendTapped(topics[0].Header));
-                Assert.True(topics[0].IsExpanded);
-                var questions = await run.Main(() => Descendants<Expander>(topics[0]).Count(e => e.BindingContext is FAQQuestionModel));
-                Assert.Equal(vm.FAQList[0].Questions.Count, questions);
-
-                var warranty = vm.FAQList.Single(t => t.IndexId == 7);
-                await run.Main(() => Search(page, warranty.Questions[1].Question.Substring(0, 12)));
-                Assert.True(await run.WaitFor(() => vm.FAQList.Count < topics.Count && vm.FAQList.Any(t => t.IndexId == 7)));
-                Assert.Equal(vm.FAQList.Count, await run.Main(() => Descendants<Expander>((Element)page.FindByName("stkMainLayout")).Count(e => e.BindingContext is FAQIndexModel)));
-                Assert.Empty(run.Errors);
-            }
-            finally
-            {
-                await run.Stop();
-            }
-        }
-
-        [Fact]
-        public async Task AboutShowsVersionAndReachesSupport()
-        {
-            var run = await StartAsync();
+            var toasts = ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Count;
+            Connectivity.NetworkAccess = NetworkAccess.None;
             try
             {
-                await run.TileAsync(MenuListItemEnum.About);
-                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is AboutPage));
-                var rows = run.Vm<AboutViewModel>().AboutUsItemList.ToList();
-                Assert.Equal("1.0.0", rows[0].Value);
-                var labels = await run.Main(() => Descendants<Label>(run.Host.CurrentPage).Select(l => l.Text).ToList());
-                Assert.All(rows, r => Assert.Contains(r.Key, labels));
-
-                await run.Main(() => run.Vm<AboutViewModel>().SendEmailCommand.Execute(rows[2]));
-                await run.Main(() => run.Vm<AboutViewModel>().SendEmailCommand.Execute(rows[3]));
-                Assert.True(await run.WaitFor(() => DeviceHandoff.Requests.Any(r => r.StartsWith("Launcher: mailto:" + rows[3].Value))));
-                Assert.Contains("PhoneDialer: " + rows[2].Value, DeviceHandoff.Requests);
-                Assert.Empty(run.Errors);
-            }
-            finally
-            {
-                await run.Stop();
-            }
-        }
-
-        [Fact]
-        public async Task ThemeChosenIsAppliedKeptAndBackAtTheNextStart()
-        {
-            var run = await StartAsync();
-            try
-            {
-                await run.TileAsync(MenuListItemEnum.Settings);
-                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is SettingsPage));
-                await run.Main(() => ((Button)((Grid)run.Host.CurrentPage.FindByName("ButtonGrid")).Children[1]).SendClicked());
-                Assert.True(await run.WaitFor(() => Application.Current.Resources is DarkModeTheme));
-                Assert.Equal("1", Preferences.Get("ThemeKey", null));
-                Assert.True(Application.Current.Resources.ContainsKey("Primary"));
-
-                run.Host.Stop();
-                await run.StartAppAsync();
-                Assert.True(await run.WaitFor(() => Application.Current.Resources is DarkModeTheme));
-                Assert.Empty(run.Errors);
-            }
-            finally
-            {
-                await run.Stop();
-            }
-        }
-
-        [Fact]
-        public async Task DiagnosticsUploadPostsTheZippedLogsOrSaysOffline()
-        {
-            var run = await StartAsync();
-            try
-            {
-                await run.TileAsync(MenuListItemEnum.Settings);
-                Assert.True(await run.WaitFor(() => run.Host.CurrentPage is SettingsPage));
-                var send = await run.Main(() =>
-                {
-                    var page = run.Host.CurrentPage;
-                    Descendants<Button>((Element)page.FindByName("ButtonList")).Single(b => Equals(b.CommandParameter, 3)).SendClicked();
-                    var view = (ContentView)page.FindByName("DiagnosticView");
-                    Assert.True(view.IsVisible);
-                    return Descendants<Button>(view).Single();
-                });
                 await run.Main(() => send.SendClicked());
-                Assert.True(await run.WaitFor(() => run.Dialogs.Any(d => d.Contains("LogFile_"))));
-                var stored = Directory.GetFiles(Path.Combine(run.Store, "backend", "errorreports"), "*.zip", SearchOption.AllDirectories).Single();
-                Assert.Contains(Path.GetFileName(stored), run.Dialogs.Last());
-                Assert.Equal("PK", new string(File.ReadAllBytes(stored).Take(2).Select(b => (char)b).ToArray()));
-
-                var toasts = ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Count;
-                Connectivity.NetworkAccess = NetworkAccess.None;
-                await run.Main(() => send.SendClicked());
-                Assert.True(await run.WaitFor(() => ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Count > toasts));
-                Assert.Single(Directory.GetFiles(Path.Combine(run.Store, "backend", "errorreports"), "*", SearchOption.AllDirectories));
-                Assert.Empty(run.Errors);
+                await run.Until(() => ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Count > toasts);
             }
             finally
             {
                 Connectivity.NetworkAccess = NetworkAccess.Internet;
-                await run.Stop();
             }
-        }
+            Assert.Single(Directory.GetFiles(Path.Combine(run.Store, "backend", "errorreports"), "*", SearchOption.AllDirectories));
+        }, BackendServer.DefaultUrl);
 
         [Fact]
         public async Task NewerVersionBlocksTheAppWithTheUpdatePopupUntilCurrent()
@@ -334,41 +212,43 @@ namespace Navigator.Tests.Jobs
             var versions = Path.Combine(AppContext.BaseDirectory, "Data", "appversions.json");
             var original = File.ReadAllText(versions);
             File.WriteAllText(versions, original.Replace("\"android\": \"1.0.0\"", "\"android\": \"2.0.0\""));
-            Run run = null;
             try
             {
-                run = await StartAsync();
-                Assert.True(await run.WaitFor(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is AppUpdatePopupPage));
-                Assert.Contains(run.Host.Appeared, p => p is AppUpdatePopupPage);
+                await AppRun.RunAsync(async run =>
+                {
+                    try
+                    {
+                        await run.Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is AppUpdatePopupPage);
+                        Assert.Contains(run.Host.Appeared, p => p is AppUpdatePopupPage);
 
-                await run.Host.PressBackAsync();
-                await Task.Delay(300);
-                Assert.IsType<AppUpdatePopupPage>(PopupNavigation.Instance.PopupStack.Single());
-                Assert.False(run.Host.Activity.IsFinishing);
+                        await run.Host.PressBackAsync();
+                        await Task.Delay(300);
+                        Assert.IsType<AppUpdatePopupPage>(PopupNavigation.Instance.PopupStack.Single());
+                        Assert.False(run.Host.Activity.IsFinishing);
 
-                await run.Main(() => ((AppUpdatePopupViewModel)PopupNavigation.Instance.PopupStack[0].BindingContext).UpdateCommand.Execute(null));
-                Assert.True(await run.WaitFor(() => DeviceHandoff.Requests.Contains("Browser: " + Preferences.Get("AndroidAppUrl", "?"))));
+                        await run.Main(() => ((AppUpdatePopupViewModel)PopupNavigation.Instance.PopupStack[0].BindingContext).UpdateCommand.Execute(null));
+                        await run.Until(() => DeviceHandoff.Requests.Contains("Browser: " + Preferences.Get("AndroidAppUrl", "?")));
 
-                // Back from the store with the version current: the check on resume lifts the block.
-                var android = new Android.App.Instrumentation();
-                await run.Main(() => { android.CallActivityOnPause(run.Host.Activity); android.CallActivityOnStop(run.Host.Activity); });
-                File.WriteAllText(versions, original);
-                await run.Main(() => { android.CallActivityOnStart(run.Host.Activity); android.CallActivityOnResume(run.Host.Activity); });
-                Assert.True(await run.WaitFor(() => PopupNavigation.Instance.PopupStack.Count == 0));
-                Assert.Empty(run.Errors);
+                        // Back from the store with the version current: the check on resume lifts the block.
+                        var android = new Android.App.Instrumentation();
+                        await run.Main(() => { android.CallActivityOnPause(run.Host.Activity); android.CallActivityOnStop(run.Host.Activity); });
+                        File.WriteAllText(versions, original);
+                        await run.Main(() => { android.CallActivityOnStart(run.Host.Activity); android.CallActivityOnResume(run.Host.Activity); });
+                        await run.Until(() => PopupNavigation.Instance.PopupStack.Count == 0);
+                    }
+                    finally
+                    {
+                        await run.Main(() =>
+                        {
+                            if (PopupNavigation.Instance.PopupStack.Count > 0)
+                                PopupNavigation.Instance.PopAllAsync(false);
+                        });
+                    }
+                }, BackendServer.DefaultUrl);
             }
             finally
             {
                 File.WriteAllText(versions, original);
-                if (run != null)
-                {
-                    await run.Main(() =>
-                    {
-                        if (PopupNavigation.Instance.PopupStack.Count > 0)
-                            PopupNavigation.Instance.PopAllAsync(false);
-                    });
-                    await run.Stop();
-                }
             }
         }
     }

@@ -16,8 +16,6 @@ using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Attachments;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Category;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.JobSite;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.QuestionTemplates;
-using Microsoft.AspNetCore.Builder;
-using Navigator.Backend;
 using Navigator.Launcher;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
@@ -37,100 +35,23 @@ namespace Navigator.Tests.Jobs
     {
         const string Serial = "W2K1234567";
 
-        static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
-
         /// <summary>
-        /// One free port for these tests, so that other runs on this machine do not meet.
+        /// From Home: Unit Information > serial > Startup Sheets tile > sign in, to the job site.
         /// </summary>
-        static readonly Lazy<int> Port = new Lazy<int>(() =>
+        static async Task OpenJobSiteAsync(AppRun run)
         {
-            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        });
-
-        sealed class Run
-        {
-            public NavigatorHost Host;
-            public WebApplication Backend;
-            public string Store;
-
-            public Task<bool> WaitFor(Func<bool> condition) => Host.WaitForAsync(condition, Wait);
-
-            /// <summary>
-            /// Waits for the condition; on timeout fails with what the screen went through.
-            /// </summary>
-            public async Task Until(Func<bool> condition)
-            {
-                Assert.True(await WaitFor(condition), "On " + Host.CurrentPage?.GetType().Name + " after " + string.Join(", ", Host.Appeared.Select(p => p.GetType().Name))
-                    + "\nDialogs: " + string.Join(" | ", Host.Dialogs) + "\nErrors: " + string.Join("\n", Host.Errors));
-            }
-
-            public Task<T> Main<T>(Func<T> func) => Host.RunOnMainAsync(func);
-
-            public Task Main(Action action) => Host.RunOnMainAsync(action);
-
-            public T Vm<T>() => (T)Host.CurrentPage.BindingContext;
-
-            public async Task Stop()
-            {
-                Host?.Stop();
-                await Backend.StopAsync();
-                await Backend.DisposeAsync();
-            }
-        }
-
-        /// <summary>
-        /// Starts the backend and the app, then goes Home > Unit Information > serial > Startup
-        /// Sheets tile > sign in, to the job site.
-        /// </summary>
-        static async Task<Run> OpenJobSiteAsync()
-        {
-            var run = new Run { Store = Path.Combine(Path.GetTempPath(), "navigator-j14-" + Guid.NewGuid().ToString("N")) };
-            Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(run.Store, "app"));
-            Environment.SetEnvironmentVariable("BACKEND_DATA_DIR", Path.Combine(run.Store, "backend"));
-            run.Backend = BackendServer.Create(new[] { "--urls", "http://127.0.0.1:" + Port.Value });
-            await run.Backend.StartAsync();
-            run.Host = await NavigatorHost.StartAsync();
-            // A free port, so that other runs on this machine do not meet: the app reads its URLs
-            // from the preferences that its AppConfig.json filled at the start.
-            var url = run.Backend.Urls.First() + "/";
-            Preferences.Set("APIUrl", url);
-            Preferences.Set("ChartsUrl", url);
-            await run.Until(() => run.Host.CurrentPage is HomePage);
-            await run.Main(() =>
-            {
-                var home = (HomePage)run.Host.CurrentPage;
-                var tiles = ((TilesControl)home.FindByName("TileControl")).TilesItemsSource.Cast<GenericListItem>();
-                home.NavigationCommand.Execute(tiles.First(t => t.MenuItemEnum == JALBERIO.Products.Mobile.Navigator.Business.Enums.MenuListItemEnum.UnitInformation));
-            });
-            await run.Until(() => run.Host.CurrentPage is UnitSearchPage);
-            await run.Main(() => run.Vm<UnitSearchViewModel>().ValidateAndNavigateHomeCommand.Execute(Serial));
-            await run.Until(() => run.Host.CurrentPage is ProductHomePage
-                && run.Vm<ProductHomeViewModel>().MenuList.Any(t => t.Title == AppResources.ProductHome_StartupSheets));
+            await run.OpenUnitAsync(Serial);
+            await run.Until(() => run.Vm<ProductHomeViewModel>().MenuList.Any(t => t.Title == AppResources.ProductHome_StartupSheets));
             await run.Main(() =>
             {
                 var vm = run.Vm<ProductHomeViewModel>();
                 vm.SelectedItem = vm.MenuList.First(t => t.Title == AppResources.ProductHome_StartupSheets);
             });
-            // The session lives as long as the process, so a later test may be signed in already.
-            await run.Until(() => run.Host.CurrentPage is LoginPage || run.Host.CurrentPage is JobSitePage);
-            await run.Main(() =>
-            {
-                if (run.Host.CurrentPage.BindingContext is LoginViewModel login)
-                {
-                    login.UserName = "tech@navigator.example";
-                    login.Password = "secret";
-                    login.OnLoginCommand.Execute(null);
-                }
-            });
+            await run.SignInAsync();
             await run.Until(() => run.Host.CurrentPage is JobSitePage && run.Vm<StartupJobSiteViewModel>().InputData?.StartupInstance != null);
-            return run;
         }
 
-        static async Task FillJobSiteAndSaveAsync(Run run)
+        static async Task FillJobSiteAndSaveAsync(AppRun run)
         {
             await run.Main(() =>
             {
@@ -150,202 +71,170 @@ namespace Navigator.Tests.Jobs
             await run.Until(() => run.Host.CurrentPage is StartupCategoryListPage);
         }
 
-        static string StoredForm(Run run) => Path.Combine(run.Store, "backend", "startupforms", Serial + ".json");
+        static string StoredForm(AppRun run) => Path.Combine(run.Store, "backend", "startupforms", Serial + ".json");
 
         [Fact]
-        public async Task JobSiteLoadsTheTemplateRequiresEachFieldAndSaveStoresPostsAndMovesOn()
+        public Task JobSiteLoadsTheTemplateRequiresEachFieldAndSaveStoresPostsAndMovesOn() => AppRun.RunAsync(async run =>
         {
-            var run = await OpenJobSiteAsync();
-            try
+            await OpenJobSiteAsync(run);
+            var categories = await run.Main(() => run.Vm<StartupJobSiteViewModel>().InputData.StartupInstance.Categories.Select(c => c.Name).ToList());
+            Assert.Equal(new[] { "Pre-Start Checks", "Electrical", "Airflow", "Final" }, categories);
+
+            await run.Main(() => run.Vm<StartupJobSiteViewModel>().StartupCategoriesCommand.Execute(null));
+            await run.Until(() => run.Shown("Please select a valid Project Type"));
+            await run.Main(() =>
             {
-                var categories = await run.Main(() => run.Vm<StartupJobSiteViewModel>().InputData.StartupInstance.Categories.Select(c => c.Name).ToList());
-                Assert.Equal(new[] { "Pre-Start Checks", "Electrical", "Airflow", "Final" }, categories);
+                var vm = run.Vm<StartupJobSiteViewModel>();
+                vm.SelectedProjectType = vm.ProjectTypeModelList[0];
+                vm.StartupCategoriesCommand.Execute(null);
+            });
+            await run.Until(() => run.Shown("Please enter a valid Site Contact"));
+            Assert.IsType<JobSitePage>(run.Host.CurrentPage);
 
-                await run.Main(() => run.Vm<StartupJobSiteViewModel>().StartupCategoriesCommand.Execute(null));
-                await run.Until(() => run.Host.Dialogs.Any(d => d.Contains("Please select a valid Project Type")));
-                await run.Main(() =>
-                {
-                    var vm = run.Vm<StartupJobSiteViewModel>();
-                    vm.SelectedProjectType = vm.ProjectTypeModelList[0];
-                    vm.StartupCategoriesCommand.Execute(null);
-                });
-                await run.Until(() => run.Host.Dialogs.Any(d => d.Contains("Please enter a valid Site Contact")));
-                Assert.IsType<JobSitePage>(run.Host.CurrentPage);
+            await FillJobSiteAndSaveAsync(run);
+            Assert.True(File.Exists(StoredForm(run)));
+            Assert.Contains("CERT-778", File.ReadAllText(StoredForm(run)));
 
-                await FillJobSiteAndSaveAsync(run);
-                Assert.True(File.Exists(StoredForm(run)));
-                Assert.Contains("CERT-778", File.ReadAllText(StoredForm(run)));
-
-                // Signed out, the save says so.
-                await run.Host.PressBackAsync();
-                await run.Until(() => run.Host.CurrentPage is JobSitePage);
-                HostScreen.Answer(true);
-                await run.Main(() => run.Vm<StartupJobSiteViewModel>().LoginCommand.Execute(null));
-                await run.Until(() => !run.Vm<StartupJobSiteViewModel>().Currentsession.IsLoggedIn);
-                await run.Main(() => run.Vm<StartupJobSiteViewModel>().StartupCategoriesCommand.Execute(null));
-                await run.Until(() => run.Host.Dialogs.Any(d => d.Contains("Please Login to Save Startup Form")));
-                Assert.Empty(run.Host.Errors);
-            }
-            finally
-            {
-                await run.Stop();
-            }
-        }
+            // Signed out, the save says so.
+            await run.Host.PressBackAsync();
+            await run.Until(() => run.Host.CurrentPage is JobSitePage);
+            HostScreen.Answer(true);
+            await run.Main(() => run.Vm<StartupJobSiteViewModel>().LoginCommand.Execute(null));
+            await run.Until(() => !run.Vm<StartupJobSiteViewModel>().Currentsession.IsLoggedIn);
+            await run.Main(() => run.Vm<StartupJobSiteViewModel>().StartupCategoriesCommand.Execute(null));
+            await run.Until(() => run.Shown("Please Login to Save Startup Form"));
+        });
 
         [Fact]
-        public async Task QuestionsRenderTakeAnswersHardStopValidateAndOpenCharts()
+        public Task QuestionsRenderTakeAnswersHardStopValidateAndOpenCharts() => AppRun.RunAsync(async run =>
         {
-            var run = await OpenJobSiteAsync();
-            try
+            await OpenJobSiteAsync(run);
+            await FillJobSiteAndSaveAsync(run);
+            var page = (StartupCategoryListPage)run.Host.CurrentPage;
+            var vm = run.Vm<StartupCategoryListViewModel>();
+            Func<Type[]> rendered = () => ((StackLayout)page.FindByName("QuestionCollectionView")).Children.Select(c => c.GetType()).ToArray();
+            Func<string, StartupAnswerModel> q = text => vm.Items.First(i => i.QuestionText.StartsWith(text));
+
+            // Pre-Start: confirmation, yes/no, text, display with a chart (the hard stop is hidden).
+            await run.Until(() => rendered().Length == 4);
+            Assert.Equal(new[] { typeof(ConfirmationQuestionDisplayTemplate), typeof(YesNoQuestionTemplate), typeof(TextQuestionTemplate), typeof(DisplayQuestionDisplayTemplate) }, await run.Main(rendered));
+
+            // Moving on unanswered: the first required question is named.
+            await run.Main(() => vm.CategoryIndexChanged(1));
+            await run.Until(() => run.Shown("[Unit is level and the curb gasket is in place] is Required"));
+            await run.Main(() => vm.CategoryIndexChanged(0));
+            await run.Until(() => vm.SelectedItem.Name == "Pre-Start Checks" && rendered().Length == 4);
+
+            // A "No" shows the hard stop, which disables the questions after it; "Yes" hides it.
+            await run.Main(() =>
             {
-                await FillJobSiteAndSaveAsync(run);
-                var page = (StartupCategoryListPage)run.Host.CurrentPage;
-                var vm = run.Vm<StartupCategoryListViewModel>();
-                Func<Type[]> rendered = () => ((StackLayout)page.FindByName("QuestionCollectionView")).Children.Select(c => c.GetType()).ToArray();
-                Func<string, StartupAnswerModel> q = text => vm.Items.First(i => i.QuestionText.StartsWith(text));
+                q("Unit is level").Answer.BoolVal = true;
+                q("Are all shipping brackets removed").Answer.BoolVal = false;
+            });
+            await run.Until(() => rendered().Length == 5 && !q("Filter size").IsEnabled && !q("Check the installation").IsEnabled);
+            Assert.Equal(StartupCategoryStatus.HardStop, vm.SelectedItem.Status);
+            Assert.False(vm.IsNextEnabled);
+            await run.Main(() => q("Are all shipping brackets removed").Answer.BoolVal = true);
+            await run.Until(() => rendered().Length == 4 && q("Filter size").IsEnabled && vm.IsNextEnabled);
 
-                // Pre-Start: confirmation, yes/no, text, display with a chart (the hard stop is hidden).
-                await run.Until(() => rendered().Length == 4);
-                Assert.Equal(new[] { typeof(ConfirmationQuestionDisplayTemplate), typeof(YesNoQuestionTemplate), typeof(TextQuestionTemplate), typeof(DisplayQuestionDisplayTemplate) }, await run.Main(rendered));
+            // The chart of a display question opens through the document loader.
+            await run.Main(() => vm.ChartPreviewCommand.Execute(q("Check the installation")));
+            await run.Until(() => run.Host.CurrentPage is DocumentViewerPage);
+            await run.Host.PressBackAsync();
+            await run.Until(() => run.Host.CurrentPage is StartupCategoryListPage);
 
-                // Moving on unanswered: the first required question is named.
-                await run.Main(() => vm.CategoryIndexChanged(1));
-                await run.Until(() => run.Host.Dialogs.Any(d => d.Contains("[Unit is level and the curb gasket is in place] is Required")));
-                await run.Main(() => vm.CategoryIndexChanged(0));
-                await run.Until(() => vm.SelectedItem.Name == "Pre-Start Checks" && rendered().Length == 4);
-
-                // A "No" shows the hard stop, which disables the questions after it; "Yes" hides it.
-                await run.Main(() =>
-                {
-                    q("Unit is level").Answer.BoolVal = true;
-                    q("Are all shipping brackets removed").Answer.BoolVal = false;
-                });
-                await run.Until(() => rendered().Length == 5 && !q("Filter size").IsEnabled && !q("Check the installation").IsEnabled);
-                Assert.Equal(StartupCategoryStatus.HardStop, vm.SelectedItem.Status);
-                Assert.False(vm.IsNextEnabled);
-                await run.Main(() => q("Are all shipping brackets removed").Answer.BoolVal = true);
-                await run.Until(() => rendered().Length == 4 && q("Filter size").IsEnabled && vm.IsNextEnabled);
-
-                // The chart of a display question opens through the document loader.
-                await run.Main(() => vm.ChartPreviewCommand.Execute(q("Check the installation")));
-                await run.Until(() => run.Host.CurrentPage is DocumentViewerPage);
-                await run.Host.PressBackAsync();
-                await run.Until(() => run.Host.CurrentPage is StartupCategoryListPage);
-
-                await run.Main(() => vm.CategoryIndexChanged(1));
-                await run.Until(() => vm.SelectedItem.Name == "Electrical" && rendered().Length == 3);
-                Assert.Equal(new[] { typeof(TextQuestionTemplate), typeof(TextQuestionTemplate), typeof(PickerSelectionQuestionDisplayTemplate) }, await run.Main(rendered));
-                await run.Main(() =>
-                {
-                    q("Supply voltage").Answer.StringVal = "460";
-                    q("Compressor 1 current draw").Answer.StringVal = "12.5";
-                    vm.ShowPickListCommand.Execute(q("Phase rotation"));
-                });
-                await run.Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is SinglePickListPage);
-                await run.Main(() => ((SinglePickListViewModel)PopupNavigation.Instance.PopupStack.Last().BindingContext).SelectedItem = "Reversed");
-                await run.Until(() => !PopupNavigation.Instance.PopupStack.OfType<SinglePickListPage>().Any() && q("Phase rotation").Answer.StringVal == "Reversed");
-
-                await run.Main(() => vm.CategoryIndexChanged(2));
-                await run.Until(() => vm.SelectedItem.Name == "Airflow" && rendered().Length == 4);
-                Assert.Equal(new[] { typeof(DisplayQuestionDisplayTemplate), typeof(RangeConfirmationQuestionDisplayTemplate), typeof(DisplayQuestionDisplayTemplate), typeof(FormulaQuestionDisplayTemplate) }, await run.Main(rendered));
-                Assert.Equal("2.5", await run.Main(() => q("Compressor 1 current draw above").Answer.StringVal));
-                await run.Main(() => vm.ChartPreviewCommand.Execute(q("Watch the fan setup video")));
-                await run.Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is VideoPage);
-                await run.Main(() => PopupNavigation.Instance.PopAsync());
-
-                await run.Main(() => vm.CategoryIndexChanged(3));
-                await run.Until(() => vm.SelectedItem.Name == "Final" && vm.IsLastStep);
-                Assert.Equal(new[] { typeof(NoteQuestionTemplate) }, await run.Main(rendered));
-                await run.Until(() => vm.IsNextReady());
-                Assert.Contains("\"Reversed\"", File.ReadAllText(StoredForm(run)));
-                Assert.Empty(run.Host.Errors);
-            }
-            finally
+            await run.Main(() => vm.CategoryIndexChanged(1));
+            await run.Until(() => vm.SelectedItem.Name == "Electrical" && rendered().Length == 3);
+            Assert.Equal(new[] { typeof(TextQuestionTemplate), typeof(TextQuestionTemplate), typeof(PickerSelectionQuestionDisplayTemplate) }, await run.Main(rendered));
+            await run.Main(() =>
             {
-                await run.Stop();
-            }
-        }
+                q("Supply voltage").Answer.StringVal = "460";
+                q("Compressor 1 current draw").Answer.StringVal = "12.5";
+                vm.ShowPickListCommand.Execute(q("Phase rotation"));
+            });
+            await run.Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is SinglePickListPage);
+            await run.Main(() => ((SinglePickListViewModel)PopupNavigation.Instance.PopupStack.Last().BindingContext).SelectedItem = "Reversed");
+            await run.Until(() => !PopupNavigation.Instance.PopupStack.OfType<SinglePickListPage>().Any() && q("Phase rotation").Answer.StringVal == "Reversed");
+
+            await run.Main(() => vm.CategoryIndexChanged(2));
+            await run.Until(() => vm.SelectedItem.Name == "Airflow" && rendered().Length == 4);
+            Assert.Equal(new[] { typeof(DisplayQuestionDisplayTemplate), typeof(RangeConfirmationQuestionDisplayTemplate), typeof(DisplayQuestionDisplayTemplate), typeof(FormulaQuestionDisplayTemplate) }, await run.Main(rendered));
+            Assert.Equal("2.5", await run.Main(() => q("Compressor 1 current draw above").Answer.StringVal));
+            await run.Main(() => vm.ChartPreviewCommand.Execute(q("Watch the fan setup video")));
+            await run.Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is VideoPage);
+            await run.Main(() => PopupNavigation.Instance.PopAsync());
+
+            await run.Main(() => vm.CategoryIndexChanged(3));
+            await run.Until(() => vm.SelectedItem.Name == "Final" && vm.IsLastStep);
+            Assert.Equal(new[] { typeof(NoteQuestionTemplate) }, await run.Main(rendered));
+            await run.Until(() => vm.IsNextReady());
+            Assert.Contains("\"Reversed\"", File.ReadAllText(StoredForm(run)));
+        });
 
         [Fact]
-        public async Task AttachmentsAttachDeleteAndSubmitWithTheBackupFile()
+        public Task AttachmentsAttachDeleteAndSubmitWithTheBackupFile() => AppRun.RunAsync(async run =>
         {
-            var run = await OpenJobSiteAsync();
-            try
-            {
-                await FillJobSiteAndSaveAsync(run);
-                await AnswerAllAndOpenAttachmentsAsync(run);
-                var vm = run.Vm<StartupAttachmentListViewModel>();
+            await OpenJobSiteAsync(run);
+            await FillJobSiteAndSaveAsync(run);
+            await AnswerAllAndOpenAttachmentsAsync(run);
+            var vm = run.Vm<StartupAttachmentListViewModel>();
 
-                await run.Main(() => vm.NextCommand.Execute(null));
-                await run.Until(() => run.Host.Dialogs.Any(d => d.Contains("Backup File is required")));
+            await run.Main(() => vm.NextCommand.Execute(null));
+            await run.Until(() => run.Shown("Backup File is required"));
 
-                PickedFile(run, "backup.csv");
-                HostScreen.Answer(AppResources.selectFile);
-                await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Backup));
-                await run.Until(() => vm.BackupAttachment?.Name == "backup.csv");
-                PickedFile(run, "photo.png");
-                HostScreen.Answer(AppResources.selectFile);
-                await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Supporting));
-                await run.Until(() => vm.Attachments.Count == 1);
-                await run.Main(() => vm.DeleteCommand.Execute(vm.Attachments[0]));
-                Assert.Empty(vm.Attachments);
-                PickedFile(run, "site.png");
-                HostScreen.Answer(AppResources.selectFile);
-                await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Supporting));
-                await run.Until(() => vm.Attachments.Count == 1);
+            PickedFile(run, "backup.csv");
+            HostScreen.Answer(AppResources.selectFile);
+            await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Backup));
+            await run.Until(() => vm.BackupAttachment?.Name == "backup.csv");
+            PickedFile(run, "photo.png");
+            HostScreen.Answer(AppResources.selectFile);
+            await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Supporting));
+            await run.Until(() => vm.Attachments.Count == 1);
+            await run.Main(() => vm.DeleteCommand.Execute(vm.Attachments[0]));
+            Assert.Empty(vm.Attachments);
+            PickedFile(run, "site.png");
+            HostScreen.Answer(AppResources.selectFile);
+            await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Supporting));
+            await run.Until(() => vm.Attachments.Count == 1);
 
-                await run.Main(() => { vm.Comments = "All good"; vm.NextCommand.Execute(null); });
-                await run.Until(() => run.Host.CurrentPage is ProductHomePage);
-                var form = File.ReadAllText(StoredForm(run));
-                Assert.Contains("\"IsSubmitted\":true", form.Replace(" ", string.Empty));
-                var stored = Directory.GetFiles(Path.Combine(run.Store, "backend", "attachments", Serial)).Select(Path.GetFileName).ToList();
-                Assert.Contains(stored, f => f.EndsWith("_backup.csv"));
-                Assert.Contains(stored, f => f.EndsWith("_site.png"));
-                Assert.DoesNotContain(stored, f => f.EndsWith("_photo.png"));
-                Assert.Empty(run.Host.Errors);
-            }
-            finally
-            {
-                await run.Stop();
-            }
-        }
+            await run.Main(() => { vm.Comments = "All good"; vm.NextCommand.Execute(null); });
+            await run.Until(() => run.Host.CurrentPage is ProductHomePage);
+            var form = File.ReadAllText(StoredForm(run));
+            Assert.Contains("\"IsSubmitted\":true", form.Replace(" ", string.Empty));
+            var stored = Directory.GetFiles(Path.Combine(run.Store, "backend", "attachments", Serial)).Select(Path.GetFileName).ToList();
+            Assert.Contains(stored, f => f.EndsWith("_backup.csv"));
+            Assert.Contains(stored, f => f.EndsWith("_site.png"));
+            Assert.DoesNotContain(stored, f => f.EndsWith("_photo.png"));
+        });
 
         [Fact]
-        public async Task SubmittedFormDownloadOpensTheCertificatePdf()
+        public Task SubmittedFormDownloadOpensTheCertificatePdf() => AppRun.RunAsync(async run =>
         {
-            var run = await OpenJobSiteAsync();
-            try
-            {
-                await FillJobSiteAndSaveAsync(run);
-                await AnswerAllAndOpenAttachmentsAsync(run);
-                var vm = run.Vm<StartupAttachmentListViewModel>();
-                PickedFile(run, "backup.csv");
-                HostScreen.Answer(AppResources.selectFile);
-                await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Backup));
-                await run.Until(() => vm.BackupAttachment != null);
-                await run.Main(() => vm.NextCommand.Execute(null));
-                await run.Until(() => run.Host.CurrentPage is ProductHomePage);
+            await OpenJobSiteAsync(run);
+            await FillJobSiteAndSaveAsync(run);
+            await AnswerAllAndOpenAttachmentsAsync(run);
+            var vm = run.Vm<StartupAttachmentListViewModel>();
+            PickedFile(run, "backup.csv");
+            HostScreen.Answer(AppResources.selectFile);
+            await run.Main(() => vm.AttachCommand.Execute(AttachmentTypes.Backup));
+            await run.Until(() => vm.BackupAttachment != null);
+            await run.Main(() => vm.NextCommand.Execute(null));
+            await run.Until(() => run.Host.CurrentPage is ProductHomePage);
 
-                await run.Main(() =>
-                {
-                    var home = run.Vm<ProductHomeViewModel>();
-                    home.SelectedItem = home.MenuList.First(t => t.Title == AppResources.ProductHome_StartupSheets);
-                });
-                await run.Until(() => run.Host.CurrentPage is JobSitePage && run.Vm<StartupJobSiteViewModel>().IsSubmitted);
-                DeviceHandoff.Clear();
-                await run.Main(() => run.Vm<StartupJobSiteViewModel>().StartupPDFDownloadCommand.Execute(null));
-                await run.Until(() => DeviceHandoff.Requests.Any(r => r.StartsWith("Launcher: ") && r.EndsWith(Serial + ".pdf")));
-                var pdf = DeviceHandoff.Requests.First(r => r.EndsWith(Serial + ".pdf")).Substring("Launcher: ".Length);
-                Assert.StartsWith("%PDF", File.ReadAllText(pdf));
-                Assert.Empty(run.Host.Errors);
-            }
-            finally
+            await run.Main(() =>
             {
-                await run.Stop();
-            }
-        }
+                var home = run.Vm<ProductHomeViewModel>();
+                home.SelectedItem = home.MenuList.First(t => t.Title == AppResources.ProductHome_StartupSheets);
+            });
+            await run.Until(() => run.Host.CurrentPage is JobSitePage && run.Vm<StartupJobSiteViewModel>().IsSubmitted);
+            DeviceHandoff.Clear();
+            await run.Main(() => run.Vm<StartupJobSiteViewModel>().StartupPDFDownloadCommand.Execute(null));
+            await run.Until(() => DeviceHandoff.Requests.Any(r => r.StartsWith("Launcher: ") && r.EndsWith(Serial + ".pdf")));
+            var pdf = DeviceHandoff.Requests.First(r => r.EndsWith(Serial + ".pdf")).Substring("Launcher: ".Length);
+            Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+        });
 
-        static async Task AnswerAllAndOpenAttachmentsAsync(Run run)
+        static async Task AnswerAllAndOpenAttachmentsAsync(AppRun run)
         {
             var vm = run.Vm<StartupCategoryListViewModel>();
             await run.Main(() =>
@@ -373,7 +262,7 @@ namespace Navigator.Tests.Jobs
             await run.Until(() => run.Host.CurrentPage is AttachmentListPage);
         }
 
-        static string PickedFile(Run run, string name)
+        static string PickedFile(AppRun run, string name)
         {
             var path = Path.Combine(run.Store, "picked", name);
             Directory.CreateDirectory(Path.GetDirectoryName(path));

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using JALBERIO.Core.Mobile.UI.Communication;
 using JALBERIO.Products.Mobile.Navigator.Business.Core;
+using JALBERIO.Products.Mobile.Navigator.Business.Enums;
 using JALBERIO.Products.Mobile.Navigator.Business.Locale;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
@@ -15,7 +15,6 @@ using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitContacts;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitHome;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitSearch;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.Warranty;
-using Navigator.Backend;
 using Navigator.Launcher;
 using Plugin.Toast;
 using Xamarin.Essentials;
@@ -36,99 +35,96 @@ namespace Navigator.Tests.Jobs
         const string Premier = "W2K1234567";
 
         [Fact]
-        public async Task TypedSerialOrScannedCodeOpensTheUnitHomeWithItsTilesAndLoads() => await RunAsync(async host =>
+        public async Task TypedSerialOrScannedCodeOpensTheUnitHomeWithItsTilesAndLoads() => await AppRun.RunAsync(async run =>
         {
-            var search = await OpenUnitSearchAsync(host);
-            await host.RunOnMainAsync(() => ((Button)search.FindByName("ScanButton")).SendClicked());
-            var scanner = await WaitForAsync(host, () => ((StackLayout)search.FindByName("ZXingStack")).Children.OfType<ZXingScannerView>().FirstOrDefault());
-            await host.RunOnMainAsync(() => scanner.DeliverResult(new ZXing.Result("https://links.example/Product/SerialNo/N3C7654321", null, null, ZXing.BarcodeFormat.QR_CODE)));
-            var home = await WaitForAsync(host, () => host.CurrentPage as ProductHomePage);
-            Assert.Equal(4, await host.RunOnMainAsync(() => Tiles(home).Count));
-            Assert.Equal("N3C7654321", await host.RunOnMainAsync(() => Info(home).SerialNumberText));
+            var search = await OpenUnitSearchAsync(run);
+            await run.Main(() => ((Button)search.FindByName("ScanButton")).SendClicked());
+            var scanner = await WaitForAsync(run.Host, () => ((StackLayout)search.FindByName("ZXingStack")).Children.OfType<ZXingScannerView>().FirstOrDefault());
+            await run.Main(() => scanner.DeliverResult(new ZXing.Result("https://links.example/Product/SerialNo/N3C7654321", null, null, ZXing.BarcodeFormat.QR_CODE)));
+            var home = await run.PageAsync<ProductHomePage>();
+            Assert.Equal(4, await run.Main(() => Tiles(home).Count));
+            Assert.Equal("N3C7654321", await run.Main(() => Info(home).SerialNumberText));
 
-            await host.PressBackAsync();
-            await WaitForAsync(host, () => host.CurrentPage == search ? search : null);
-            home = await FindAsync(host, search, Premier);
-            var vm = (ProductHomeViewModel)home.BindingContext;
-            Assert.Equal(7, await host.RunOnMainAsync(() => Tiles(home).Count));
-            Assert.Equal("GVA06 0A2AX C5B1D 2A", await host.RunOnMainAsync(() => Info(home).ModelNumberText));
-            Assert.Equal(Premier, await host.RunOnMainAsync(() => Info(home).SerialNumberText));
-            await WaitForAsync(host, () => vm.Currentsession.Documents.Count > 0 ? vm : null);
-            Assert.Empty(host.Errors);
+            await run.Host.PressBackAsync();
+            await run.Until(() => run.Host.CurrentPage == search);
+            home = await run.OpenUnitAsync(Premier);
+            Assert.Equal(7, await run.Main(() => Tiles(home).Count));
+            Assert.Equal("GVA06 0A2AX C5B1D 2A", await run.Main(() => Info(home).ModelNumberText));
+            Assert.Equal(Premier, await run.Main(() => Info(home).SerialNumberText));
         });
 
         [Fact]
-        public async Task EmptyUnknownAndOfflineSerialsEachGiveTheirMessage() => await RunAsync(async host =>
+        public async Task EmptyUnknownAndOfflineSerialsEachGiveTheirMessage() => await AppRun.RunAsync(async run =>
         {
-            var search = await OpenUnitSearchAsync(host);
-            await FindAsync(host, search, string.Empty, expectHome: false);
-            await FindAsync(host, search, "NOSUCH0001", expectHome: false);
+            var search = await OpenUnitSearchAsync(run);
+            await FindAsync(run, search, string.Empty);
+            await FindAsync(run, search, "NOSUCH0001");
             Connectivity.NetworkAccess = NetworkAccess.None;
             try
             {
-                await FindAsync(host, search, Premier, expectHome: false);
+                await FindAsync(run, search, Premier);
             }
             finally
             {
                 Connectivity.NetworkAccess = NetworkAccess.Internet;
             }
 
-            Assert.Contains(host.Dialogs, d => d.Contains(AppResources.UnitSearchPage_EnterSerialNo));
-            Assert.Contains(host.Dialogs, d => d.Contains(string.Format(AppResources.UnitSearch_ProductNotFoundMsg, "NOSUCH0001")));
+            Assert.Contains(run.Host.Dialogs, d => d.Contains(AppResources.UnitSearchPage_EnterSerialNo));
+            Assert.Contains(run.Host.Dialogs, d => d.Contains(string.Format(AppResources.UnitSearch_ProductNotFoundMsg, "NOSUCH0001")));
             Assert.Contains(AppResources.NoInternetAccess_Msg, ((StandInToastPopUp)CrossToastPopUp.Current).Messages);
-            Assert.Same(search, host.CurrentPage);
+            Assert.Same(search, run.Host.CurrentPage);
         });
 
         [Fact]
-        public async Task WarrantyTileShowsDatesAndCoveragesAndRefreshes() => await RunAsync(async host =>
+        public async Task WarrantyTileShowsDatesAndCoveragesAndRefreshes() => await AppRun.RunAsync(async run =>
         {
-            var home = await FindAsync(host, await OpenUnitSearchAsync(host), Premier);
-            await TapTileAsync(host, home, AppResources.ProductHome_Warranty);
-            var page = await WaitForAsync(host, () => host.CurrentPage as WarrantyListPage);
+            var home = await run.OpenUnitAsync(Premier);
+            await run.TapTileAsync((Element)home.FindByName("unitHomeControl"), "MenuListItems", AppResources.ProductHome_Warranty);
+            var page = await run.PageAsync<WarrantyListPage>();
             var vm = (WarrantyListViewModel)page.BindingContext;
             var selector = (DataTemplateSelector)page.Resources["WarrantyDisplayDataTemplateSelector"];
             string Shown() => string.Join(",", vm.Items.Select(c => c.CoverageType + ":" + selector.SelectTemplate(c, page).CreateContent().GetType().Name));
 
             Assert.Equal(new DateTime(2025, 4, 1), vm.InstallDate);
             Assert.Equal(new DateTime(2025, 3, 14), vm.ShipDate);
-            var info = await host.RunOnMainAsync(() => Find<ProductInfoView>(page));
+            var info = await run.Main(() => Find<ProductInfoView>(page));
             Assert.Equal(Premier, info.SerialNumberText);
             Assert.Contains("2025", info.InstallDateText);
-            var shown = await host.RunOnMainAsync(Shown);
+            var shown = await run.Main(Shown);
             Assert.Equal("Parts:ExpiredWarrantyDisplayTemplate,Compressor:ActiveWarrantyDisplayTemplate,Heat Exchanger:ActiveWarrantyDisplayTemplate", shown);
 
-            await host.RunOnMainAsync(() => vm.Items.Clear());
-            await host.RunOnMainAsync(() => Find<RefreshView>(page).Command.Execute(null));
-            await WaitForAsync(host, () => vm.Items.Count == 3 && !vm.IsListRefreshing ? vm : null);
-            Assert.Equal(shown, await host.RunOnMainAsync(Shown));
+            await run.Main(() => vm.Items.Clear());
+            await run.Main(() => Find<RefreshView>(page).Command.Execute(null));
+            await WaitForAsync(run.Host, () => vm.Items.Count == 3 && !vm.IsListRefreshing ? vm : null);
+            Assert.Equal(shown, await run.Main(Shown));
         });
 
         [Fact]
-        public async Task ContactsTileShowsCustomerAndSupportNumbersAndDials() => await RunAsync(async host =>
+        public async Task ContactsTileShowsCustomerAndSupportNumbersAndDials() => await AppRun.RunAsync(async run =>
         {
-            var home = await FindAsync(host, await OpenUnitSearchAsync(host), Premier);
-            await TapTileAsync(host, home, AppResources.HomePage_Contacts);
-            var page = await WaitForAsync(host, () => host.CurrentPage as UnitContactsPage);
+            var home = await run.OpenUnitAsync(Premier);
+            await run.TapTileAsync((Element)home.FindByName("unitHomeControl"), "MenuListItems", AppResources.HomePage_Contacts);
+            var page = await run.PageAsync<UnitContactsPage>();
             var vm = (UnitContactsViewModel)page.BindingContext;
             var layout = (StackLayout)page.FindByName("PhoneListLayout");
-            await WaitForAsync(host, () => layout.Children.Count == 2 ? layout : null);
+            await WaitForAsync(run.Host, () => layout.Children.Count == 2 ? layout : null);
 
-            var labels = await host.RunOnMainAsync(() => Descendants<Label>(page).Select(l => l.Text).ToList());
+            var labels = await run.Main(() => Descendants<Label>(page).Select(l => l.Text).ToList());
             Assert.Contains("Harbor Logistics Inc.", labels);
             Assert.Contains("1200 Dock Street", labels);
             Assert.Contains("Technical Support", labels);
             Assert.True(vm.IsPhoneNumberAvailable);
-            var dial = await host.RunOnMainAsync(() => Descendants<JALBERIOTelephoneLinkButton>(layout).First());
-            await host.RunOnMainAsync(() => dial.SendClicked());
-            await WaitForAsync(host, () => DeviceHandoff.Requests.LastOrDefault(r => r.Contains("tel:1-800-555-0100")));
+            var dial = await run.Main(() => Descendants<JALBERIOTelephoneLinkButton>(layout).First());
+            await run.Main(() => dial.SendClicked());
+            await WaitForAsync(run.Host, () => DeviceHandoff.Requests.LastOrDefault(r => r.Contains("tel:1-800-555-0100")));
         });
 
         [Fact]
-        public async Task EyeOfATileShowsItsTitleAndDescription() => await RunAsync(async host =>
+        public async Task EyeOfATileShowsItsTitleAndDescription() => await AppRun.RunAsync(async run =>
         {
-            var home = await FindAsync(host, await OpenUnitSearchAsync(host), Premier);
-            var tile = await host.RunOnMainAsync(() => Tiles(home).Cast<GenericListItem>().First(t => t.Title == AppResources.ProductHome_Warranty));
-            await host.RunOnMainAsync(() =>
+            var home = await run.OpenUnitAsync(Premier);
+            var tile = await run.Main(() => Tiles(home).Cast<GenericListItem>().First(t => t.Title == AppResources.ProductHome_Warranty));
+            await run.Main(() =>
             {
                 var list = (CollectionView)Tiles(home, control: true);
                 var cell = (View)list.ItemTemplate.CreateContent();
@@ -137,81 +133,44 @@ namespace Navigator.Tests.Jobs
                 var eye = (View)((SingleTileControl)cell).FindByName("EyeIcon");
                 eye.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(eye);
             });
-            var info = await WaitForAsync(host, () => host.CurrentPage as InfoPage);
+            var info = await run.PageAsync<InfoPage>();
             Assert.Equal(AppResources.ProductHome_Warranty, info.HeaderText);
             Assert.Equal(AppResources.ProductHome_WarrantyDesc, info.DescriptionText);
         });
 
         [Fact]
-        public async Task DeepLinkShowsTheTopScreenAgain() => await RunAsync(async host =>
+        public async Task DeepLinkShowsTheTopScreenAgain() => await AppRun.RunAsync(async run =>
         {
-            var home = await FindAsync(host, await OpenUnitSearchAsync(host), Premier);
+            var home = await run.OpenUnitAsync(Premier);
             var vm = (ProductHomeViewModel)home.BindingContext;
-            await WaitForAsync(host, () => vm.Currentsession.Documents.Count > 0 ? vm : null);
             var shown = 0;
             vm.PropertyChanged += (s, e) => shown += string.IsNullOrEmpty(e.PropertyName) ? 1 : 0;
 
-            await host.RunOnMainAsync(() => Xamarin.Forms.Application.Current.SendOnAppLinkRequestReceived(new Uri("https://links.example/Product/SerialNo/N3C7654321")));
-            await WaitForAsync(host, () => shown > 0 ? vm : null);
-            Assert.Same(home, host.CurrentPage);
-            Assert.Equal(Premier, await host.RunOnMainAsync(() => Info(home).SerialNumberText));
-            Assert.Empty(host.Errors);
+            await run.Main(() => Xamarin.Forms.Application.Current.SendOnAppLinkRequestReceived(new Uri("https://links.example/Product/SerialNo/N3C7654321")));
+            await WaitForAsync(run.Host, () => shown > 0 ? vm : null);
+            Assert.Same(home, run.Host.CurrentPage);
+            Assert.Equal(Premier, await run.Main(() => Info(home).SerialNumberText));
         });
 
-        static async Task RunAsync(Func<NavigatorHost, Task> job)
+        static async Task<UnitSearchPage> OpenUnitSearchAsync(AppRun run)
         {
-            Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(Path.GetTempPath(), "navigator-j12-" + Guid.NewGuid().ToString("N")));
-            await using var backend = BackendServer.Create(new[] { "--urls", "http://127.0.0.1:0" });
-            await backend.StartAsync();
-            var host = await NavigatorHost.StartAsync();
-            try
-            {
-                await WaitForAsync(host, () => host.CurrentPage as HomePage);
-                // The app's own setting points at the default port; this run's backend listens elsewhere.
-                Preferences.Set("APIUrl", backend.Urls.First() + "/");
-                await job(host);
-            }
-            finally
-            {
-                host.Stop();
-                await backend.StopAsync();
-            }
+            await run.HomeTileAsync(MenuListItemEnum.UnitInformation);
+            return await run.PageAsync<UnitSearchPage>();
         }
 
-        static async Task<UnitSearchPage> OpenUnitSearchAsync(NavigatorHost host)
+        /// <summary>
+        /// Types a serial number that finds no unit and taps Find; waits for its alert or toast.
+        /// </summary>
+        static async Task FindAsync(AppRun run, UnitSearchPage search, string serial)
         {
-            await host.RunOnMainAsync(() =>
-            {
-                var tiles = (TilesControl)host.CurrentPage.FindByName("TileControl");
-                tiles.TilesSelectedItem = tiles.TilesItemsSource.Cast<GenericListItem>().First(t => t.Title == AppResources.HomePage_UnitInformation);
-            });
-            return await WaitForAsync(host, () => host.CurrentPage as UnitSearchPage);
-        }
-
-        static async Task<ProductHomePage> FindAsync(NavigatorHost host, UnitSearchPage search, string serial, bool expectHome = true)
-        {
-            var dialogs = host.Dialogs.Count;
+            var dialogs = run.Host.Dialogs.Count;
             var toasts = ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Count;
-            await host.RunOnMainAsync(() =>
+            await run.Main(() =>
             {
                 ((Entry)search.FindByName("serial_no")).Text = serial;
                 Descendants<Button>(search).First(b => b.Text == AppResources.Global_Find).SendClicked();
             });
-            if (expectHome)
-                return await WaitForAsync(host, () => host.CurrentPage as ProductHomePage);
-            await WaitForAsync(host, () => host.Dialogs.Count > dialogs || ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Count > toasts ? search : null);
-            return null;
-        }
-
-        static async Task TapTileAsync(NavigatorHost host, ProductHomePage home, string title)
-        {
-            var vm = (ProductHomeViewModel)home.BindingContext;
-            await WaitForAsync(host, () => vm.Currentsession.Documents.Count > 0 ? vm : null);
-            await host.RunOnMainAsync(() =>
-            {
-                var tiles = (TilesControl)((Element)home.FindByName("unitHomeControl")).FindByName("MenuListItems");
-                tiles.TilesSelectedItem = tiles.TilesItemsSource.Cast<GenericListItem>().First(t => t.Title == title);
-            });
+            await run.Until(() => run.Host.Dialogs.Count > dialogs || ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Count > toasts);
         }
 
         static System.Collections.IList Tiles(ProductHomePage home) => (System.Collections.IList)Tiles(home, false);

@@ -24,10 +24,8 @@ using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitHome;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitSearch;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Comments;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.VirtualModel;
-using Navigator.Backend;
 using Syncfusion.SfChart.XForms;
 using Navigator.Launcher;
-using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -42,11 +40,6 @@ namespace Navigator.Tests.Jobs
     [Collection("App")]
     public class UnreachablePagesTest
     {
-        /// <summary>
-        /// Errors the host recorded before this run (the list lives as long as the process).
-        /// </summary>
-        static int _errors;
-
         [Fact]
         public async Task ConnectedDataGraphChartsBackendMetricsAndFilters() => await RunAsync(async (host, home) =>
         {
@@ -116,7 +109,6 @@ namespace Navigator.Tests.Jobs
             var log = await LoggedAsync(host, () => ((ListView)page.FindByName("ItemsListView")).SelectedItem = vm.Items[0]);
             Assert.Contains("No page is registered for " + typeof(PartDetailViewModel).FullName, log);
             Assert.Same(page, host.CurrentPage);
-            Assert.Equal(_errors, host.Errors.Count);
         });
 
         [Fact]
@@ -145,7 +137,6 @@ namespace Navigator.Tests.Jobs
             Assert.Equal("https://qrcode.example/Product/SerialNo/W2K1234567", link.AppLinkUri.ToString());
             Assert.Equal(home.ProductShortDescription, link.Title);
             await host.RunOnMainAsync(() => ((UnitHomePopupViewModel)page.BindingContext).ClosePopupCommand.Execute(null));
-            Assert.Equal(_errors, host.Errors.Count);
         });
 
         [Fact]
@@ -180,7 +171,6 @@ namespace Navigator.Tests.Jobs
             var log = await LoggedAsync(host, () => Nav().NavigateTo<StartupCategoryQuestionsListViewModel>(input, category));
             Assert.Contains("No page is registered for " + typeof(StartupCategoryQuestionsListViewModel).FullName, log);
             Assert.IsType<ProductHomePage>(host.CurrentPage);
-            Assert.Equal(_errors, host.Errors.Count);
         });
 
         static INavigator Nav() => App.Instance.Container.Resolve<INavigator>();
@@ -213,37 +203,10 @@ namespace Navigator.Tests.Jobs
             return log.ToString();
         }
 
-        static async Task RunAsync(Func<NavigatorHost, ProductHomeViewModel, Task> job)
-        {
-            Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(Path.GetTempPath(), "navigator-j16-" + Guid.NewGuid().ToString("N")));
-            await using var backend = BackendServer.Create(new[] { "--urls", "http://127.0.0.1:0" });
-            await backend.StartAsync();
-            _errors = HostScreen.Errors.Count;
-            var host = await NavigatorHost.StartAsync();
-            try
-            {
-                await WaitForAsync(host, () => host.CurrentPage as HomePage);
-                Preferences.Set("APIUrl", backend.Urls.First() + "/");
-                await host.RunOnMainAsync(() =>
-                {
-                    var tiles = (TilesControl)host.CurrentPage.FindByName("TileControl");
-                    tiles.TilesSelectedItem = tiles.TilesItemsSource.Cast<GenericListItem>().First(t => t.Title == AppResources.HomePage_UnitInformation);
-                });
-                var search = await WaitForAsync(host, () => host.CurrentPage as UnitSearchPage);
-                await host.RunOnMainAsync(() =>
-                {
-                    ((Entry)search.FindByName("serial_no")).Text = "W2K1234567";
-                    Descendants<Button>(search).First(b => b.Text == AppResources.Global_Find).SendClicked();
-                });
-                var home = (ProductHomeViewModel)(await WaitForAsync(host, () => host.CurrentPage as ProductHomePage)).BindingContext;
-                await WaitForAsync(host, () => home.Currentsession.Documents.Count > 0 ? home : null);
-                await job(host, home);
-            }
-            finally
-            {
-                host.Stop();
-                await backend.StopAsync();
-            }
-        }
+        /// <summary>
+        /// Each job starts at the premier unit's home.
+        /// </summary>
+        static Task RunAsync(Func<NavigatorHost, ProductHomeViewModel, Task> job) =>
+            AppRun.RunAsync(async run => await job(run.Host, (ProductHomeViewModel)(await run.OpenUnitAsync()).BindingContext));
     }
 }
