@@ -38,9 +38,18 @@ namespace Navigator.Tests.Jobs
         public async Task TypedSerialOrScannedCodeOpensTheUnitHomeWithItsTilesAndLoads() => await AppRun.RunAsync(async run =>
         {
             var search = await OpenUnitSearchAsync(run);
-            await run.Main(() => ((Button)search.FindByName("ScanButton")).SendClicked());
-            var scanner = await WaitForAsync(run.Host, () => ((StackLayout)search.FindByName("ZXingStack")).Children.OfType<ZXingScannerView>().FirstOrDefault());
-            await run.Main(() => scanner.DeliverResult(new ZXing.Result("https://links.example/Product/SerialNo/N3C7654321", null, null, ZXing.BarcodeFormat.QR_CODE)));
+            async Task ScanAsync(string code)
+            {
+                await run.Main(() => ((Button)search.FindByName("ScanButton")).SendClicked());
+                var scanner = await WaitForAsync(run.Host, () => ((StackLayout)search.FindByName("ZXingStack")).Children.OfType<ZXingScannerView>().FirstOrDefault());
+                await run.Main(() => scanner.DeliverResult(new ZXing.Result(code, null, null, ZXing.BarcodeFormat.QR_CODE)));
+            }
+            foreach (var (code, message) in new[] { ("plain text", "Invalid QR Code Format"), ("https://links.example/Product", "Invalid QR Code URL Format") })
+            {
+                await ScanAsync(code);
+                await WaitForAsync(run.Host, () => Descendants<Label>(search).FirstOrDefault(l => l.Text == message));
+            }
+            await ScanAsync("https://links.example/Product/SerialNo/N3C7654321");
             var home = await run.PageAsync<ProductHomePage>();
             Assert.Equal(4, await run.Main(() => Tiles(home).Count));
             Assert.Equal("N3C7654321", await run.Main(() => Info(home).SerialNumberText));
@@ -89,7 +98,8 @@ namespace Navigator.Tests.Jobs
             Assert.Equal(new DateTime(2025, 3, 14), vm.ShipDate);
             var info = await run.Main(() => Find<ProductInfoView>(page));
             Assert.Equal(Premier, info.SerialNumberText);
-            Assert.Contains("2025", info.InstallDateText);
+            Assert.Equal("April 1, 2025", info.InstallDateText);
+            Assert.Equal("March 14, 2025", info.ShipDateText);
             var shown = await run.Main(Shown);
             Assert.Equal("Parts:ExpiredWarrantyDisplayTemplate,Compressor:ActiveWarrantyDisplayTemplate,Heat Exchanger:ActiveWarrantyDisplayTemplate", shown);
 
@@ -114,6 +124,8 @@ namespace Navigator.Tests.Jobs
             Assert.Contains("1200 Dock Street", labels);
             Assert.Contains("Technical Support", labels);
             Assert.True(vm.IsPhoneNumberAvailable);
+            var info = await run.Main(() => Find<ProductInfoView>(page));
+            Assert.Equal(("GVA060A2AXC5B1D2A", Premier), (info.ModelNumberText, info.SerialNumberText));
             var dial = await run.Main(() => Descendants<JALBERIOTelephoneLinkButton>(layout).First());
             await run.Main(() => dial.SendClicked());
             await WaitForAsync(run.Host, () => DeviceHandoff.Requests.LastOrDefault(r => r.Contains("tel:1-800-555-0100")));
