@@ -140,7 +140,6 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
                {
                    new FAQQuestionModel(){Question = AppResources.FaqPage_GettingStartedQuestion1 , Answer =AppResources.FaqPage_GettingStartedAns1},
                    new FAQQuestionModel(){Question = AppResources.FaqPage_GettingStartedQuestion2 , Answer =AppResources.FaqPage_GettingStartedAns2},
-                   new FAQQuestionModel(){Question = AppResources.FaqPage_GettingStartedQuestion2 , Answer =AppResources.FaqPage_GettingStartedAns2},
                    new FAQQuestionModel(){Question = AppResources.FaqPage_GettingStartedQuestion3 , Answer =AppResources.FaqPage_GettingStartedAns3},
                    new FAQQuestionModel(){Question = AppResources.FaqPage_GettingStartedQuestion4 , Answer =AppResources.FaqPage_GettingStartedAns4},
                    new FAQQuestionModel(){Question = AppResources.FaqPage_GettingStartedQuestion5 , Answer =AppResources.FaqPage_GettingStartedAns5},
@@ -209,7 +208,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
                 IndexIcon = SVGResources.ProductFeature,
                 Questions = new List<FAQQuestionModel>()
                {
-                   new FAQQuestionModel(){Question = GetCommonTitle(AppResources.FaqPage_ProductDetail) , Answer =AppResources.Global_FunctionalityNotAvailableMsg},
+                   new FAQQuestionModel(){Question = GetCommonTitle(AppResources.FaqPage_ProductFeatures) , Answer =AppResources.Global_FunctionalityNotAvailableMsg},
 
                }
 
