@@ -382,12 +382,6 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.Locale {
             }
         }
         
-        public static string DocumentList_Unattach {
-            get {
-                return ResourceManager.GetString("DocumentList_Unattach", resourceCulture);
-            }
-        }
-        
         public static string Documents_FailMsg {
             get {
                 return ResourceManager.GetString("Documents_FailMsg", resourceCulture);
@@ -2212,18 +2206,6 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.Locale {
             }
         }
         
-        public static string Unknown {
-            get {
-                return ResourceManager.GetString("Unknown", resourceCulture);
-            }
-        }
-        
-        public static string UnsupportedExtentions {
-            get {
-                return ResourceManager.GetString("UnsupportedExtentions", resourceCulture);
-            }
-        }
-        
         public static string Update {
             get {
                 return ResourceManager.GetString("Update", resourceCulture);
@@ -2257,12 +2239,6 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.Locale {
         public static string UserNotEnrolled {
             get {
                 return ResourceManager.GetString("UserNotEnrolled", resourceCulture);
-            }
-        }
-        
-        public static string ViewFileExtensionErrMessage {
-            get {
-                return ResourceManager.GetString("ViewFileExtensionErrMessage", resourceCulture);
             }
         }
         

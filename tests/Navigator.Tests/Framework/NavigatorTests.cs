@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using JALBERIO.Core.Mobile.Framework.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Base;
+using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using JALBERIO.Products.Mobile.Navigator.Droid;
 using JALBERIO.Products.Mobile.Navigator.UI.Controls;
@@ -41,7 +42,7 @@ namespace Navigator.Tests.Framework
                 Assert.Equal("Manual", document.DocumentHeaderText);
                 Assert.Equal("manual.pdf", document.PdfDocumentPath);
                 Assert.Same(document, ShownViewModel());
-                Assert.Null(await await host.RunOnMainAsync(() => navigator.NavigateTo<PartDetailViewModel>()));
+                Assert.Null(await await host.RunOnMainAsync(() => navigator.NavigateTo<StartupCategoryQuestionsListViewModel>()));
 
                 await await host.RunOnMainAsync(() => navigator.NavigateBack());
                 Assert.True(await host.WaitForAsync(() => host.CurrentPage is HomePage, Timeout));

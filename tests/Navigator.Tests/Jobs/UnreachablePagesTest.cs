@@ -98,7 +98,7 @@ namespace Navigator.Tests.Jobs
         });
 
         [Fact]
-        public async Task CategoryPartsListThePartsAndAPartsDetailIsReportedMissing() => await RunAsync(async (host, home) =>
+        public async Task CategoryPartsListThePartsAndAPartOpensItsDetailPage() => await RunAsync(async (host, home) =>
         {
             var categories = await OpenPartsCategoriesAsync(host, home);
             await host.RunOnMainAsync(() => ((PartsCategoryListViewModel)categories.BindingContext).SelectedItem = "BURNER ASSEMBLY");
@@ -106,9 +106,13 @@ namespace Navigator.Tests.Jobs
             var vm = (CategoryPartsListViewModel)page.BindingContext;
             Assert.Equal(6, vm.Items.Count);
             Assert.Equal("S1-02926835000", vm.Items[0].PartNumber);
-            var log = await LoggedAsync(host, () => ((ListView)page.FindByName("ItemsListView")).SelectedItem = vm.Items[0]);
-            Assert.Contains("No page is registered for " + typeof(PartDetailViewModel).FullName, log);
-            Assert.Same(page, host.CurrentPage);
+            var part = vm.Items[0];
+            await host.RunOnMainAsync(() => ((ListView)page.FindByName("ItemsListView")).SelectedItem = part);
+            var detail = await WaitForAsync(host, () => host.CurrentPage as PartDetailPage);
+            Assert.Same(part, ((PartDetailViewModel)detail.BindingContext).Item);
+            var shown = await host.RunOnMainAsync(() => Descendants<Label>((Element)detail.MainContent).Select(l => l.Text ?? l.FormattedText.ToString()).ToList());
+            Assert.Equal(new[] { part.PartNumber, part.Description, part.Price.ToString("C"), AppResources.PartDetailPage_Needed + ": 1", AppResources.ShoppingCartPage_SubTotal + ": " + part.Price.ToString("C") }, shown);
+            Assert.Equal(AppResources.PartDetailPage_Title, detail.Title);
         });
 
         [Fact]

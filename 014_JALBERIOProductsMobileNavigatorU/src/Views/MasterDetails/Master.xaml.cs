@@ -35,6 +35,10 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.MasterDetails
 
         protected override void OnBindingContextChanged()
         {
+            // Binds IsPresented to the view model's "IsPresented" with the new context as the
+            // explicit source, so the menu's open state follows the view model; it is redone on
+            // every context change.
+            SetBinding(IsPresentedProperty, new Binding("IsPresented", BindingMode.Default, null, null, null, BindingContext));
             base.OnBindingContextChanged();
         }
     }
