@@ -1,4 +1,5 @@
 using JALBERIO.Core.Mobile.Framework.Contracts;
+using JALBERIO.Core.Mobile.Framework.Navigator;
 using Xamarin.Forms;
 
 namespace JALBERIO.Core.Mobile.UI.Application
@@ -52,6 +53,22 @@ namespace JALBERIO.Core.Mobile.UI.Application
         {
             get { return (View)GetValue(MainContentProperty); }
             set { SetValue(MainContentProperty, value); }
+        }
+
+        /// <summary>
+        /// A page that becomes the visible one without the navigator (at the start, after a direct
+        /// PopAsync or the device back) shows its view model, and the page it covers hides its own.
+        /// </summary>
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+            await Navigator.SetShown(this, true);
+        }
+
+        protected override async void OnDisappearing()
+        {
+            base.OnDisappearing();
+            await Navigator.SetShown(this, false);
         }
 
         /// <summary>

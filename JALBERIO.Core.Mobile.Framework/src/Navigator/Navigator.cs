@@ -19,6 +19,8 @@ namespace JALBERIO.Core.Mobile.Framework.Navigator
     /// </summary>
     public class Navigator : INavigator, ISingletonRegistration
     {
+        private static readonly BindableProperty ShownProperty = BindableProperty.CreateAttached("Shown", typeof(bool), typeof(Navigator), false);
+
         private readonly ILifetimeScope _scope;
         private readonly ILogger _logger;
 
@@ -76,7 +78,7 @@ namespace JALBERIO.Core.Mobile.Framework.Navigator
 
                 await Initialize(page, viewModel, args);
                 await PopupNavigation.Instance.PushAsync(popup);
-                await viewModel.OnShowScreen();
+                await SetShown(popup, true);
                 return viewModel;
             });
         }
@@ -189,7 +191,7 @@ namespace JALBERIO.Core.Mobile.Framework.Navigator
             }
 
             await Close(removed);
-            await viewModel.OnShowScreen();
+            await SetShown(page, true);
             return viewModel;
         }
 
@@ -228,20 +230,28 @@ namespace JALBERIO.Core.Mobile.Framework.Navigator
             }
         }
 
-        private static async Task Hide(Page page)
+        /// <summary>
+        /// Runs the view model's OnShowScreen when its page becomes the visible one and its
+        /// OnHideScreen when the page is covered or leaves, once each: the navigator and the page's
+        /// Appearing and Disappearing (MasterContentPage) both report the change.
+        /// </summary>
+        public static async Task SetShown(Page page, bool shown)
         {
-            if (page?.BindingContext is IViewModel viewModel)
+            if (page?.BindingContext is IViewModel viewModel && (bool)page.GetValue(ShownProperty) != shown)
             {
-                await viewModel.OnHideScreen();
+                page.SetValue(ShownProperty, shown);
+                await (shown ? viewModel.OnShowScreen() : viewModel.OnHideScreen());
             }
         }
 
-        private static async Task ShowTop(INavigation navigation)
+        private static Task Hide(Page page)
         {
-            if (navigation.NavigationStack.LastOrDefault()?.BindingContext is IViewModel top)
-            {
-                await top.OnShowScreen();
-            }
+            return SetShown(page, false);
+        }
+
+        private static Task ShowTop(INavigation navigation)
+        {
+            return SetShown(navigation.NavigationStack.LastOrDefault(), true);
         }
 
         private static async Task Close(IEnumerable<Page> pages)

@@ -72,6 +72,11 @@ namespace Navigator.Tests.Jobs
             await AppRun.RunAsync(async run =>
             {
                 await SignInAsync(run, AppResources.NoText);
+                // Home shown again by the device back (not the navigator) still follows the sign-out.
+                await run.Main(() => ((HomeViewModel)run.Host.CurrentPage.BindingContext).SettingsCommand.Execute(null));
+                await run.PageAsync<SettingsPage>();
+                await run.Host.PressBackAsync();
+                await run.PageAsync<HomePage>();
                 HostScreen.Answer(false);
                 await TapSignInIconAsync(run);
                 await run.Until(() => run.Shown(AppResources.LogoutConfirmationMessage));

@@ -140,8 +140,12 @@ namespace Navigator.Tests.Jobs
             // The chart of a display question opens through the document loader.
             await run.Main(() => vm.ChartPreviewCommand.Execute(q("Check the installation")));
             await run.Until(() => run.Host.CurrentPage is DocumentViewerPage);
-            await run.Host.PressBackAsync();
+            await run.Main(() => ((IButtonController)Descendants<Button>(run.Host.CurrentPage).First(b => b.Text == FontAwesomeIcon.ArrowLeft)).SendClicked());
             await run.Until(() => run.Host.CurrentPage is StartupCategoryListPage);
+            // Shown again after the viewer's back arrow, the page still follows the answers.
+            await run.Main(() => q("Are all shipping brackets removed").Answer.BoolVal = false);
+            await run.Until(() => rendered().Length == 5 && vm.SelectedItem.Status == StartupCategoryStatus.HardStop);
+            await run.Main(() => q("Are all shipping brackets removed").Answer.BoolVal = true);
 
             await run.Main(() => vm.CategoryIndexChanged(1));
             await run.Until(() => vm.SelectedItem.Name == "Electrical" && rendered().Length == 3);
@@ -162,7 +166,8 @@ namespace Navigator.Tests.Jobs
             Assert.Equal("2.5", await run.Main(() => q("Compressor 1 current draw above").Answer.StringVal));
             await run.Main(() => vm.ChartPreviewCommand.Execute(q("Watch the fan setup video")));
             await run.Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is VideoPage);
-            await run.Main(() => PopupNavigation.Instance.PopAsync());
+            await run.Host.PressBackAsync();
+            await run.Until(() => PopupNavigation.Instance.PopupStack.Count == 0);
 
             await run.Main(() => vm.CategoryIndexChanged(3));
             await run.Until(() => vm.SelectedItem.Name == "Final" && vm.IsLastStep);

@@ -1,12 +1,21 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
+using JALBERIO.Products.Mobile.Navigator.Business.Core;
+using JALBERIO.Products.Mobile.Navigator.Business.Util;
+using JALBERIO.Products.Mobile.Navigator.Core.Messages;
 using JALBERIO.Products.Mobile.Navigator.UI.Controls;
 using JALBERIO.Products.Mobile.Navigator.UI.Views;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.MasterDetails;
+using Microsoft.AspNetCore.Builder;
+using Navigator.Backend;
 using Navigator.Launcher;
+using PubSub;
+using Xamarin.Forms;
 using Xunit;
+using static Navigator.Tests.Jobs.PageTree;
 
 namespace Navigator.Tests.Start
 {
@@ -21,6 +30,14 @@ namespace Navigator.Tests.Start
         public async Task StartShowsSplashThenMasterWithMenuAndHomeTiles()
         {
             Environment.SetEnvironmentVariable("NAVIGATOR_DATA_DIR", Path.Combine(Path.GetTempPath(), "navigator-start-" + Guid.NewGuid().ToString("N")));
+            // The start's own calls reach the configured backend; a new process starts signed out,
+            // and with none of the earlier apps' foreground subscriptions.
+            var initializerCalls = 0;
+            await using var backend = BackendServer.Create(new[] { "--urls", BackendServer.DefaultUrl });
+            backend.Use((context, next) => { if (context.Request.Path == "/api/initializer") Interlocked.Increment(ref initializerCalls); return next(context); });
+            await backend.StartAsync();
+            GlobalConstants.LoginToken = null;
+            Hub.Default.Unsubscribe<ApplicationInForegroundMessage>();
             var host = await NavigatorHost.StartAsync();
             try
             {
@@ -32,6 +49,10 @@ namespace Navigator.Tests.Start
                 Assert.Contains(typeof(MenuPage), appeared);
                 var tiles = await host.RunOnMainAsync(() => ((TilesControl)host.CurrentPage.FindByName("TileControl")).TilesItemsSource.Count);
                 Assert.Equal(6, tiles);
+                // Home is shown once: its sign-in icon reads signed out and the initializer ran once.
+                Assert.True(await host.WaitForAsync(() => initializerCalls == 1 && Descendants<Label>(NavigationPage.GetTitleView(host.CurrentPage)).Single(l => l.GestureRecognizers.Count > 0).Text == SVGResources.LoginIcon, TimeSpan.FromSeconds(30)));
+                await Task.Delay(500);
+                Assert.Equal(1, initializerCalls);
                 Assert.Empty(host.Errors);
             }
             finally
