@@ -26,5 +26,14 @@ namespace Rg.Plugins.Popup.Pages
             get { return (IPopupAnimation)GetValue(AnimationProperty); }
             set { SetValue(AnimationProperty, value); }
         }
+
+        /// <summary>
+        /// False lets Popup.SendBackPressed close the popup at the device back; a page that keeps
+        /// itself open answers true.
+        /// </summary>
+        protected override bool OnBackButtonPressed()
+        {
+            return false;
+        }
     }
 }
