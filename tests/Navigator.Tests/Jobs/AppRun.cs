@@ -9,6 +9,7 @@ using JALBERIO.Products.Mobile.Navigator.Business.Enums;
 using JALBERIO.Products.Mobile.Navigator.Business.Locale;
 using JALBERIO.Products.Mobile.Navigator.Business.Util;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
+using JALBERIO.Products.Mobile.Navigator.Core.Messages;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using JALBERIO.Products.Mobile.Navigator.Droid;
 using JALBERIO.Products.Mobile.Navigator.UI.Controls;
@@ -18,6 +19,7 @@ using JALBERIO.Products.Mobile.Navigator.UI.Views.UnitSearch;
 using Microsoft.AspNetCore.Builder;
 using Navigator.Backend;
 using Navigator.Launcher;
+using PubSub;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -83,13 +85,23 @@ namespace Navigator.Tests.Jobs
         }
 
         /// <summary>
-        /// Starts the app as a new process: no token in memory (the session is process-wide); its
-        /// URLs, which AppConfig.json filled at the start, point at this run's backend.
+        /// What a new process starts with: no token in memory and none of the earlier apps'
+        /// foreground subscriptions (the session and the message hub are process-wide).
         /// </summary>
-        public async Task StartAppAsync()
+        public static void NewProcess()
         {
             GlobalConstants.LoginToken = null;
             ((QRSession)typeof(MainActivity).GetField("_sessionInstance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Token = null;
+            Hub.Default.Unsubscribe<ApplicationInForegroundMessage>();
+        }
+
+        /// <summary>
+        /// Starts the app as a new process; its URLs, which AppConfig.json filled at the start,
+        /// point at this run's backend.
+        /// </summary>
+        public async Task StartAppAsync()
+        {
+            NewProcess();
             Host = await NavigatorHost.StartAsync();
             Preferences.Set("APIUrl", BackendUrl);
             Preferences.Set("ChartsUrl", BackendUrl);

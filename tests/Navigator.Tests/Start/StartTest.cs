@@ -4,15 +4,13 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using JALBERIO.Products.Mobile.Navigator.Business.Core;
-using JALBERIO.Products.Mobile.Navigator.Business.Util;
-using JALBERIO.Products.Mobile.Navigator.Core.Messages;
 using JALBERIO.Products.Mobile.Navigator.UI.Controls;
 using JALBERIO.Products.Mobile.Navigator.UI.Views;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.MasterDetails;
 using Microsoft.AspNetCore.Builder;
 using Navigator.Backend;
 using Navigator.Launcher;
-using PubSub;
+using Navigator.Tests.Jobs;
 using Xamarin.Forms;
 using Xunit;
 using static Navigator.Tests.Jobs.PageTree;
@@ -36,8 +34,7 @@ namespace Navigator.Tests.Start
             await using var backend = BackendServer.Create(new[] { "--urls", BackendServer.DefaultUrl });
             backend.Use((context, next) => { if (context.Request.Path == "/api/initializer") Interlocked.Increment(ref initializerCalls); return next(context); });
             await backend.StartAsync();
-            GlobalConstants.LoginToken = null;
-            Hub.Default.Unsubscribe<ApplicationInForegroundMessage>();
+            AppRun.NewProcess();
             var host = await NavigatorHost.StartAsync();
             try
             {
