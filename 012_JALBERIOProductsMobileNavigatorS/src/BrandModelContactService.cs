@@ -1,10 +1,7 @@
 using JALBERIO.Products.Mobile.Navigator.Core.Contracts;
 using JALBERIO.Products.Mobile.Navigator.Core.Models;
 using JALBERIO.Products.Mobile.Navigator.Storage;
-using Newtonsoft.Json;
 using System.Collections.Generic;
-using System.IO;
-using System.Linq;
 
 namespace JALBERIO.Products.Mobile.Navigator.Storage 
 {
@@ -234,29 +231,11 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage
         }
 
         /// <summary>
-        /// Builds one contact per phone entry of each model in the embedded Data/ModelContacts.json,
-        /// whose Brand holds only a key of _brandDictionary.
+        /// The contacts of the embedded Data/ModelContacts.json.
         /// </summary>
         private static List<BrandModelContact> GetItems()
         {
-            var lst = new List<BrandModelContact>();
-            var assembly = typeof(BrandModelContactService).Assembly;
-            using (var reader = new StreamReader(assembly.GetManifestResourceStream("JALBERIO.Products.Mobile.Navigator.Storage.Data.ModelContacts.json")))
-            {
-                foreach (var model in JsonConvert.DeserializeObject<List<ModelContact>>(reader.ReadToEnd()))
-                {
-                    var brandModel = new BrandModel
-                    {
-                        Brand = _brandDictionary[model.Brand.BrandCode],
-                        ModelNumber = model.ModelNumber,
-                        Product = model.Product,
-                        IsJalberioEmployeeOnly = model.IsJalberioEmployeeOnly
-                    };
-                    brandModel.init();
-                    lst.AddRange(model.PhoneList.Select(x => new BrandModelContact { BrandModel = brandModel, PhoneExtension = x }));
-                }
-            }
-            return lst;
+            return ModelContact.ReadContacts(typeof(BrandModelContactService).Assembly.GetManifestResourceStream("JALBERIO.Products.Mobile.Navigator.Storage.Data.ModelContacts.json"), _brandDictionary);
         }
     }
 }

@@ -1,4 +1,6 @@
+using Newtonsoft.Json;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace JALBERIO.Products.Mobile.Navigator.Core.Models
@@ -21,6 +23,31 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Models
         public bool IsJalberioEmployeeOnly { get; set; }
 
         public List<PhoneExtension> PhoneList { get; set; }
+
+        /// <summary>
+        /// Builds one contact per phone entry of each model in a ModelContacts.json, whose Brand
+        /// holds only a key of brands.
+        /// </summary>
+        public static List<BrandModelContact> ReadContacts(Stream json, IDictionary<string, Brand> brands)
+        {
+            var lst = new List<BrandModelContact>();
+            using (var reader = new StreamReader(json))
+            {
+                foreach (var model in JsonConvert.DeserializeObject<List<ModelContact>>(reader.ReadToEnd()))
+                {
+                    var brandModel = new BrandModel
+                    {
+                        Brand = brands[model.Brand.BrandCode],
+                        ModelNumber = model.ModelNumber,
+                        Product = model.Product,
+                        IsJalberioEmployeeOnly = model.IsJalberioEmployeeOnly
+                    };
+                    brandModel.init();
+                    lst.AddRange(model.PhoneList.Select(x => new BrandModelContact { BrandModel = brandModel, PhoneExtension = x }));
+                }
+            }
+            return lst;
+        }
     }
 
     public class BrandModel
