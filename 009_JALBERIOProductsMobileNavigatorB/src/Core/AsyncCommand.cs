@@ -7,80 +7,29 @@ using JALBERIO.SoftwareSolutions.MobileCoe.Diagnostics;
 namespace JALBERIO.Products.Mobile.Navigator.Business.Core
 {
     /// <summary>
-    /// Awaitable command that cannot run twice at once; a failure from ICommand.Execute goes to
-    /// the error handler, or to the log when there is none.
+    /// Awaitable command without a parameter; see <see cref="AsyncCommand{T}"/>.
     /// </summary>
-    public class AsyncCommand : IAsyncCommand
+    public class AsyncCommand : AsyncCommand<object>, IAsyncCommand
     {
-        private readonly Func<Task> _execute;
-        private readonly Func<bool> _canExecute;
-        private readonly IErrorHandler _errorHandler;
-        private bool _isExecuting;
-
-        public event EventHandler CanExecuteChanged;
-
         public AsyncCommand(Func<Task> execute, Func<bool> canExecute = null, IErrorHandler errorHandler = null)
+            : base(execute == null ? throw new ArgumentNullException(nameof(execute)) : _ => execute(), canExecute == null ? null : _ => canExecute(), errorHandler)
         {
-            _execute = execute ?? throw new ArgumentNullException(nameof(execute));
-            _canExecute = canExecute;
-            _errorHandler = errorHandler;
         }
 
         public bool CanExecute()
         {
-            return !_isExecuting && (_canExecute?.Invoke() ?? true);
+            return CanExecute(null);
         }
 
-        public async Task ExecuteAsync()
+        public Task ExecuteAsync()
         {
-            if (!CanExecute())
-                return;
-            try
-            {
-                _isExecuting = true;
-                RaiseCanExecuteChanged();
-                await _execute();
-            }
-            finally
-            {
-                _isExecuting = false;
-                RaiseCanExecuteChanged();
-            }
-        }
-
-        private void RaiseCanExecuteChanged()
-        {
-            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
-        }
-
-        bool ICommand.CanExecute(object parameter)
-        {
-            return CanExecute();
-        }
-
-        async void ICommand.Execute(object parameter)
-        {
-            try
-            {
-                await ExecuteAsync();
-            }
-            catch (Exception ex)
-            {
-                HandleError(this, _errorHandler, ex);
-            }
-        }
-
-        internal static void HandleError(object caller, IErrorHandler errorHandler, Exception ex)
-        {
-            if (errorHandler != null)
-                errorHandler.HandleError(ex);
-            else
-                UltraLogger.Error(caller, ex);
+            return ExecuteAsync(null);
         }
     }
 
     /// <summary>
-    /// Awaitable command with a typed parameter; see <see cref="AsyncCommand"/>.
+    /// Awaitable command with a typed parameter that cannot run twice at once; a failure from
+    /// ICommand.Execute goes to the error handler, or to the log when there is none.
     /// </summary>
     public class AsyncCommand<T> : IAsyncCommand<T>
     {
@@ -138,7 +87,10 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.Core
             }
             catch (Exception ex)
             {
-                AsyncCommand.HandleError(this, _errorHandler, ex);
+                if (_errorHandler != null)
+                    _errorHandler.HandleError(ex);
+                else
+                    UltraLogger.Error(this, ex);
             }
         }
     }
