@@ -155,17 +155,21 @@ namespace Navigator.Tests.Jobs
         {
             if (!(Host.CurrentPage is UnitSearchPage))
                 await HomeTileAsync(MenuListItemEnum.UnitInformation);
-            var search = await PageAsync<UnitSearchPage>();
-            await Main(() =>
-            {
-                ((Entry)search.FindByName("serial_no")).Text = serial;
-                Descendants<Button>(search).First(b => b.Text == AppResources.Global_Find).SendClicked();
-            });
+            await FindAsync(await PageAsync<UnitSearchPage>(), serial);
             var unit = await PageAsync<ProductHomePage>();
             var vm = (ProductHomeViewModel)unit.BindingContext;
             await Until(() => vm.Currentsession.Documents.Count > 0);
             return unit;
         }
+
+        /// <summary>
+        /// Types the serial number on the unit search page and taps Find.
+        /// </summary>
+        public Task FindAsync(UnitSearchPage search, string serial) => Main(() =>
+        {
+            ((Entry)search.FindByName("serial_no")).Text = serial;
+            Descendants<Button>(search).First(b => b.Text == AppResources.Global_Find).SendClicked();
+        });
 
         /// <summary>
         /// Signs in through the login page (from the current page's sign-in icon unless it is

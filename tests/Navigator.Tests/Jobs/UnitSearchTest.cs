@@ -66,12 +66,12 @@ namespace Navigator.Tests.Jobs
         public async Task EmptyUnknownAndOfflineSerialsEachGiveTheirMessage() => await AppRun.RunAsync(async run =>
         {
             var search = await OpenUnitSearchAsync(run);
-            await FindAsync(run, search, string.Empty);
-            await FindAsync(run, search, "NOSUCH0001");
+            await FindNoUnitAsync(run, search, string.Empty);
+            await FindNoUnitAsync(run, search, "NOSUCH0001");
             Connectivity.NetworkAccess = NetworkAccess.None;
             try
             {
-                await FindAsync(run, search, Premier);
+                await FindNoUnitAsync(run, search, Premier);
             }
             finally
             {
@@ -173,15 +173,11 @@ namespace Navigator.Tests.Jobs
         /// <summary>
         /// Types a serial number that finds no unit and taps Find; waits for its alert or toast.
         /// </summary>
-        static async Task FindAsync(AppRun run, UnitSearchPage search, string serial)
+        static async Task FindNoUnitAsync(AppRun run, UnitSearchPage search, string serial)
         {
             var dialogs = run.Host.Dialogs.Count;
             var toasts = ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Count;
-            await run.Main(() =>
-            {
-                ((Entry)search.FindByName("serial_no")).Text = serial;
-                Descendants<Button>(search).First(b => b.Text == AppResources.Global_Find).SendClicked();
-            });
+            await run.FindAsync(search, serial);
             await run.Until(() => run.Host.Dialogs.Count > dialogs || ((StandInToastPopUp)CrossToastPopUp.Current).Messages.Count > toasts);
         }
 
