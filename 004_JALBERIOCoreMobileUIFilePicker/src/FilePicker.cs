@@ -49,7 +49,11 @@ namespace JALBERIO.Core.Mobile.UI.FilePicker
             {
                 return await SelectFromLocalStore();
             }
-            return await SelectFromCamera();
+            if (answer == "From Camera")
+            {
+                return await SelectFromCamera();
+            }
+            return null;
         }
 
         private async Task<string> SelectFromCamera()
