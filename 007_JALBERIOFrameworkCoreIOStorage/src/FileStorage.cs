@@ -52,10 +52,15 @@ namespace JALBERIO.Framework.Core.IO.Storage
 
         public bool TryMove(string fromPath, string toPath, bool overwrite)
         {
-            // File.Move on .NET Standard 2.0 throws when the destination exists, so any existing
-            // target is removed first.
+            // File.Move on .NET Standard 2.0 throws when the destination exists, so an existing
+            // target is removed first when overwrite is set; otherwise the move is not attempted.
             if (File.Exists(toPath))
             {
+                if (!overwrite)
+                {
+                    return false;
+                }
+
                 File.Delete(toPath);
             }
 
