@@ -250,6 +250,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Droid
         {
             // Results are forwarded so Xamarin.Essentials can complete its pending permission
             // requests.
+            Xamarin.Essentials.Platform.OnRequestPermissionsResult(requestCode, permissions, grantResults);
             PermissionsHandler.OnRequestPermissionsResult(requestCode, permissions, grantResults);
         }
 

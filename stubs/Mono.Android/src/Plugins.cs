@@ -17,6 +17,11 @@ namespace Xamarin.Essentials
         {
             CurrentActivity = activity;
         }
+
+        // No dialog is shown on this host, so no permission request waits for an answer.
+        public static void OnRequestPermissionsResult(int requestCode, string[] permissions, global::Android.Content.PM.Permission[] grantResults)
+        {
+        }
     }
 }
 
