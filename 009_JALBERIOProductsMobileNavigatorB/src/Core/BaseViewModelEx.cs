@@ -141,9 +141,12 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.Core
 
                            SecureStorage.RemoveAll();
 
-                           // The value read earlier is written back even when it was null or
-                           // empty.
-                           await SecureStorage.SetAsync(GlobalConstants.PreferenceKey.UserPrefDetails, json);
+                           // The value read earlier is written back when it exists, even when it
+                           // is empty.
+                           if (json != null)
+                           {
+                               await SecureStorage.SetAsync(GlobalConstants.PreferenceKey.UserPrefDetails, json);
+                           }
                            await SecureStorage.SetAsync(GlobalConstants.PreferenceKey.BioMetricAuth, $"{biometricSessionResult}");
 
                            MessagingCenter.Send<BaseViewModel, LoginMessage>(this, "LOGIN MESSAGE", new LoginMessage
