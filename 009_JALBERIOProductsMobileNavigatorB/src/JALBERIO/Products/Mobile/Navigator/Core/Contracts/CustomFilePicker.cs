@@ -42,9 +42,9 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Contracts
             {
                 filePath = file?.FullPath;
             }
-            // Camera results are always renamed, so a captured photo's path differs from the one
+            // Camera results with a path are always renamed, so a captured photo's path differs from the one
             // the picker reported.
-            return action.Equals(AppResources.camera) ? GetFormattedFilePathForCamera(filePath) : filePath;
+            return action.Equals(AppResources.camera) && !string.IsNullOrEmpty(filePath) ? GetFormattedFilePathForCamera(filePath) : filePath;
         }
 
         public async Task<Utility.IFileResultWrapper> GetUserPickedFile(string action)
