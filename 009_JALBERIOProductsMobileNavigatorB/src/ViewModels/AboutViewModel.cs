@@ -59,21 +59,27 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
             {
                 if (value.Key.Equals(AppResources.AboutPage_Email))
                 {
-                    string subject = AppResources.SupportEmailSubject;
-                    string body = AppResources.SupportEmailBody;
+                    string subject = Uri.EscapeDataString(AppResources.SupportEmailSubject);
+                    string body = Uri.EscapeDataString(AppResources.SupportEmailBody);
                     string toAddress = AppResources.AboutPage_EmailDesc;
-                    // Outlook is used only off Android and only when its compose scheme can be
-                    // opened; otherwise the standard mailto scheme is used.
-                    if (await Launcher.CanOpenAsync(GlobalConstants.DocumentConstants.MSOutlookCompose) && Device.RuntimePlatform != "Android")
+                    try
                     {
-                        // Subject, body and address are concatenated without escaping, so spaces
-                        // or reserved characters in the resources can make the Uri constructor
-                        // throw.
-                        await Launcher.OpenAsync(new Uri(GlobalConstants.DocumentConstants.MSOutlookCompose + GlobalConstants.DocumentConstants.MSOutlookMailTo + toAddress + GlobalConstants.DocumentConstants.MSOutlookMailSubject + subject + GlobalConstants.DocumentConstants.MailBody + body));
+                        // Outlook is used only off Android and only when its compose scheme can be
+                        // opened; otherwise the standard mailto scheme is used.
+                        if (await Launcher.CanOpenAsync(GlobalConstants.DocumentConstants.MSOutlookCompose) && Device.RuntimePlatform != "Android")
+                        {
+                            // Subject and body are escaped before being concatenated with the
+                            // address.
+                            await Launcher.OpenAsync(new Uri(GlobalConstants.DocumentConstants.MSOutlookCompose + GlobalConstants.DocumentConstants.MSOutlookMailTo + toAddress + GlobalConstants.DocumentConstants.MSOutlookMailSubject + subject + GlobalConstants.DocumentConstants.MailBody + body));
+                        }
+                        else
+                        {
+                            await Launcher.OpenAsync(new Uri(GlobalConstants.DocumentConstants.MailTo + toAddress + GlobalConstants.DocumentConstants.MailSubject + subject + GlobalConstants.DocumentConstants.MailBody + body));
+                        }
                     }
-                    else
+                    catch (Exception)
                     {
-                        await Launcher.OpenAsync(new Uri(GlobalConstants.DocumentConstants.MailTo + toAddress + GlobalConstants.DocumentConstants.MailSubject + subject + GlobalConstants.DocumentConstants.MailBody + body));
+                        // No mail handler could be opened; the tap is ignored.
                     }
                 }
                 else if (value.Key.Equals(AppResources.AboutPage_PhoneNumber))
