@@ -221,6 +221,8 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 			// before the document list is loaded.
 			Task.Run(async () =>
 			{
+				try
+				{
 				if (GlobalConstants.IsDocumentLoading)
 				{
 					using (new WaitMessageHandler(this, AppResources.Global_PleaseWait))
@@ -242,6 +244,12 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
                 }
                 
 				Analytics.TrackEvent(GetDocumentTypePageName(DocumentType), new Dictionary<string, string> { { GlobalConstants.AnalyticsStringConstants.Platform, Device.RuntimePlatform } });
+				}
+				catch (Exception exception)
+				{
+					this.LogError(this, exception);
+					await ShowAlert(exception.Message, "Ok");
+				}
 			});
 
 			return base.OnInitialized(args);
@@ -368,10 +376,9 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 					Currentsession.Documents.Add(document);
 					ListOfRegularDocs = new ObservableCollection<DocumentDetail>(ListOfDocuments());
 					var progress = new Progress<UploadBytesProgress>();
-					// Progress is written to whatever document is last in ListOfRegularDocs when
-					// each report arrives, which is the new attachment only while the list is not
+					// Progress is written to the new attachment itself, even if the list is
 					// rebuilt or searched during the upload.
-					progress.ProgressChanged += (s, args) => UpdateProgress(ListOfRegularDocs.Last(), args);
+					progress.ProgressChanged += (s, args) => UpdateProgress(document, args);
 
 					var result = await _formService.UploadWithProgress(SerialNumber, attachment, progress);
 					// Select with ToList runs only to mutate each item in place; the projected
@@ -606,9 +613,8 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 
 			}
 
-            // The factory group is built from session documents of this category and is only
-            // inserted when it holds at least two entries, so a single factory file is listed only
-            // through the text entry added above.
+            // The factory group is built from session documents of this category and is
+            // inserted when it holds at least one entry.
             ControlFilesIndexModel firstItem = new ControlFilesIndexModel()
             {
                 Id = 1,
@@ -624,11 +630,11 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
                 })).ToList()
             };
 
-            if (firstItem.SectionList != null && firstItem.SectionList.Count >= 2 && firstItem.SectionList.Any())
+            if (firstItem.SectionList != null && firstItem.SectionList.Count >= 1 && firstItem.SectionList.Any())
             {
                 // Inserting at index 1 keeps the first control group at the top; if AllListOfDocs
-                // is empty here, Insert(1, ...) throws because the index is past the end.
-                AllListOfDocs?.Insert(1, firstItem);
+                // is empty here, the group is inserted at index 0.
+                AllListOfDocs?.Insert(Math.Min(1, AllListOfDocs.Count), firstItem);
             }
 
             // Uploaded CSV attachments are matched by a case-insensitive "csv" anywhere in the
