@@ -94,13 +94,14 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
         }
 
         /// <summary>
-        /// Appends six fixed parts on every call and never clears Items, so each refresh through
-        /// LoadItemsCommand adds another six copies.
+        /// Clears Items and adds six fixed parts on every call, so each refresh through
+        /// LoadItemsCommand replaces the list rather than growing it.
         /// </summary>
         private async Task OnLoadView()
         {
             try
             {
+                Items.Clear();
                 Analytics.TrackEvent($"PartCategoryList", new Dictionary<string, string>{
                         { "Device", Device.RuntimePlatform}
                 });

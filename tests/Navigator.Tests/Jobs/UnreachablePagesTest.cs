@@ -106,6 +106,9 @@ namespace Navigator.Tests.Jobs
             var vm = (CategoryPartsListViewModel)page.BindingContext;
             Assert.Equal(6, vm.Items.Count);
             Assert.Equal("S1-02926835000", vm.Items[0].PartNumber);
+            // A pull to refresh shows the same six parts again.
+            await host.RunOnMainAsync(() => { vm.IsListRefreshing = true; vm.LoadItemsCommand.Execute(null); });
+            await WaitForAsync(host, () => !vm.IsListRefreshing && vm.Items.Count == 6 ? vm : null);
             var part = vm.Items[0];
             await host.RunOnMainAsync(() => ((ListView)page.FindByName("ItemsListView")).SelectedItem = part);
             var detail = await WaitForAsync(host, () => host.CurrentPage as PartDetailPage);
