@@ -65,9 +65,10 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 			await base.OnShowScreen();
 			Hub.Default.Publish<LoginStateChanged>(null);
 			await _initializerService.InitializeServices();
-			// A new subscription is added on every showing, so after several visits one foreground
-			// message runs InitializeServices once per subscription.
-			Hub.Default.Subscribe<ApplicationInForegroundMessage>(async (m) =>
+			// The earlier subscription is replaced on every showing, so one foreground message
+			// runs InitializeServices once.
+			Hub.Default.Unsubscribe<ApplicationInForegroundMessage>(this);
+			Hub.Default.Subscribe<ApplicationInForegroundMessage>(this, async (m) =>
 			{
 				await _initializerService.InitializeServices();
 			});

@@ -46,6 +46,11 @@ namespace PubSub
             Add(subscriber, handler, typeof(T));
         }
 
+        public void Subscribe<T>(object subscriber, Func<T, Task> handler)
+        {
+            Add(subscriber, handler, typeof(T));
+        }
+
         /// <summary>Removes every subscription made by the subscriber.</summary>
         public void Unsubscribe(object subscriber)
         {
@@ -56,6 +61,12 @@ namespace PubSub
         public void Unsubscribe<T>()
         {
             Remove(h => !h.Sender.IsAlive || (Equals(h.Sender.Target, this) && h.Type == typeof(T)));
+        }
+
+        /// <summary>Removes the subscriber's subscriptions to messages of type T.</summary>
+        public void Unsubscribe<T>(object subscriber)
+        {
+            Remove(h => !h.Sender.IsAlive || (Equals(h.Sender.Target, subscriber) && h.Type == typeof(T)));
         }
 
         /// <summary>Removes the hub's own subscription with this very handler; a new lambda matches nothing.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -92,7 +93,10 @@ namespace Navigator.Tests.Jobs
         {
             GlobalConstants.LoginToken = null;
             ((QRSession)typeof(MainActivity).GetField("_sessionInstance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Token = null;
-            Hub.Default.Unsubscribe<ApplicationInForegroundMessage>();
+            var handlers = (IList)typeof(Hub).GetField("handlers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Hub.Default);
+            lock (handlers)
+                foreach (var handler in handlers.Cast<object>().Where(h => (Type)h.GetType().GetProperty("Type").GetValue(h) == typeof(ApplicationInForegroundMessage)).ToList())
+                    handlers.Remove(handler);
         }
 
         /// <summary>

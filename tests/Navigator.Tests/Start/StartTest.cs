@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using JALBERIO.Products.Mobile.Navigator.Business.Core;
+using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
 using JALBERIO.Products.Mobile.Navigator.UI.Controls;
 using JALBERIO.Products.Mobile.Navigator.UI.Views;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.MasterDetails;
@@ -50,6 +51,21 @@ namespace Navigator.Tests.Start
                 Assert.True(await host.WaitForAsync(() => initializerCalls == 1 && Descendants<Label>(NavigationPage.GetTitleView(host.CurrentPage)).Single(l => l.GestureRecognizers.Count > 0).Text == SVGResources.LoginIcon, TimeSpan.FromSeconds(30)));
                 await Task.Delay(500);
                 Assert.Equal(1, initializerCalls);
+
+                // Home shown twice more (each showing runs the initializer), then the app back in
+                // the foreground: the initializer runs once more, not once per showing.
+                for (var shown = 2; shown <= 3; shown++)
+                {
+                    await host.RunOnMainAsync(() => ((HomeViewModel)host.CurrentPage.BindingContext).SettingsCommand.Execute(null));
+                    Assert.True(await host.WaitForAsync(() => host.CurrentPage is SettingsPage, TimeSpan.FromSeconds(30)));
+                    await host.PressBackAsync();
+                    Assert.True(await host.WaitForAsync(() => host.CurrentPage is HomePage && initializerCalls == shown, TimeSpan.FromSeconds(30)));
+                }
+                var android = new Android.App.Instrumentation();
+                await host.RunOnMainAsync(() => { android.CallActivityOnPause(host.Activity); android.CallActivityOnStop(host.Activity); android.CallActivityOnStart(host.Activity); android.CallActivityOnResume(host.Activity); });
+                Assert.True(await host.WaitForAsync(() => initializerCalls == 4, TimeSpan.FromSeconds(30)));
+                await Task.Delay(500);
+                Assert.Equal(4, initializerCalls);
                 Assert.Empty(host.Errors);
             }
             finally
