@@ -271,10 +271,12 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 
 			try
 			{
-				// Posted to the main thread and not awaited, so the surrounding catch never sees
-				// its errors and initialization completes before the fingerprint prompt.
+				// Posted to the main thread and not awaited, so its errors are logged inside it and
+				// initialization completes before the fingerprint prompt.
 				Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
 				{
+					try
+					{
 					string biometricSession = await SecureStorage.GetAsync(GlobalConstants.PreferenceKey.BioMetricAuth);
 					var authenticationModel = await BioAuthUtils.GetUserDetails();
 					Boolean.TryParse(biometricSession, out bool isBioSet);
@@ -302,6 +304,11 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 							PublishLoginStateChange();
 							this.OnSessionChanged?.Invoke(this);
 						}
+					}
+					}
+					catch (Exception ex)
+					{
+						this.LogError(this, ex);
 					}
 				});
 			}
