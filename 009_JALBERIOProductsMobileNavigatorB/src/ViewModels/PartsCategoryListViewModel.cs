@@ -161,9 +161,9 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 				{
 					Analytics.TrackEvent("PartCategoryList", new System.Collections.Generic.Dictionary<string, string>() { { "Device", Device.RuntimePlatform } });
 
-					// The list is cleared and filled on a worker thread, which changes a bound
-					// collection off the main thread.
-					await System.Threading.Tasks.Task.Run(() =>
+					// The list is cleared and filled on the main thread, since the collection is
+					// bound to the view.
+					await Device.InvokeOnMainThreadAsync(() =>
 					{
 						this.Items.Clear();
 
