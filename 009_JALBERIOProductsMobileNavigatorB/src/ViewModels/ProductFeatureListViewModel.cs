@@ -117,7 +117,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 
 			try
 			{
-				// The flag is raised true and set back false at once; only the true value is
+				// The flag is raised true and set back false at once; both values are
 				// announced to the view.
 				this.IsListRefreshing = true;
 				RaisePropertyChanged(nameof(IsListRefreshing));
@@ -125,6 +125,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 			finally
 			{
 				this.IsListRefreshing = false;
+				RaisePropertyChanged(nameof(IsListRefreshing));
 			}
 		}
 
