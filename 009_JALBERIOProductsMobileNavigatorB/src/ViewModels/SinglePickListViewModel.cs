@@ -100,7 +100,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
                 {
                     for (int i = Items.Count - 1; i >= 0; i--)
                     {
-                        if (!filterItems.Contains(_searchableList[i]))
+                        if (!filterItems.Contains(Items[i].ToLower()))
                         {
                             Items.RemoveAt(i);
                         }
@@ -115,7 +115,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
                         if (Items.Count <= i ||
                             Items[i].ToLower() != filterItems[i].ToLower())
                         {
-                            Items.Insert(i, _masterList[i]);
+                            Items.Insert(i, _masterList[_searchableList.IndexOf(filterItems[i])]);
                         }
                     }
                 }
@@ -136,7 +136,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
         public override async Task OnInitialized(params object[] args)
         {
             PageTitle    = (string)args[0];
-            _sourceList  = (ObservableSelectedItemCollection<string, string>) args[1];
+            _sourceList  = (ObservableSelectedItemCollection<string, string>) args[1] ?? new ObservableSelectedItemCollection<string, string>();
             if (_sourceList == null 
                 || _sourceList.Count == 0)
             {
