@@ -125,6 +125,8 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
 
                     attachment.HasAttachment = false;
                     attachment.Deleted = true;
+                    if (attachment.docDeatils != null)
+                        documentsToSubmit?.Remove(attachment.docDeatils);
 
                     // A server-side backup being removed is moved into the attachments list so its
                     // deleted flag travels with the form on save.
