@@ -443,6 +443,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
             }
 
             int z = Items.Count(x => x.IsVisible);
+            HasNoQuestions = false;
          
             // A category whose only visible item is the reference-documents note is treated as
             // having no questions.
@@ -452,7 +453,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
                 HasNoQuestions = true;
             }
 
-            // HasNoQuestions is only ever set to true here and is never reset to false.
+            // HasNoQuestions is reset above on every pass and set to true here when nothing is visible.
             if (z == 0)
             {
                 HasNoQuestions = true;
