@@ -187,9 +187,9 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
                     if (!Items.Contains(item))
                     {
                         // Inserting at l keeps Items in the same order as Category.Questions,
-                        // since l counts only visible questions so far. When l is past the end, or
-                        // at zero, the item is appended instead.
-                        if (l == 0 || l >= Items.Count)
+                        // since l counts only visible questions so far. When l is past the end,
+                        // the item is appended instead.
+                        if (l >= Items.Count)
                         {
                             Items.Add(item);
                         }
