@@ -41,6 +41,14 @@ namespace Navigator.Tests.Jobs
         static async Task OpenJobSiteAsync(AppRun run)
         {
             await run.OpenUnitAsync(Serial);
+            await OpenStartupSheetsAsync(run);
+        }
+
+        /// <summary>
+        /// From the unit's home: Startup Sheets tile > sign in, to the job site.
+        /// </summary>
+        static async Task OpenStartupSheetsAsync(AppRun run)
+        {
             await run.Until(() => run.Vm<ProductHomeViewModel>().MenuList.Any(t => t.Title == AppResources.ProductHome_StartupSheets));
             await run.Main(() =>
             {
@@ -103,6 +111,21 @@ namespace Navigator.Tests.Jobs
             await run.Until(() => !run.Vm<StartupJobSiteViewModel>().Currentsession.IsLoggedIn);
             await run.Main(() => run.Vm<StartupJobSiteViewModel>().StartupCategoriesCommand.Execute(null));
             await run.Until(() => run.Shown("Please Login to Save Startup Form"));
+
+            // Opened again, the saved form keeps its state until its country changes.
+            await run.Until(() => run.Host.CurrentPage is StartupCategoryListPage);
+            await run.Host.PressBackAsync();
+            await run.Until(() => run.Host.CurrentPage is JobSitePage);
+            await run.Host.PressBackAsync();
+            await run.Until(() => run.Host.CurrentPage.BindingContext is ProductHomeViewModel);
+            await OpenStartupSheetsAsync(run);
+            await run.Until(() => run.Vm<StartupJobSiteViewModel>().StateOrTerritory == "Wisconsin");
+            await run.Main(() =>
+            {
+                var vm = run.Vm<StartupJobSiteViewModel>();
+                vm.SelectedCountry = vm.CountryModelList.First(c => c.DisplayText == "Canada");
+            });
+            Assert.Null(await run.Main(() => run.Vm<StartupJobSiteViewModel>().StateOrTerritory));
         });
 
         [Fact]

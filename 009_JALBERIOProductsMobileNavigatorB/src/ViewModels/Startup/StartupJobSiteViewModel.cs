@@ -365,7 +365,10 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
                                                          // reflects whatever the popup left in SelectedItem.
                                                          popupViewModel.OnPopupClose = () =>
                                                          {
+                                                             if (this.Country != this.CountryList.SelectedItem)
+                                                                 this.StateOrTerritory = null;
                                                              this.Country = this.CountryList.SelectedItem;
+                                                             StateModelList = GetStateList(this.Country);
                                                              // The handler removes itself, so closing the same
                                                              // popup again does not copy the selection a second
                                                              // time.
@@ -413,12 +416,13 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
                                                        // The state list is seeded with the stored value so
                                                        // the popup can open on that row; a value not in the
                                                        // list gives index -1.
-                                                       this.StateList.SelectedItem = this.StateOrTerritory;
-                                                       var popUp = await this.ShowPopup<SinglePickListViewModel>(new object[] { AppResources.SelectState, this.StateList, true, this.StateList.IndexOf(this.StateList.SelectedItem) });
+                                                       var stateList = this.Country == "Canada" ? this.CanadaStateList : this.Country == "Mexico" ? this.MexicoStateList : this.StateList;
+                                                       stateList.SelectedItem = this.StateOrTerritory;
+                                                       var popUp = await this.ShowPopup<SinglePickListViewModel>(new object[] { AppResources.SelectState, stateList, true, stateList.IndexOf(stateList.SelectedItem) });
                                                        var popupViewModel = popUp as SinglePickListViewModel;
                                                        popupViewModel.OnPopupClose = () =>
                                                        {
-                                                           this.StateOrTerritory = this.StateList.SelectedItem;
+                                                           this.StateOrTerritory = stateList.SelectedItem;
                                                            popupViewModel.OnPopupClose = null;
                                                        };
                                                    }));
@@ -620,6 +624,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
                 if (await base.OnValidation() == false)
                 {
                     await ShowAlert("Validation failed", "Ok", "Confirm");
+                    return false;
                 }
 
                 // The checks short-circuit, so only the first empty field in this order raises an
