@@ -130,8 +130,9 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
             }
 
             // Every later DocumentListChangedMessage replaces the items. Each call to
-            // OnInitialized adds another subscription.
-            PubSub.Hub.Default.Subscribe<DocumentListChangedMessage>((msg) =>
+            // OnInitialized replaces this view model's earlier subscription.
+            PubSub.Hub.Default.Unsubscribe<DocumentListChangedMessage>(this);
+            PubSub.Hub.Default.Subscribe<DocumentListChangedMessage>(this, (msg) =>
             {
                 this.Items = new ObservableCollection<DocumentDetail>(msg.Documents);
             });
