@@ -89,8 +89,8 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
         }
         public override Task OnClosing()
         {
-            // Only the MessagingCenter login subscription is removed here; the Hub subscription
-            // made in OnInitialized is not touched.
+            // The MessagingCenter login subscription is removed here; the base removes the Hub
+            // subscription made in OnInitialized.
             MessagingCenter.Unsubscribe<BaseViewModel, LoginMessage>(this, "LOGIN MESSAGE");
             return base.OnClosing();
         }
@@ -117,7 +117,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
             await base.OnInitialized(args);
             // Each login state change empties the cached session documents and reloads them only
             // when the flag is set, so a logout leaves the list empty rather than stale.
-            Hub.Default.Subscribe<LoginMessage>(async (msg) =>
+            Hub.Default.Subscribe<LoginMessage>(this, async (msg) =>
             {
                 Currentsession.Documents.Clear();
                 if (msg.LoggedInStateChange)
