@@ -103,6 +103,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Contracts
                 }
                 catch(Exception)
                 { 
+                    throw;
                 }
 
                 stream?.Flush();
@@ -112,9 +113,10 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Contracts
 
         protected override bool TryComputeLength(out long length)
         {
-            // Always returns true, with 0 meaning the length is unknown.
-            length = this.content.Headers.ContentLength.GetValueOrDefault();
-            return true;
+            // Returns false when the inner content has no known length.
+            long? contentLength = this.content.Headers.ContentLength;
+            length = contentLength.GetValueOrDefault();
+            return contentLength.HasValue;
         }
 
 
