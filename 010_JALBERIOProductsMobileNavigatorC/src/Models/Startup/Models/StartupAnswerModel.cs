@@ -187,7 +187,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models
             var tempQuestion = _questionTemplateText;
             // "$fxFormula" in the template text is replaced by the computed value, e.g. "Average
             // is $fxFormula A" becomes "Average is 12.5 A".
-            if (ComputeValueExpression != null && _inputData != null && tempQuestion.Contains("$fxFormula"))
+            if (ComputeValueExpression != null && _inputData != null && tempQuestion != null && tempQuestion.Contains("$fxFormula"))
             {
                 tempQuestion = tempQuestion.Replace("$fxFormula", ComputeValueExpression?.Compute(_inputData));
             }
