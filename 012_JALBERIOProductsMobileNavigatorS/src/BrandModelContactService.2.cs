@@ -32,8 +32,10 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage
 
             // Each space becomes an alternation, so "abc def" gives "(abc|def)" and a model
             // matches if its search string contains either word. Regex characters in the input are
-            // not escaped and act as pattern syntax.
-            var searchPattern = "(" + searchCriteria.Trim().Replace(' ', '|') + ")";
+            // escaped and match literally.
+            var searchPattern = "(" + string.Join("|", searchCriteria.Trim()
+                .Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(Regex.Escape)) + ")";
             return await Task.FromResult(items.Where(x =>
                 Regex.IsMatch(x.BrandModel.SearchString, searchPattern, RegexOptions.IgnoreCase)));
         }
