@@ -29,7 +29,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage
                     }
                 },
                 {
-                    "TCH",
+                    "YCH",
                     new Brand
                     {
                         BrandCode = "YCH",
