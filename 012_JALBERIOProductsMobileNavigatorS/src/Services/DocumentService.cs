@@ -31,10 +31,10 @@ namespace JALBERIO.Products.Mobile.Navigator.Storage.Services
                 // The finally block clears this flag on every exit path, including exceptions.
                 GlobalConstants.IsDocumentLoading = true;
                 // Each segment is escaped so that slashes or spaces in a serial or model cannot
-                // change the shape of the path. Path.Combine joins the segments with the
-                // platform's separator. A null segment throws inside the try, so the call is
+                // change the shape of the path. The segments are joined with '/', keeping empty
+                // ones in place. A null segment throws inside the try, so the call is
                 // logged and returns null.
-                string route = Path.Combine("/api/documents/v2/", Uri.EscapeDataString(serial), Uri.EscapeDataString(brand), Uri.EscapeDataString(model), Uri.EscapeDataString(brandName), Uri.EscapeDataString(internalRefId), Uri.EscapeDataString(fullModelNumber));
+                string route = "/api/documents/v2/" + string.Join("/", Uri.EscapeDataString(serial), Uri.EscapeDataString(brand), Uri.EscapeDataString(model), Uri.EscapeDataString(brandName), Uri.EscapeDataString(internalRefId), Uri.EscapeDataString(fullModelNumber));
                 return await Get<List<DocumentDetail>>(cy.AzureFxURL, route);
             }
             catch (Exception ex)
