@@ -112,8 +112,8 @@ namespace JALBERIO.Products.Mobile.Navigator.UI
             UltraLogger.Info(typeof(App), "App start called");
 
             AppAnalyticsManager.Analytics.TrackEvent("App Start Event", null);
-            // Subscribed here and removed in OnSleep, so only one handler is attached per
-            // start/sleep pair.
+            // Subscribed here and in OnResume and removed in OnSleep, so one handler is attached
+            // while the app is in the foreground.
             Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
 
             // Not awaited; the update check runs alongside startup.
@@ -123,6 +123,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI
         protected override void OnResume()
         {
             base.OnResume();
+            Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
             Container.Resolve<IAppUpdate>().ForceAppUpdateAsync();
         }
 
@@ -222,14 +223,13 @@ namespace JALBERIO.Products.Mobile.Navigator.UI
             // is the serial number. Links with fewer segments throw here.
             path = uri.Segments[3];
 
-            // Expects MainPage to be a MasterDetailPage by now; the topmost page of the Detail
-            // stack receives OnShowScreen.
-            var topView = (this.MainPage as MasterDetailPage).Detail.Navigation.NavigationStack.LastOrDefault();
+            // When MainPage is a MasterDetailPage, the topmost page of the Detail stack receives
+            // OnShowScreen; otherwise nothing is shown.
+            var topView = (this.MainPage as MasterDetailPage)?.Detail?.Navigation.NavigationStack.LastOrDefault();
             if (topView != null)
             {
-                // The top page's BindingContext must derive from BaseViewModelEx, or this cast
-                // throws.
-                var baseViewModel = (BaseViewModelEx)topView.BindingContext;
+                // Only a BindingContext deriving from BaseViewModelEx receives OnShowScreen.
+                var baseViewModel = topView.BindingContext as BaseViewModelEx;
                 if (baseViewModel != null)
                 {
                     baseViewModel.OnShowScreen();
