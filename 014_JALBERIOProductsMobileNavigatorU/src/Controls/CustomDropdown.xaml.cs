@@ -116,7 +116,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
             // SelectionPage.
             if (Navigation.NavigationStack.Count == 0 || Navigation.NavigationStack.Last().GetType() != typeof(SelectionPage))
             {
-                if (PickerSelectedItem is SelectionControlBaseModel controlBaseModel)
+                if (PickerSelectedItem is SelectionControlBaseModel controlBaseModel && PickerItemsSource != null)
                 {
                     // Every element must be a SelectionControlBaseModel, because this foreach cast
                     // throws on any other type.
