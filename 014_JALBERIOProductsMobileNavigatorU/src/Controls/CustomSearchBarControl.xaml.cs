@@ -13,7 +13,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
                                                                 typeof(CustomSearchBarControl), null, BindingMode.OneWay);
 
         public static readonly BindableProperty TextChangedCommandParameterProperty =
-                                                            BindableProperty.Create("TextChangedCommandParameter", typeof(ICommand),
+                                                            BindableProperty.Create("TextChangedCommandParameter", typeof(object),
                                                                 typeof(CustomSearchBarControl), null, BindingMode.OneWay);
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
 
         public object TextChangedCommandParameter
         {
-            get => (ICommand)GetValue(TextChangedCommandParameterProperty);
+            get => GetValue(TextChangedCommandParameterProperty);
             set => SetValue(TextChangedCommandParameterProperty, value);
         }
 
