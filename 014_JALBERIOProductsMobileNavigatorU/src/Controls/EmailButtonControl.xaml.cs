@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -57,16 +58,16 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
                     // at tap time, so later changes to them are picked up.
                     _sendEmailCommand = new Command<string>(async (value) =>
                     {
-                        var subject = EmailSubject;
-                        var body = EmailBody;
+                        var subject = Uri.EscapeDataString(EmailSubject ?? string.Empty);
+                        var body = Uri.EscapeDataString(EmailBody ?? string.Empty);
                         var toAddress = ToEmailAddress;
 
                         // Outlook is used only when its compose scheme can be opened and the
                         // platform is not Android; otherwise the default mailto scheme is used.
                         if (await Launcher.CanOpenAsync(GlobalConstants.DocumentConstants.MSOutlookCompose) && Device.RuntimePlatform != Device.Android)
                         {
-                            // Address, subject and body are concatenated as given without
-                            // escaping, so empty properties produce an empty field rather than
+                            // Address, subject and body are concatenated, with subject and body
+                            // escaped, so empty properties produce an empty field rather than
                             // being left out.
                             await Launcher.OpenAsync(GlobalConstants.DocumentConstants.MSOutlookCompose + GlobalConstants.DocumentConstants.MSOutlookMailTo + toAddress
                                 + GlobalConstants.DocumentConstants.MSOutlookMailSubject + subject + GlobalConstants.DocumentConstants.MailBody + body);
