@@ -59,6 +59,8 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
         /// </summary>
         async void AddTapGestureToControl(object sender, EventArgs arg)
         {
+            if (ApplyClickAnimation)
+            {
             _ = await Task.WhenAll(
             this.ScaleTo(1.05, exitLength + exitLength),
             this.FadeTo(0.8, exitLength));
@@ -66,9 +68,10 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
             _ = await Task.WhenAll(
                 this.ScaleTo(1.0f, exitLength),
                 this.FadeTo(1f, exitLength));
+            }
 
-            // FrameClicked fires only after both animation steps finish, so listeners run roughly
-            // 750 ms after the tap.
+            // When ApplyClickAnimation is set, FrameClicked fires only after both animation steps
+            // finish, so listeners run roughly 750 ms after the tap.
             FrameClicked?.Invoke(sender, arg);
         }
 
