@@ -23,7 +23,15 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
                                                                                                 // With flags None every bound is in absolute units:
                                                                                                 // Rectangle(200, 80, 150, 100) sets left 200, top
                                                                                                 // 80, width 150, height 100.
-                                                                                                AbsoluteLayout.absolute.Children.Add(AbsoluteLayout.info, (Rectangle)newvalue, AbsoluteLayoutFlags.None);
+                                                                                                if (AbsoluteLayout.absolute.Children.Contains(AbsoluteLayout.info))
+                                                                                                {
+                                                                                                    global::Xamarin.Forms.AbsoluteLayout.SetLayoutFlags(AbsoluteLayout.info, AbsoluteLayoutFlags.None);
+                                                                                                    global::Xamarin.Forms.AbsoluteLayout.SetLayoutBounds(AbsoluteLayout.info, (Rectangle)newvalue);
+                                                                                                }
+                                                                                                else
+                                                                                                {
+                                                                                                    AbsoluteLayout.absolute.Children.Add(AbsoluteLayout.info, (Rectangle)newvalue, AbsoluteLayoutFlags.None);
+                                                                                                }
                                                                                             }, null, null, null);
 
         public PopupUnitInfo()
