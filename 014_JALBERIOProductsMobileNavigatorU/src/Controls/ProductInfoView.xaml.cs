@@ -25,11 +25,11 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
         public ProductInfoView()
         {
             this.InitializeComponent();
-            // The template's bindings name this view's own properties, so the view is its own
-            // context, and the expanded content inherits it through the Expander's template.
-            // Bindings that a parent puts on this control's properties then also resolve against
-            // the view unless they give their own Source.
-            this.BindingContext = this;
+            // The template's bindings name this view's own properties, so the view's content takes
+            // the view as its context, and the expanded content inherits it through the Expander's template.
+            // Bindings that a parent puts on this control's properties then resolve against
+            // the parent's context.
+            this.Content.BindingContext = this;
         }
 
         public bool IsWarrantyInfoAvailable
