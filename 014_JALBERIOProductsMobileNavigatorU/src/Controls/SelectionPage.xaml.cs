@@ -71,7 +71,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
         {
         }
         /// <summary>
-        /// Runs as each row binds. It only ever sets the check icon, never clears it; the Frame and
+        /// Runs as each row binds. It sets the check icon on the selected row and clears it on others; the Frame and
         /// Label DataTriggers key off this Text to fill the mark.
         /// </summary>
         private void IndicatorLabel_BindingContextChanged(object sender, EventArgs e)
@@ -83,11 +83,15 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
                 SelectionControlBaseModel selectedItem = customDrop.PickerSelectedItem as SelectionControlBaseModel;
                 SelectionControlBaseModel recordItem = instance.BindingContext as SelectionControlBaseModel;
 
-                if (selectedItem != null && instance != null)
+                if (instance != null)
                 {
-                    if (selectedItem.Equals(recordItem))
+                    if (selectedItem != null && selectedItem.Equals(recordItem))
                     {
                         instance.Text = FontAwesomeIcon.CheckCircle;
+                    }
+                    else
+                    {
+                        instance.Text = string.Empty;
                     }
                 }
             }
