@@ -19,12 +19,12 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
 
         public static int GetHasBorder(BindableObject view)
         {
-            return (int)view.GetValue(HeightProperty);
+            return (int)view.GetValue(SetHeightProperty);
         }
 
         public static void SetHasBorder(BindableObject view, int value)
         {
-            view.SetValue(HeightProperty, value);
+            view.SetValue(SetHeightProperty, value);
         }
 
         private SinglePickListViewModel _vm;
