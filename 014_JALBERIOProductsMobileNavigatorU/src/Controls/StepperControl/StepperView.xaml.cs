@@ -355,6 +355,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls.StepperControl
             // Clearing first lets the setter rebuild the control every time a new list is
             // assigned.
             StepperContainer.Children.Clear();
+            currentIndex = 0;
 
             stepperItems = new List<StepperViewItem>();
             var state = StepperProgressStateEnum.NotCompleted;
@@ -378,8 +379,8 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls.StepperControl
                 };
 
                 // Each label is 15% of the display width. MainDisplayInfo.Width is in physical
-                // pixels, so on a 1080-pixel-wide display the label is 162 units wide.
-                double maxWidth = Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Width * MaxLabelWidthPercent;
+                // pixels, so it is divided by the density to get device-independent units.
+                double maxWidth = Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Width / Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Density * MaxLabelWidthPercent;
                 var progressTitle = new ProgressLabel
                 {
                     ProgressState = state,
