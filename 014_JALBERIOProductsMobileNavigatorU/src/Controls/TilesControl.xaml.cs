@@ -112,7 +112,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
         private void TileClicked(object sender, EventArgs e)
         {
             // The command receives the tap's event args as its parameter, not the tile's item.
-            TileSelectionChangedCommand.Execute(e);
+            TileSelectionChangedCommand?.Execute(e);
         }
 
         public int HeightRequest
