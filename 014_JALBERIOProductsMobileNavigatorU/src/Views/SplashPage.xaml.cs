@@ -2,7 +2,9 @@ using JALBERIO.Framework.Core.Contracts.Meta;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels;
 using JALBERIO.Products.Mobile.Navigator.Business.ViewModels.MasterDetails;
 using JALBERIO.Products.Mobile.Navigator.UI.Views.MasterDetails;
+using System;
 using System.Collections.Generic;
+using System.Runtime.ExceptionServices;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -30,9 +32,11 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views
 
             Task.Run(async () =>
             {
+                try
+                {
                 // The page swap waits for both the three-second minimum and the initialisation, so
-                // the splash shows for whichever takes longer; a failure in Initialize faults this
-                // task and the swap never happens.
+                // the splash shows for whichever takes longer; a failure in Initialize is thrown
+                // again on the main thread instead of being lost with this task.
                 await Task.WhenAll(new List<Task>() { Task.Delay(SplashDelayInMillis), Initialize() });
 
                 await MainThread.InvokeOnMainThreadAsync(() =>
@@ -43,6 +47,11 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views
                     return;
                 });
                 return;
+                }
+                catch (Exception ex)
+                {
+                    MainThread.BeginInvokeOnMainThread(() => ExceptionDispatchInfo.Capture(ex).Throw());
+                }
             });
         }
 
