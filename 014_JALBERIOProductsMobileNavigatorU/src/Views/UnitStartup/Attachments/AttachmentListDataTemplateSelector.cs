@@ -28,9 +28,9 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Attachments
             DataTemplate selectedTemplate = _imageTemplate;
             var attachment = item as StartupAttachment;
 
-            // Contains is case-sensitive and matches anywhere in the name, so "photo.PNG" and
-            // ".jpeg" files get the generic cell, while "a.png.txt" gets the image cell.
-            if (attachment.FileName.Contains(".png") || attachment.FileName.Contains(".jpg"))
+            // The extension at the end of the name is compared without regard to case, so
+            // "photo.PNG" and ".jpeg" files get the image cell, while "a.png.txt" gets the generic cell.
+            if (attachment.FileName.EndsWith(".png", StringComparison.OrdinalIgnoreCase) || attachment.FileName.EndsWith(".jpg", StringComparison.OrdinalIgnoreCase) || attachment.FileName.EndsWith(".jpeg", StringComparison.OrdinalIgnoreCase))
             {
                 selectedTemplate = _imageTemplate;
             }
