@@ -414,9 +414,9 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
                     if (!Items.Contains(q))
                     {
                         // shown counts the visible questions that precede this one. Inserting at
-                        // that index restores the question to its template position. When nothing
-                        // precedes it, or the index is past the end, it is appended.
-                        if (shown != 0 && shown < Items.Count)
+                        // that index restores the question to its template position. When the
+                        // index is past the end, it is appended.
+                        if (shown < Items.Count)
                         {
                             Items.Insert(shown, q);
                         }
