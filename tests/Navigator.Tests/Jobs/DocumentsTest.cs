@@ -29,7 +29,7 @@ using static Navigator.Tests.Jobs.PageTree;
 namespace Navigator.Tests.Jobs
 {
     /// <summary>
-    /// Issue 13: a unit's product details, nomenclature, literature, controls and upload/download,
+    /// A unit's product details, nomenclature, literature, controls and upload/download,
     /// each run from the launcher against the backend stand-in (in-process, on a free port).
     /// </summary>
     [Collection("App")]

@@ -31,7 +31,7 @@ using static Navigator.Tests.Jobs.PageTree;
 namespace Navigator.Tests.Jobs
 {
     /// <summary>
-    /// Issue 15: the drawer and the Home tiles (contacts, links, FAQ, about, settings) and the
+    /// The drawer and the Home tiles (contacts, links, FAQ, about, settings) and the
     /// forced app update, from the launcher, against the backend stand-in.
     /// </summary>
     [Collection("App")]

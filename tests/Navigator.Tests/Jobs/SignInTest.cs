@@ -22,7 +22,7 @@ using static Navigator.Tests.Jobs.PageTree;
 namespace Navigator.Tests.Jobs
 {
     /// <summary>
-    /// Issue 11: sign in, sign out, biometric sign-in and forgot password, from the launcher against
+    /// Sign in, sign out, biometric sign-in and forgot password, from the launcher against
     /// the backend stand-in (in-process on a free port; the app's "APIUrl" is pointed at it).
     /// </summary>
     [Collection("App")]

@@ -27,7 +27,7 @@ using static Navigator.Tests.Jobs.PageTree;
 namespace Navigator.Tests.Jobs
 {
     /// <summary>
-    /// Issue 14: the startup sheet of the premier unit W2K1234567, from the launcher, signed in,
+    /// The startup sheet of the premier unit W2K1234567, from the launcher, signed in,
     /// against the backend stand-in.
     /// </summary>
     [Collection("App")]

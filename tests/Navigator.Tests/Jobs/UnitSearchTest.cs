@@ -26,7 +26,7 @@ using ZXing.Net.Mobile.Forms;
 namespace Navigator.Tests.Jobs
 {
     /// <summary>
-    /// Issue 12: find a unit by serial number or QR code, its home, warranty and contacts, a tile's
+    /// Find a unit by serial number or QR code, its home, warranty and contacts, a tile's
     /// description and the deep link, run from the launcher against the backend stand-in.
     /// </summary>
     [Collection("App")]

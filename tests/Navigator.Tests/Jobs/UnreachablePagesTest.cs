@@ -34,7 +34,7 @@ using static Navigator.Tests.Jobs.PageTree;
 namespace Navigator.Tests.Jobs
 {
     /// <summary>
-    /// Issue 16: the pages no menu reaches, opened from a premier unit's home through the view
+    /// The pages no menu reaches, opened from a premier unit's home through the view
     /// model's own command or the navigator, from the launcher against the backend stand-in.
     /// </summary>
     [Collection("App")]
