@@ -594,9 +594,9 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 			{
 				// Sections are grouped by FileCategory, so each group in the list shows one
 				// category heading with its files.
-				var list2 = controlDocument.Section.GroupBy(section => section.FileCategory);
+				var groups = controlDocument.Section.GroupBy(section => section.FileCategory);
 
-				foreach (var item in list2) 
+				foreach (var item in groups) 
 				{
 					list.Add(new ControlFilesIndexModel() { DocumentTypeName = item.Key, SectionList = item.AsEnumerable().ToList() });
 				}
@@ -615,7 +615,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
 
             // The factory group is built from session documents of this category and is
             // inserted when it holds at least one entry.
-            ControlFilesIndexModel firstItem = new ControlFilesIndexModel()
+            ControlFilesIndexModel factoryGroup = new ControlFilesIndexModel()
             {
                 Id = 1,
                 DocumentTypeName = AppResources.FactoryControlFiles,
@@ -630,17 +630,17 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
                 })).ToList()
             };
 
-            if (firstItem.SectionList != null && firstItem.SectionList.Count >= 1 && firstItem.SectionList.Any())
+            if (factoryGroup.SectionList != null && factoryGroup.SectionList.Any())
             {
                 // Inserting at index 1 keeps the first control group at the top; if AllListOfDocs
                 // is empty here, the group is inserted at index 0.
-                AllListOfDocs?.Insert(Math.Min(1, AllListOfDocs.Count), firstItem);
+                AllListOfDocs?.Insert(Math.Min(1, AllListOfDocs.Count), factoryGroup);
             }
 
             // Uploaded CSV attachments are matched by a case-insensitive "csv" anywhere in the
             // name, not only as the extension, so a name like "csvnotes.pdf" also lands in this
             // group.
-            ControlFilesIndexModel texCSV = new ControlFilesIndexModel()
+            ControlFilesIndexModel uploadedCsvGroup = new ControlFilesIndexModel()
             {
                 Id = 2,
                 DocumentTypeName = AppResources.Controls_Uploaded_Control_Documents,
@@ -657,15 +657,15 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels
                 })).ToList()
             };
 
-            if (texCSV.SectionList != null && texCSV.SectionList.Any())
+            if (uploadedCsvGroup.SectionList != null && uploadedCsvGroup.SectionList.Any())
             {
-                AllListOfDocs?.Add(texCSV);
+                AllListOfDocs?.Add(uploadedCsvGroup);
             }
             // Only the first group is kept expanded, and only when it has at least one section.
-            var firstItemList = AllListOfDocs?.FirstOrDefault();
-            if (firstItemList != null)
+            var firstGroup = AllListOfDocs?.FirstOrDefault();
+            if (firstGroup != null)
             {
-                firstItemList.KeepExpanded = firstItemList.SectionList?.Any() == true;
+                firstGroup.KeepExpanded = firstGroup.SectionList?.Any() == true;
             }
 
             ListOfDocs = new ObservableCollection<ControlFilesIndexModel>(AllListOfDocs);

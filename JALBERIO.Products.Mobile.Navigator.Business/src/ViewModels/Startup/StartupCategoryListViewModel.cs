@@ -442,19 +442,19 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
                 q.ValidateRules();
             }
 
-            int z = Items.Count(x => x.IsVisible);
+            int visibleCount = Items.Count(x => x.IsVisible);
             HasNoQuestions = false;
          
             // A category whose only visible item is the reference-documents note is treated as
             // having no questions.
-            if (z == 1 && Items.Any(x => x.QuestionText.StartsWith("(Startup documents are used for reference")))
+            if (visibleCount == 1 && Items.Any(x => x.QuestionText.StartsWith("(Startup documents are used for reference")))
             {
                 Items.Clear();
                 HasNoQuestions = true;
             }
 
             // HasNoQuestions is reset above on every pass and set to true here when nothing is visible.
-            if (z == 0)
+            if (visibleCount == 0)
             {
                 HasNoQuestions = true;
             }

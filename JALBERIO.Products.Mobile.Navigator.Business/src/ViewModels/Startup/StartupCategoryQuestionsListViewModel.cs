@@ -177,7 +177,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
         /// </summary>
         void ShowHideQuestionsBasedOnOtherAnswers()
         {
-            int l = 0;
+            int shown = 0;
             bool hardstop = false;
             foreach (var item in Category.Questions)
             {
@@ -186,22 +186,22 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
                     item.IsEnabled = !hardstop;
                     if (!Items.Contains(item))
                     {
-                        // Inserting at l keeps Items in the same order as Category.Questions,
-                        // since l counts only visible questions so far. When l is past the end,
-                        // the item is appended instead.
-                        if (l >= Items.Count)
+                        // Inserting at shown keeps Items in the same order as Category.Questions,
+                        // since shown counts only visible questions so far. When shown is past the
+                        // end, the item is appended instead.
+                        if (shown >= Items.Count)
                         {
                             Items.Add(item);
                         }
                         else //add data to list in same order as in category questions
                         {
-                            Items.Insert(l, item);
+                            Items.Insert(shown, item);
                         }
                     }
                     // Set after IsEnabled, so the hard-stop question itself stays enabled and only
                     // the questions after it are locked.
                     hardstop = hardstop || item.IsHardStop;
-                    l++;
+                    shown++;
                 }
                 else if (Items.Contains(item))
                 {
