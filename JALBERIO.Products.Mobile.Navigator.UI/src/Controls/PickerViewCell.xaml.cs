@@ -121,12 +121,12 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
             InitializeComponent();
         }
         /// <summary>
-        /// This throws if no Command is bound. The command receives the row's BindingContext, not
-        /// the cell.
+        /// A tap does nothing if no Command is bound. The command receives the row's
+        /// BindingContext, not the cell.
         /// </summary>
         private void Handle_Tapped(object sender, EventArgs e)
         {
-            Command.Execute(BindingContext);
+            Command?.Execute(BindingContext);
         }
     }
 }
