@@ -38,7 +38,7 @@ namespace PubSub
 
         public void Subscribe<T>(Func<T, Task> handler)
         {
-            Add(this, handler, typeof(T));
+            Subscribe(this, handler);
         }
 
         public void Subscribe<T>(object subscriber, Action<T> handler)
@@ -60,7 +60,7 @@ namespace PubSub
         /// <summary>Removes the hub's own subscriptions (those made without a subscriber) to messages of type T.</summary>
         public void Unsubscribe<T>()
         {
-            Remove(h => !h.Sender.IsAlive || (Equals(h.Sender.Target, this) && h.Type == typeof(T)));
+            Unsubscribe<T>(this);
         }
 
         /// <summary>Removes the subscriber's subscriptions to messages of type T.</summary>
