@@ -105,9 +105,9 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
         public CustomDropdown()
         {
             InitializeComponent();
-            // Bindings without an explicit source resolve against this control, not against the
-            // host's context.
-            BindingContext = this;
+            // The control's own views bind to the control; the control itself keeps the host's
+            // context, so the host's bindings on it reach the host's view model.
+            Content.BindingContext = this;
         }
 
         async void StackLayoutTapped(object sender, System.EventArgs e)
