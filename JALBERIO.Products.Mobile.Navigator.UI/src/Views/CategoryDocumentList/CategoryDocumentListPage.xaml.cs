@@ -36,7 +36,7 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.CategoryDocumentList
         private async void ViewDocInfoEvent(object sender, EventArgs e)
         {
             var n = (sender as Label)?.BindingContext as ControlFilesIndexModel;
-            var m = n.SectionList.Where(doc => doc.FileCategory?.Equals(doc.FileCategory) ?? false).FirstOrDefault();
+            var m = n.SectionList.Where(doc => doc.FileCategory?.Equals(n.DocumentTypeName) ?? false).FirstOrDefault();
             if (m != null)
             {
                 // The modal page shows the matched section's category as its header and that
