@@ -37,7 +37,7 @@ namespace JALBERIO.Products.Mobile.Navigator.Core.Models.Startup.Models
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
