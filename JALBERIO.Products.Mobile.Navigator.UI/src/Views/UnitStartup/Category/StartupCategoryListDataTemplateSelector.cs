@@ -28,11 +28,13 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Views.UnitStartup.Category
             // Every item must be a StartupCategory; any other item, or null, throws here.
             StartupCategoryStatus status = (item as StartupCategory).Status;
 
-            // Started, hard-stopped and completed categories share one cell; not-ready (future)
-            // ones get their own.
+            // Started categories are the ones to answer; hard-stopped and completed ones share the
+            // statused cell; not-ready (future) ones get their own.
             switch (status)
             {
                 case StartupCategoryStatus.Started:
+                    selectedtemplate = _avaiableTemplate;
+                    break;
                 case StartupCategoryStatus.HardStop:
                 case StartupCategoryStatus.Completed:
                     selectedtemplate = _statusedTemplate;
