@@ -54,14 +54,14 @@ namespace JALBERIO.Products.Mobile.Navigator.Business.ViewModels.Startup
         }
         private ICommand _saveCommand;
         /// <summary>
-        /// The form is saved and the screen left only when validation passes.
+        /// The form is saved when validation passes, and the screen left only when the save succeeds.
         /// </summary>
         public ICommand SaveCommand => this._saveCommand ?? (this._saveCommand = new Command(async () =>
                                        {
                                            if (await OnValidation())
                                            {
-                                               await SaveStartupData(InputData);
-                                               await NavigateBack();
+                                               if (await SaveStartupData(InputData))
+                                                   await NavigateBack();
                                            }
                                        }));
 
