@@ -48,8 +48,8 @@ namespace JALBERIO.Products.Mobile.Navigator.UI.Controls
             object sender, 
             TextChangedEventArgs e)
         {
-            // Empty or whitespace-only text never runs SearchCommand from this handler.
-            if(!string.IsNullOrWhiteSpace(e?.NewTextValue))
+            // Empty text runs SearchCommand too, so clearing the search shows the whole list again.
+            if(e?.NewTextValue != null)
             {
                 _vm?.SearchCommand.Execute(e?.NewTextValue);
             }
