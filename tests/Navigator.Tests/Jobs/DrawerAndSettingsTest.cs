@@ -130,6 +130,10 @@ namespace Navigator.Tests.Jobs
             var topics = await run.Main(() => Descendants<Expander>((Element)page.FindByName("stkMainLayout")).Where(e => e.BindingContext is FAQIndexModel).ToList());
             Assert.Equal(vm.FAQList.Count, topics.Count);
             Assert.True(topics.Count > 5);
+            // Each Getting Started question shows once, and Product features asks about itself.
+            Assert.Equal(vm.FAQList[0].Questions.Count, vm.FAQList[0].Questions.Select(x => x.Question).Distinct().Count());
+            var features = vm.FAQList.Single(t => t.IndexId == 4);
+            Assert.Contains(features.IndexName, features.Questions[0].Question);
 
             await run.Main(() => ((TapGestureRecognizer)topics[0].Header.GestureRecognizers.Last()).SendTapped(topics[0].Header));
             Assert.True(topics[0].IsExpanded);
