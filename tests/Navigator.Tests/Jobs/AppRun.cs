@@ -176,18 +176,16 @@ namespace Navigator.Tests.Jobs
         });
 
         /// <summary>
-        /// Signs in through the login page (from the current page's sign-in icon unless it is
-        /// shown): user name and password, remember me if asked, the biometric offer answered
-        /// with <paramref name="offerAnswer"/> (or the host's default), then Login.
+        /// Signs in through the login page (the one a tap just opened, or from the current page's
+        /// sign-in icon if <paramref name="fromIcon"/> and it is not shown): user name and
+        /// password, remember me if asked, the biometric offer answered with
+        /// <paramref name="offerAnswer"/> (or the host's default), then Login.
         /// </summary>
-        public async Task SignInAsync(string offerAnswer = null, bool remember = false)
+        public async Task SignInAsync(string offerAnswer = null, bool remember = false, bool fromIcon = false)
         {
-            if (!(Host.CurrentPage is LoginPage))
-            {
+            if (fromIcon && !(Host.CurrentPage is LoginPage))
                 await TapAsync(() => ((TapGestureRecognizer)SignInIcon().GestureRecognizers[0]).Command);
-                await PageAsync<LoginPage>();
-            }
-
+            await PageAsync<LoginPage>();
             await TypeAsync(User, "secret");
             await Main(() => Descendants<CheckBox>(Host.CurrentPage).Single().IsChecked = remember);
             if (offerAnswer != null)

@@ -167,7 +167,7 @@ namespace Navigator.Tests.Jobs
 
         static async Task SignInAsync(AppRun run, string offerAnswer)
         {
-            await run.SignInAsync(offerAnswer, remember: true);
+            await run.SignInAsync(offerAnswer, remember: true, fromIcon: true);
             await run.Until(() => run.Host.CurrentPage is HomePage && SignedIn(run.Host));
         }
 
